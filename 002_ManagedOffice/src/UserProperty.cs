@@ -1,0 +1,8 @@
+namespace ManagedOffice
+{
+	/// <summary>
+	/// A custom property of an item (UserProperties).
+	/// </summary>
+	public interface UserProperty : Common {
+	}
+}
