@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Prospector;
+using static ProspectorOffline.Prospector;
 
 namespace ProspectorOffline
 {

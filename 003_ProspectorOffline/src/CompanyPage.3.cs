@@ -6,7 +6,7 @@ using MindFusion.Scheduling;
 using System.IO;
 using System.Diagnostics;
 using System.Data;
-using Prospector;
+using static ProspectorOffline.Prospector;
 using ProspectorCommon;
 
 namespace ProspectorOffline {
@@ -817,11 +817,18 @@ namespace ProspectorOffline {
 		/// as SearchEmails' sibling SelectAttachments.
 		/// </summary>
 		private void SearchEmails() {
+			SearchEmails(m_dataSetHolder, companyPageEmails1, dataGridEmails, dataViewEmails, (long) comboBoxEmailCategory.SelectedValue, m_CustomerID, 0);
+		}
+
+		/// <summary>
+		/// Shared with OrderDetail: with an orderID above 0 it lists that opportunity's e-mails
+		/// instead of the customer's.
+		/// </summary>
+		internal static void SearchEmails(dataSetHolderType m_dataSetHolder, CompanyPageEmails companyPageEmails1, DataGrid dataGridEmails, DataView dataViewEmails, long equationCategoryID, long m_CustomerID, long m_OrderID) {
 			companyPageEmails1.Clear();
 			dataGridEmails.DataSource = null;
 
 			long					categoryID;
-			long					equationCategoryID;
 			long					customerID;
 			long					orderID;
 			long					caseID;
@@ -838,12 +845,11 @@ namespace ProspectorOffline {
 			foreach (DataRow dataRow in m_dataSetHolder.dataSetProspector.Tables["Attachments"].Rows) {
 				if (dataRow.RowState != DataRowState.Deleted && (bool) dataRow["Email"]) {
 					categoryID			= (dataRow.IsNull("Attachment Categories ID")) ? 0 : (long) dataRow["Attachment Categories ID"];
-					equationCategoryID	= (long) comboBoxEmailCategory.SelectedValue;
 
 					if (categoryID == equationCategoryID || equationCategoryID == 0) {
 						customerID			= (dataRow.IsNull("Customers ID")) ? 0 : (long) dataRow["Customers ID"];
 
-						if (customerID == m_CustomerID) {
+						if (m_OrderID > 0 ? (! dataRow.IsNull("Orders ID") && (long) dataRow["Orders ID"] == m_OrderID) : customerID == m_CustomerID) {
 							orderID			= (dataRow.IsNull("Orders ID")) ? 0 : (long) dataRow["Orders ID"];
 							caseID			= (dataRow.IsNull("Cases ID")) ? 0 : (long) dataRow["Cases ID"];
 							contactID		= (dataRow.IsNull("Customer Contacts ID")) ? 0 : (long) dataRow["Customer Contacts ID"];

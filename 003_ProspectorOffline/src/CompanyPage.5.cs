@@ -7,11 +7,7 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Web.Mail;
 
-using Prospector;
-using asyncDataGrid;
-using ComponentFactory.Krypton.Toolkit;
-using IWshRuntimeLibrary;
-using webSearch;
+using static ProspectorOffline.Prospector;
 
 namespace ProspectorOffline
 {

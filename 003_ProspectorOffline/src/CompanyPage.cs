@@ -5,8 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Data;
-using Interop.NKTWABLib;
-using Prospector;
+using static ProspectorOffline.Prospector;
 
 namespace ProspectorOffline
 {

@@ -206,7 +206,7 @@ namespace ProspectorOffline
 			Text = typeRow["Name"].ToString();
 			switch ((int)typeRow["Field Type"])
 			{
-				case (int)CustomFieldDataType.Alphanumeric:
+				case (int)CustomFieldType.Alphanumeric:
 					dateTimePicker1.Visible = false;
 					comboBox1.Visible = false;
 					button_Clear.Visible = false;
@@ -217,7 +217,7 @@ namespace ProspectorOffline
 						textBox1.Text = dataRow["Data"].ToString();
 					}
 					break;
-				case (int)CustomFieldDataType.URL:
+				case (int)CustomFieldType.URL:
 					dateTimePicker1.Visible = false;
 					comboBox1.Visible = false;
 					button_Clear.Visible = false;
@@ -229,7 +229,7 @@ namespace ProspectorOffline
 						linkLabel1.Text = textBox1.Text;
 					}
 					break;
-				case (int)CustomFieldDataType.Numeric:
+				case (int)CustomFieldType.Numeric:
 					dateTimePicker1.Visible = false;
 					comboBox1.Visible = false;
 					button_Clear.Visible = false;
@@ -246,7 +246,7 @@ namespace ProspectorOffline
 					// and a value of 1234.5 display as "1,234.50" under an English culture.
 					textBox1.Text = numeric.ToString("N" + typeRow["Length"].ToString());
 					break;
-				case (int)CustomFieldDataType.Date:
+				case (int)CustomFieldType.Date:
 					textBox1.Visible = false;
 					comboBox1.Visible = false;
 					linkLabel1.Visible = false;
@@ -259,7 +259,7 @@ namespace ProspectorOffline
 						dateTimePicker1.Value = DateTime.Today;
 					}
 					break;
-				case (int)CustomFieldDataType.PickList:
+				case (int)CustomFieldType.PickList:
 					textBox1.Visible = false;
 					comboBox1.Visible = true;
 					linkLabel1.Visible = false;
@@ -320,8 +320,8 @@ namespace ProspectorOffline
 			DataRow dataRow = m_dataSetHolder.dataSetProspector.Tables["Custom Field Data"].Rows.Find(m_CustomFieldDataID);
 			switch ((int)typeRow["Field Type"])
 			{
-				case (int)CustomFieldDataType.Alphanumeric:
-				case (int)CustomFieldDataType.URL:
+				case (int)CustomFieldType.Alphanumeric:
+				case (int)CustomFieldType.URL:
 					if (textBox1.Text == "")
 					{
 						if (dataRow != null)
@@ -338,7 +338,7 @@ namespace ProspectorOffline
 						{
 							AddNewRow(ref dataRow, typeRow);
 						}
-						if ((int)typeRow["Field Type"] == (int)CustomFieldDataType.URL)
+						if ((int)typeRow["Field Type"] == (int)CustomFieldType.URL)
 						{
 							// The stored value and m_RetVal come from CheckURL's result, not the
 							// raw text.
@@ -351,7 +351,7 @@ namespace ProspectorOffline
 						m_RetVal = dataRow["Data"].ToString();
 					}
 					break;
-				case (int)CustomFieldDataType.Numeric:
+				case (int)CustomFieldType.Numeric:
 					decimal numeric = 0;
 					String numericString = "";
 					try 
@@ -387,7 +387,7 @@ namespace ProspectorOffline
 					}
 					m_RetVal = numeric.ToString("N" + typeRow["Length"].ToString());
 					break;
-				case (int)CustomFieldDataType.Date:
+				case (int)CustomFieldType.Date:
 					if (dataRow == null)
 					{
 						AddNewRow(ref dataRow, typeRow);
@@ -397,7 +397,7 @@ namespace ProspectorOffline
 					dataRow["Data"] = dateTimePicker1.Value.ToString(DateTimeFormatInfo.InvariantInfo);
 					m_RetVal = dateTimePicker1.Value.ToShortDateString();
 					break;
-				case (int)CustomFieldDataType.PickList:
+				case (int)CustomFieldType.PickList:
 					// Cast to Int64 to match the ID column of the list built on load.
 					Int64 picklist = (Int64)comboBox1.SelectedValue;
 					if (picklist == 0)

@@ -16,7 +16,7 @@ using System.Xml.Serialization;
 
 using Redemption;
 
-using Prospector;
+using static ProspectorOffline.Prospector;
 
 using ProspectorCommon;
 
@@ -27,7 +27,7 @@ namespace ProspectorOffline
 	/// <summary>
 	/// Summary description for GlobalFunctions.
 	/// </summary>
-	public class GlobalFunctions
+	public class GlobalFunctions : ProspectorCommon.GlobalFunctions
 	{
 		static private Object m_ns = null;
 		static private Object m_utils = null;
@@ -80,7 +80,14 @@ namespace ProspectorOffline
 		internal static void SaveMemory()
 		{
 			//free unused memory
-			SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle,-1,-1);
+			try
+			{
+				SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle,-1,-1);
+			}
+			catch (DllNotFoundException)
+			{
+				// No kernel32 (Mono on Linux): the runtime trims its memory by itself.
+			}
 		}
 
 			
@@ -118,7 +125,7 @@ namespace ProspectorOffline
 		{
 			if (m_utils == null)
 			{
-				Type tp = Type.GetTypeFromProgID("Octopus2.MAPIUtils");
+				Type tp = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.MAPIUtils");
 				m_utils = Activator.CreateInstance(tp);
 				((IMAPIUtils)m_utils).AuthKey = "exKey3"; 
 			}
@@ -140,13 +147,13 @@ namespace ProspectorOffline
 			{
 				if(m_ns == null)
 				{
-					Type tp = Type.GetTypeFromProgID( "Octopus2.RDOSession" );
+					Type tp = Redemption.ProgIDs.GetTypeFromProgID( "Octopus2.RDOSession" );
 					m_ns = Activator.CreateInstance(tp);
 					((IRDOSession)m_ns).AuthKey = "exKey3"; 
 				}
 				if(m_utils == null)
 				{
-					Type tp = Type.GetTypeFromProgID("Octopus2.MAPIUtils");
+					Type tp = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.MAPIUtils");
 					m_utils = Activator.CreateInstance(tp);
 					((IMAPIUtils)m_utils).AuthKey = "exKey3"; 
 				}
@@ -1336,7 +1343,7 @@ namespace ProspectorOffline
 		internal static void AssignCatetoryListViewImages(ref ListView categoryListView)
 		{
 			ImageList browserImages = new ImageList();
-			browserImages.Images.Add (Image.FromFile(Application.StartupPath + "\\images\\groups.JPG"));
+			browserImages.Images.Add (Image.FromFile(Path.Combine(Application.StartupPath, "images", "groups.JPG")));
 			categoryListView.SmallImageList = browserImages;
 			
 			foreach(ListViewItem li in categoryListView.Items)
@@ -1354,7 +1361,7 @@ namespace ProspectorOffline
 		public static void CreateTree(DataTable folderTable, TreeView treeView, bool createFromDataSet)
 		{
 			ImageList browserImages = new ImageList();
-			browserImages.Images.Add (Image.FromFile(Application.StartupPath + "\\images\\folder.jpg"));
+			browserImages.Images.Add (Image.FromFile(Path.Combine(Application.StartupPath, "images", "folder.jpg")));
 			treeView.ImageList = browserImages;
 			treeView.ImageIndex = 0;
 
@@ -1468,8 +1475,8 @@ namespace ProspectorOffline
 				treeView1.Nodes[0].Expand();
 					
 			ImageList browserImages = new ImageList();
-			browserImages.Images.Add (Image.FromFile(Application.StartupPath + "\\images\\folder.jpg"));
-			browserImages.Images.Add (Image.FromFile(Application.StartupPath + "\\images\\contact.gif"));
+			browserImages.Images.Add (Image.FromFile(Path.Combine(Application.StartupPath, "images", "folder.jpg")));
+			browserImages.Images.Add (Image.FromFile(Path.Combine(Application.StartupPath, "images", "contact.gif")));
 			treeView1.ImageList = browserImages;
 			treeView1.ImageIndex = 0;
 
@@ -1854,7 +1861,7 @@ namespace ProspectorOffline
 		/// "ab34….zip" is stored under "a\b". Names of one character use one level, and an empty
 		/// name uses none.
 		/// </summary>
-		static private string GetAttachmentDirectory(string FileName)
+		static internal string GetAttachmentDirectory(string FileName)
 		{
 			if (FileName.Length == 0)
 				return "";
@@ -1951,7 +1958,7 @@ namespace ProspectorOffline
 
                 string destination = centralStorageDirectory + "\\" + EchoFileName;
 				Zip zip = new Zip();
-                zip.CreateZipFile(sourcePath, destination, 9, "jaltelin" + LicenseID.ToString());
+                zip.CreateZipFile(sourcePath, destination, 9, "ZIP_PASSWORD_PREFIX" + LicenseID.ToString());
 
                 FileInfo srcFileInfo = new FileInfo(sourcePath);
 				FileInfo destFileInfo = new FileInfo(destination);

@@ -8,8 +8,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Reflection;
 using Redemption;
-using Prospector;
-using ElteVik;
+using static ProspectorOffline.Prospector;
 
 namespace ProspectorOffline {
     public class Login : System.Windows.Forms.Form {
@@ -1318,7 +1317,7 @@ namespace ProspectorOffline {
                     // The entry ID was already copied, so the folder can be released here on both
                     // paths.
                     if (contactFol != null) {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(contactFol);
+                        try { System.Runtime.InteropServices.Marshal.ReleaseComObject(contactFol); } catch {}
                     }
                 }
 
@@ -1333,7 +1332,7 @@ namespace ProspectorOffline {
                         calenadarInException = true;
                     }
                     else {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(calenadarFol);
+                        try { System.Runtime.InteropServices.Marshal.ReleaseComObject(calenadarFol); } catch {}
                     }
                 }
                 try {
@@ -1349,7 +1348,7 @@ namespace ProspectorOffline {
                         calenadarInException = true;
                     }
                     else {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(tasksFol);
+                        try { System.Runtime.InteropServices.Marshal.ReleaseComObject(tasksFol); } catch {}
                     }
                 }
 
@@ -1657,7 +1656,7 @@ namespace ProspectorOffline {
                 }
                 
                 Type table;
-                table = Type.GetTypeFromProgID("Octopus2.MAPITable");
+                table = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.MAPITable");
                 MAPITable t = (MAPITable)Activator.CreateInstance(table);
 
                 Object[] cols = new Object[1];
@@ -1778,7 +1777,7 @@ namespace ProspectorOffline {
 
 
             string jobsMessage = "You have requested the following syncs:\n\n";
-            if (m_dataSetHolder.qualaDor.UserType != QualaDor.uType.OfflineRelativityUser) {
+            if (m_dataSetHolder.qualaDor.UserType != (int)ProspectorCommon.UserTypeEnum.OfflineRelativityUser) {
                 jobsMessage += "Online Server\n";
             }
             if (this.checkBox_SyncOutlookCalendar.Checked) {
@@ -2161,7 +2160,7 @@ namespace ProspectorOffline {
         }
 
         private void CheckAttachmentSpace() {
-            if (m_dataSetHolder.qualaDor.UserType == QualaDor.uType.LocalServerUser) {
+            if (m_dataSetHolder.qualaDor.UserType == (int)ProspectorCommon.UserTypeEnum.LocalServerUser) {
                 return;
             }
 
@@ -2224,7 +2223,7 @@ namespace ProspectorOffline {
             }
             // Such users have no online server sync, which matches the confirmation text in
             // SyncButton_Click.
-            if (m_dataSetHolder.qualaDor.UserType == QualaDor.uType.OfflineRelativityUser) {
+            if (m_dataSetHolder.qualaDor.UserType == (int)ProspectorCommon.UserTypeEnum.OfflineRelativityUser) {
                 this.tabControl1.TabPages.Remove(this.tabPageWeb);
             }
         }

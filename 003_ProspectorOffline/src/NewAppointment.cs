@@ -1894,6 +1894,9 @@ namespace ProspectorOffline
 						NewCalRow["Customer Contacts ID"] = m_calendarItem["Customer Contacts ID"];
 						NewCalRow["Organizer ID"] = m_calendarItem["Organizer ID"];
 						NewCalRow["Send Email"] = Attendee.Email;
+						// The stored recurrence too, so an attendee added later shares the series.
+						foreach (string RecurColumn in new string[] { "Recurrence Type", "Instance", "Interval", "DayOfWeekMask", "DayOfMonth", "MonthOfYear", "Occurrences", "Recurrence Start Date", "Recurrence End Date" })
+							NewCalRow[RecurColumn] = m_calendarItem[RecurColumn];
 						m_dataSetHolder.dataSetProspector.Tables["Calendar"].Rows.Add(NewCalRow);
 
 					}
@@ -2010,35 +2013,35 @@ namespace ProspectorOffline
 								// Week copy the same set.
 								switch (System.Convert.ToInt32(NewRecurRow["Recurrence Type"]))
 								{
-									case (int)DateRecurrenceType.Year:
+									case (int)enumRecurrenceTypes.Daily:
 										DBCalendarRow["Recurrence Type"] = NewRecurRow["Recurrence Type"];
 										DBCalendarRow["Interval"] = NewRecurRow["Interval"];
 										DBCalendarRow["DayOfWeekMask"] = NewRecurRow["DayOfWeekMask"];
 										break;
 
-									case (int)DateRecurrenceType.Week:
+									case (int)enumRecurrenceTypes.Weekly:
 										DBCalendarRow["Recurrence Type"] = NewRecurRow["Recurrence Type"];
 										DBCalendarRow["Interval"] = NewRecurRow["Interval"];
 										DBCalendarRow["DayOfWeekMask"] = NewRecurRow["DayOfWeekMask"];
 										break;
-									case (int)DateRecurrenceType.Month:
+									case (int)enumRecurrenceTypes.Monthly:
 										DBCalendarRow["Recurrence Type"] = NewRecurRow["Recurrence Type"];
 										DBCalendarRow["Interval"] = NewRecurRow["Interval"];
 										DBCalendarRow["DayOfMonth"] = NewRecurRow["DayOfMonth"];
 										break;
-									case (int)DateRecurrenceType.MonthNthDay:
+									case (int)enumRecurrenceTypes.MonthNth:
 										DBCalendarRow["Recurrence Type"] = NewRecurRow["Recurrence Type"];
 										DBCalendarRow["Instance"] = NewRecurRow["Instance"];
 										DBCalendarRow["Interval"] = NewRecurRow["Interval"];
 										DBCalendarRow["DayOfWeekMask"] = NewRecurRow["DayOfWeekMask"];
 										break;
-									case (int)DateRecurrenceType.YearNthDay:
+									case (int)enumRecurrenceTypes.Yearly:
 										DBCalendarRow["Recurrence Type"] = NewRecurRow["Recurrence Type"];
 										DBCalendarRow["DayOfMonth"] = NewRecurRow["DayOfMonth"];
 										DBCalendarRow["Interval"] = NewRecurRow["Interval"];
 										DBCalendarRow["MonthOfYear"] = NewRecurRow["MonthOfYear"];
 										break;
-									case (int)DateRecurrenceType.YearNthWeek:
+									case (int)enumRecurrenceTypes.YearNth:
 										DBCalendarRow["Recurrence Type"] = NewRecurRow["Recurrence Type"];
 										DBCalendarRow["Instance"] = NewRecurRow["Instance"];
 										DBCalendarRow["Interval"] = NewRecurRow["Interval"];

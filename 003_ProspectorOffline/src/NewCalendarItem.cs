@@ -16,7 +16,7 @@ namespace ProspectorOffline
 	/// </summary>
 	public class NewCalendarItem :  System.Windows.Forms.Form
 	{
-		Prospector.dataSetHolderType m_dataSetHolder = null;
+		Prospector.dataSetHolderType m_dataSetHolder;
 
 		private OctopusCalendar m_p;
 		private MasterCalendarDS m_masterCalendarDS1 = null;

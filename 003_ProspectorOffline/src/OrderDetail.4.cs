@@ -77,7 +77,7 @@ namespace ProspectorOffline
 				// license ID, so it must be unpacked with the same license.
 				zip.UnZipFile(NewDir,
 					sFileName,
-					"auric" + m_LicenseID.ToString());
+					"ZIP_PASSWORD_PREFIX" + m_LicenseID.ToString());
 
 				if(Translation.OpenFileConfirmation(m_dataSetHolder) == DialogResult.Yes)
 				{

@@ -211,8 +211,8 @@ namespace ProspectorOffline
 			CustomFieldsDS.CustomFieldsRow cfr = (CustomFieldsDS.CustomFieldsRow)dataViewCustomFields[nSelected].Row;
 			// User and company fields are not stored for each order, so they cannot be edited
 			// here.
-			if(cfr.Field_Type==(int)ProspectorCommon.GlobalFunctions.CF_Field_Type.UserStuff ||
-				cfr.Field_Type==(int)ProspectorCommon.GlobalFunctions.CF_Field_Type.CompanyStuff)
+			if(cfr.Field_Type==(int)CustomFieldType.UserStuff ||
+				cfr.Field_Type==(int)CustomFieldType.CompanyStuff)
 			{
 				return;
 			}
@@ -223,7 +223,7 @@ namespace ProspectorOffline
 			{
 				cfr.Data = cFedit.m_RetVal;
 				// URL fields keep the link column in step with the edited value.
-				if(cfr.Field_Type == (int)ProspectorCommon.GlobalFunctions.CF_Field_Type.URL)
+				if(cfr.Field_Type == (int)CustomFieldType.URL)
 					cfr.URL = cfr.Data;
 				cfr.CustomFieldDataID = cFedit.m_CustomFieldDataID;
 				// AcceptChanges keeps this display row unchanged, because the edit dialog already
@@ -242,7 +242,7 @@ namespace ProspectorOffline
 					continue;
 
 				int nDataType = (int)row["Data Type"];
-				if((int)ProspectorCommon.GlobalFunctions.CF_Data_Type.Orders != nDataType)
+				if((int)CustomFieldDataType.Orders != nDataType)
 					continue;
 
 				if((long)row["Licenses ID"]==this.m_LicenseID)
@@ -272,8 +272,8 @@ namespace ProspectorOffline
 		private void InitCustomData(CustomFieldsDS.CustomFieldsRow cr)
 		{
 			int nFieldType = cr.Field_Type;
-			if(nFieldType!=(int)ProspectorCommon.GlobalFunctions.CF_Field_Type.CompanyStuff &&
-				nFieldType!=(int)ProspectorCommon.GlobalFunctions.CF_Field_Type.UserStuff)
+			if(nFieldType!=(int)CustomFieldType.CompanyStuff &&
+				nFieldType!=(int)CustomFieldType.UserStuff)
 			{
 
 				// Looks for the first stored value for this order and field type. Fields with no
@@ -300,13 +300,13 @@ namespace ProspectorOffline
 
 			switch(nFieldType)
 			{
-				case (int)ProspectorCommon.GlobalFunctions.CF_Field_Type.URL:
+				case (int)CustomFieldType.URL:
 					cr.URL = cr.Data;
 					break;
-				case (int)ProspectorCommon.GlobalFunctions.CF_Field_Type.CompanyStuff:
+				case (int)CustomFieldType.CompanyStuff:
 					cr.Name = "";
 					break;
-				case (int)ProspectorCommon.GlobalFunctions.CF_Field_Type.Drop_Down_Selection:
+				case (int)CustomFieldType.Drop_Down_Selection:
 					// Drop-down fields show the chosen option's name. An option that is 0 or
 					// missing shows the "not set" text.
 					DataRow optionRow = this.m_dataSetHolder.dataSetProspector.Tables["Custom Field Options"].Rows.Find(cr.Option);
@@ -315,13 +315,13 @@ namespace ProspectorOffline
 					else
 						cr.Data = Translation.GetNotSet(m_dataSetHolder);
 					break;
-				case (int)ProspectorCommon.GlobalFunctions.CF_Field_Type.Numeric:
+				case (int)CustomFieldType.Numeric:
 					decimal temp = new decimal(0);
 					if(cr.Data!="")
 						temp = decimal.Parse(cr.Data, NumberFormatInfo.InvariantInfo);
 					cr.Data = temp.ToString("N" + cr.Length.ToString());
 					break;
-				case (int)ProspectorCommon.GlobalFunctions.CF_Field_Type.Date:
+				case (int)CustomFieldType.Date:
 					if(cr.Data != "")
 					{
 						// Dates are stored in the invariant format and shown as a local short

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Xml.Xsl;
 using ProspectorCommon;
-using ProspectorCommon.Net.EmailHeader;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace ProspectorOffline
@@ -147,7 +146,7 @@ namespace ProspectorOffline
 				if (Row != null)
 				{
 					string name = (string)Row["Name"];
-					if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Hyperlink)
+					if ((int)Row["Field Type"] == (int)CustomFieldType.Hyperlink)
 					{
 						DataGridHyperLinkColumn col = new DataGridHyperLinkColumn();
 						col.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
@@ -162,7 +161,7 @@ namespace ProspectorOffline
 					{
 						DataGridTextBoxColumn col = new DataGridTextBoxColumn();
 						col.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
-						if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Number)
+						if ((int)Row["Field Type"] == (int)CustomFieldType.Number)
 						{
 							// Number fields use the field's Length as the decimal count. For
 							// example, a Length of 2 gives the format "N2", which shows 1234.5 as
@@ -170,7 +169,7 @@ namespace ProspectorOffline
 							col.Format = "N" + Row["Length"].ToString();
 							col.Alignment = System.Windows.Forms.HorizontalAlignment.Right;
 						}
-						else if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Date)
+						else if ((int)Row["Field Type"] == (int)CustomFieldType.Date)
 						{
 							col.Format = "d";
 						}
@@ -188,7 +187,7 @@ namespace ProspectorOffline
 					}
 					
 					//add columns for tab1
-					if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Hyperlink)
+					if ((int)Row["Field Type"] == (int)CustomFieldType.Hyperlink)
 					{
 						DataGridHyperLinkColumn col = new DataGridHyperLinkColumn();
 						col.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
@@ -203,12 +202,12 @@ namespace ProspectorOffline
 					{
 						DataGridTextBoxColumn col = new DataGridTextBoxColumn();
 						col.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
-						if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Number)
+						if ((int)Row["Field Type"] == (int)CustomFieldType.Number)
 						{
 							col.Format = "N" + Row["Length"].ToString();
 							col.Alignment = System.Windows.Forms.HorizontalAlignment.Right;
 						}
-						else if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Date)
+						else if ((int)Row["Field Type"] == (int)CustomFieldType.Date)
 						{
 							col.Format = "d";
 						}
@@ -226,13 +225,13 @@ namespace ProspectorOffline
 					}
 
 					//now add column to prospectProductsDS
-					if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Number)
+					if ((int)Row["Field Type"] == (int)CustomFieldType.Number)
 					{
 						// The column type must match what AddCFData stores: decimal for Number,
 						// DateTime for Date, and string for everything else.
 						prospectProductsDS1.Products.Columns.Add(new DataColumn("OpportunityProducts/" + name, typeof(decimal)));
 					}
-					else if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Date)
+					else if ((int)Row["Field Type"] == (int)CustomFieldType.Date)
 					{
 						prospectProductsDS1.Products.Columns.Add(new DataColumn("OpportunityProducts/" + name, typeof(System.DateTime)));
 					}
@@ -241,11 +240,11 @@ namespace ProspectorOffline
 						prospectProductsDS1.Products.Columns.Add(new DataColumn("OpportunityProducts/" + name, typeof(string)));
 					}
 
-					if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Number)
+					if ((int)Row["Field Type"] == (int)CustomFieldType.Number)
 					{
 						prospectProductsDS2.Products.Columns.Add(new DataColumn("OpportunityProducts/" + name, typeof(decimal)));
 					}
-					else if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Date)
+					else if ((int)Row["Field Type"] == (int)CustomFieldType.Date)
 					{
 						prospectProductsDS2.Products.Columns.Add(new DataColumn("OpportunityProducts/" + name, typeof(System.DateTime)));
 					}
@@ -275,7 +274,7 @@ namespace ProspectorOffline
 					{
 						if (OrderItemCFRow.IsNull("Custom Field Options ID"))
 						{
-							if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Number)
+							if ((int)Row["Field Type"] == (int)CustomFieldType.Number)
 							{
 								// Number and date values are stored as text in an invariant
 								// culture. They must be parsed with InvariantInfo, because the
@@ -283,7 +282,7 @@ namespace ProspectorOffline
 								// differently.
 								pr[name] = decimal.Parse(OrderItemCFRow["Data"].ToString(), System.Globalization.NumberFormatInfo.InvariantInfo);
 							}
-							else if ((int)Row["Field Type"] == (int)Global.CustomFieldType.Date)
+							else if ((int)Row["Field Type"] == (int)CustomFieldType.Date)
 							{
 								pr[name] = DateTime.Parse(OrderItemCFRow["Data"].ToString(), System.Globalization.DateTimeFormatInfo.InvariantInfo);
 							}

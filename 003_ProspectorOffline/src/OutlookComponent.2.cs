@@ -8,10 +8,9 @@ using System.Security.Cryptography;
 using System.Reflection;
 
 using Redemption;
-using ICSharpCode.SharpCeLib;
 using System.Security;
 using System.Security.Policy;
-using Prospector;
+using static ProspectorOffline.Prospector;
 
 namespace ProspectorOffline
 {
@@ -73,7 +72,7 @@ namespace ProspectorOffline
                     catch
                     {
                     }
-                    Type ttype = Type.GetTypeFromProgID("Octopus2.MAPITable");
+                    Type ttype = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.MAPITable");
                     Redemption.MAPITable table = (Redemption.MAPITable)Activator.CreateInstance(ttype);
                     ((Redemption._IMAPITable)(table)).Item = unRestricedItems;
                     ((Redemption._IMAPITable)(table)).Columns = Cols;
@@ -268,7 +267,7 @@ namespace ProspectorOffline
                 {
                     return false;
                 }
-                if (folder.DefaultItemType == Redemption.rdoDefaultItemType.olContactItem)
+                if (folder.DefaultItemType == (int)Redemption.rdoItemType.olContactItem)
                 {
                     return true;
                 }
@@ -303,7 +302,7 @@ namespace ProspectorOffline
                         // Runs after the inner release on the true path too, so a matched folder
                         // is released twice; the surrounding catch absorbs nothing here because
                         // this finally has no try of its own.
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(TestFolder);
+                        try { System.Runtime.InteropServices.Marshal.ReleaseComObject(TestFolder); } catch {}
                     }
                 }
             }
@@ -943,7 +942,7 @@ namespace ProspectorOffline
                         // find the datarow in the entryID list
                         long proForID = this.GetIDByEntryID(EntryIDList, e);
                         DataRow cRow = m_dataSetHolder.dataSetProspector.Tables["Folders"].Rows.Find(proForID);
-                        if ((cRow != null) && (int)(cRow["Type"]) == (int)rdoDefaultItemType.olContactItem)
+                        if ((cRow != null) && (int)(cRow["Type"]) == (int)rdoItemType.olContactItem)
                         {
                             cRow["Sync"] = true;
                         }
@@ -1165,7 +1164,7 @@ namespace ProspectorOffline
                 // now continue to read all the communications folders that have been checked in office
                 foreach (DataRow folders in m_dataSetHolder.dataSetProspector.Tables["Folders"].Rows)
                 {
-                    if (folders.RowState != DataRowState.Deleted && (int)folders["Type"] == (int)Redemption.rdoDefaultItemType.olContactItem)
+                    if (folders.RowState != DataRowState.Deleted && (int)folders["Type"] == (int)Redemption.rdoItemType.olContactItem)
                     {
                         string entryID = GetEntryIDByID(this.m_dataSetHolder.dataSetEntryID.Tables["Folders"], (long)folders["ID"]);
                         // An empty EntryID means the folder has no mapping; the default folder is

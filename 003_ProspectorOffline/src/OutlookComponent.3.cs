@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using Prospector;
+using static ProspectorOffline.Prospector;
 
 namespace ProspectorOffline
 {
@@ -25,7 +25,7 @@ namespace ProspectorOffline
                 document = ns.GetMessageFromID(EntryID, StoreID, Type.Missing);
                 // The type is created through its COM ProgID, so that ProgID must be registered on
                 // the machine.
-                Type oZeu = Type.GetTypeFromProgID("Octopus2.SafeContactItem");
+                Type oZeu = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.SafeContactItem");
                 oSafeContact1 =
                                 (Redemption.SafeContactItem) (System.Activator.CreateInstance(oZeu));
                 oSafeContact1.AuthKey = "exKey3";
@@ -229,7 +229,7 @@ namespace ProspectorOffline
                 }
                 cols[49] = contact.GetIDsFromNames("{00062004-0000-0000-C000-000000000046}", 32802) | 3;
                 // The contact is only needed for the id lookups, so it is released here.
-                Marshal.ReleaseComObject(contact);
+                try { Marshal.ReleaseComObject(contact); } catch {}
             }
             else
             {
@@ -247,7 +247,7 @@ namespace ProspectorOffline
                 return true;
             }
             // The table is created through its COM ProgID as well.
-            Type zeu = Type.GetTypeFromProgID("Octopus2.MAPITable");
+            Type zeu = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.MAPITable");
             Redemption.MAPITable table = (Redemption.MAPITable)(Activator.CreateInstance(zeu));
             // GetRow returns one object array per item in cols order and null after the last one,
             // which ends the loop below.

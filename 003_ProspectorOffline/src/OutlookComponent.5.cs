@@ -1,4 +1,4 @@
-using Prospector;
+using static ProspectorOffline.Prospector;
 using System;
 using System.Collections;
 using System.Data;

@@ -1,10 +1,7 @@
 namespace ProspectorOffline {
-    using ComponentFactory.Krypton.Ribbon;
     using Microsoft.Win32;
-    using Microsoft.Web.Services3.Security;
-    using Microsoft.Web.Services3.Security.X509;
     using Redemption;
-    using Prospector;
+    using static Prospector;
     using ProspectorCommon;
     using System;
     using System.Collections;
@@ -255,7 +252,7 @@ namespace ProspectorOffline {
                         // Only the fetched folder is released. CreateOutlookFolder gets the
                         // record, not a COM object.
                         if ((folder != null)) {
-                            Marshal.ReleaseComObject(folder);
+                            try { Marshal.ReleaseComObject(folder); } catch {}
                             folder = null;
                         }
                     }

@@ -5,7 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using Prospector;
+using static ProspectorOffline.Prospector;
 using ProspectorCommon;
 using Redemption;
 using System.Runtime.InteropServices;
@@ -131,9 +131,9 @@ namespace ProspectorOffline
                                     // SAVE has to occur before the entryid is grabbed so the conflicts collection is updated.
                                     appt.Save();
                                     entryid = appt.EntryID;
-                                    Marshal.ReleaseComObject(RecPattern);
+                                    try { Marshal.ReleaseComObject(RecPattern); } catch {}
                                     RecPattern = null;
-                                    Marshal.ReleaseComObject(appt);
+                                    try { Marshal.ReleaseComObject(appt); } catch {}
                                     appt = null;
                                 }
                                 else
@@ -144,7 +144,7 @@ namespace ProspectorOffline
                                     // SAVE has to occur before the entryid is grabbed so the conflicts collection is updated.
                                     appt.Save();
                                     entryid = appt.EntryID;
-                                    Marshal.ReleaseComObject(appt);
+                                    try { Marshal.ReleaseComObject(appt); } catch {}
                                     appt = null;
                                 }
                                 // The mapping is recorded only when the add succeeded. After a

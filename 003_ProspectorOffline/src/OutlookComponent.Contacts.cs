@@ -5,11 +5,9 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Prospector;
-using Office = Microsoft.Office.Core;
+using static ProspectorOffline.Prospector;
 using Redemption;
 using System.Data;
-using Prospector.GCalClient;
 
 namespace ProspectorOffline
 {

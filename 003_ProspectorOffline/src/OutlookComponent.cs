@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 
 using ProspectorCommon;
-using NameSearch;
 
 namespace ProspectorOffline
 {
@@ -480,7 +479,7 @@ namespace ProspectorOffline
 						System.Runtime.InteropServices.Marshal.ReleaseComObject(rdoAppointmentItem);
 					}
 					catch{}
-					Type rdoTableType = Type.GetTypeFromProgID("Octopus2.MAPITable");
+					Type rdoTableType = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.MAPITable");
 					Redemption.MAPITable rdoTable = (Redemption.MAPITable)Activator.CreateInstance(rdoTableType);
 					
 					Redemption.RDOAppointmentItem	rdoApptItem = null;

@@ -133,7 +133,7 @@ namespace ProspectorOffline
             // Climbs until the parent is the IPM root, so child ends as the top-level folder. Each
             // folder passed on the way is released as it is left behind.
             while (parent.EntryID != root.EntryID) {
-                Marshal.ReleaseComObject(child);
+                try { Marshal.ReleaseComObject(child); } catch {}
                 child = parent;
                 parent = child.Parent;
             }

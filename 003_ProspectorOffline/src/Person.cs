@@ -5,8 +5,6 @@ using System.Data;
 using System.Globalization;
 using MindFusion.Scheduling;
 using ProspectorCommon;
-using ManagedOffice;
-using SecurityManager.Records;
 
 namespace ProspectorOffline
 {

@@ -9,9 +9,7 @@ using System.Web;
 using System.Globalization;
 using Microsoft.Win32;
 using Microsoft.Web.Services3;
-using Microsoft.Web.Services3.Security.Tokens;
 
-using Redemption;
 using ProspectorCommon;
 
 namespace ProspectorOffline

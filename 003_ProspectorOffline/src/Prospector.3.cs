@@ -8,10 +8,7 @@ using System.Data;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Calendar.NET;
 using ProspectorCommon;
-using Redemption;
-using Interop.NKTWABLib;
 
 namespace ProspectorOffline
 {
@@ -597,7 +594,7 @@ namespace ProspectorOffline
 					DataRow drDel = m_dataSetHolder.dataSetProspector.Tables["Deletes2"].NewRow();
 					drDel["Licenses ID"] = dr["Licenses ID", DataRowVersion.Original];
 					drDel["ID"] = dr["ID", DataRowVersion.Original];
-					drDel["Table ID"] = (int) GlobalTableIDs.tableOrderItems;
+					drDel["Table ID"] = (int) TableID.Order_Items;
 					drDel["User"] = GetUserName();
 					drDel["Orders ID"] = dr["Orders ID", DataRowVersion.Original];
 					// The order is looked up through its Original value, so this still works when
@@ -610,7 +607,7 @@ namespace ProspectorOffline
 					DataRow drChange = m_dataSetHolder.dataSetProspector.Tables["Changes"].NewRow();
 					drChange["Licenses ID"] = dr["Licenses ID"];
 					drChange["ID"] = dr["ID"];
-					drChange["Table ID"] = (int) GlobalTableIDs.tableOrderItems;
+					drChange["Table ID"] = (int) TableID.Order_Items;
 					drChange["User"] = GetUserName();
 					drChange["Orders ID"] = dr["Orders ID"];
 					drChange["Account"] = GetAccountNameOrderID((long) drChange["Orders ID"]);
@@ -647,7 +644,7 @@ namespace ProspectorOffline
 					DataRow drDel = m_dataSetHolder.dataSetProspector.Tables["Deletes2"].NewRow();
 					drDel["Licenses ID"] = dr["Licenses ID", DataRowVersion.Original];
 					drDel["ID"] = dr["ID", DataRowVersion.Original];
-					drDel["Table ID"] = (int) GlobalTableIDs.tableCases;
+					drDel["Table ID"] = (int) TableID.Cases;
 					drDel["User"] = GetUserName();
 					drDel["Cases ID"] = dr["ID", DataRowVersion.Original];
 					drDel["Account"] = GetAccountName(dr, dt.Columns["Customers ID"], DataRowVersion.Original);
@@ -658,7 +655,7 @@ namespace ProspectorOffline
 					DataRow drChange = m_dataSetHolder.dataSetProspector.Tables["Changes"].NewRow();
 					drChange["Licenses ID"] = dr["Licenses ID"];
 					drChange["ID"] = dr["ID"];
-					drChange["Table ID"] = (int) GlobalTableIDs.tableCases;
+					drChange["Table ID"] = (int) TableID.Cases;
 					drChange["User"] = GetUserName();
 					drChange["Cases ID"] = dr["ID"];
 					drChange["Account"] = GetAccountName(dr, dt.Columns["Customers ID"], DataRowVersion.Current);

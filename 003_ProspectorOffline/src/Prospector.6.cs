@@ -13,7 +13,6 @@ using System.Web.Services.Protocols;
 using System.Security;
 using System.Reflection;
 
-using Redemption;
 
 namespace ProspectorOffline
 {

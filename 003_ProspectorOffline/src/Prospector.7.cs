@@ -8,14 +8,8 @@ using ProspectorOffline.localhost;
 using ProspectorOffline.localhost1;
 using ProspectorCommon;
 using System.IO;
-using FormExtensions;
 using System.Xml.Serialization;
-using OctopusUtils;
-using Redemption;
-using ManagedOffice;
 using System.Reflection;
-using SYDEVSOFT.Xls;
-using EmailServices;
 using System.Data.SqlClient;
 using csExWBControl;
 

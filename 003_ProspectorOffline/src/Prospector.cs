@@ -6,11 +6,7 @@ using System.Data;
 using System.Xml.Serialization;
 using System.Reflection;
 using System.Diagnostics;
-using ActionList;
-using UILibrary;
-using ETimer;
 using Microsoft.Win32;
-using UILibrary.Controls;
 
 namespace ProspectorOffline
 {
@@ -158,7 +154,18 @@ namespace ProspectorOffline
 
 		private localhost2.Service1Wse InitQualaDorProxy2()
 		{
-			return new localhost2.Service1Wse();
+			localhost2.Service1Wse svc = new localhost2.Service1Wse();
+			// The network server names the addresses of the other services and pages. Without an
+			// answer they stay as they are and the proxies keep the URLs of the settings.
+			try
+			{
+				svc.GetRedirects(out m_QualaDorHomeURL, out m_QualaDorURL, out m_WebMailServicesURL, out m_ProspectorAddinServerURL, out m_OCUpgradeURL, out m_SecurityQuestionURL);
+				svc.Url = m_QualaDorURL;
+			}
+			catch
+			{
+			}
+			return svc;
 		}
 
 		public Prospector()

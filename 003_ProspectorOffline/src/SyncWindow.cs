@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Prospector;
+using static ProspectorOffline.Prospector;
 
 namespace ProspectorOffline
 {

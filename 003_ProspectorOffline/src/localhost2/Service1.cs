@@ -22,7 +22,7 @@ namespace ProspectorOffline.localhost2 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="Service1Soap", Namespace="http://www.qualador.com/webservices")]
-    public partial class Service1 : System.Web.Services.Protocols.SoapHttpClientProtocol {
+    public partial class Service1Wse : Microsoft.Web.Services3.WebServicesClientProtocol {
         
         private System.Threading.SendOrPostCallback InitSessionOperationCompleted;
         
@@ -78,7 +78,7 @@ namespace ProspectorOffline.localhost2 {
         
         private bool useDefaultCredentialsSetExplicitly;
         
-        public Service1() {
+        public Service1Wse() {
             this.Url = global::ProspectorOffline.Properties.Settings.Default.ProspectorOffline_localhost2_Service1;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;

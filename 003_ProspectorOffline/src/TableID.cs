@@ -1,0 +1,78 @@
+namespace ProspectorOffline
+{
+	/// <summary>
+	/// The server's number of each table, written to the "Table ID" column of the change logs
+	/// (Changes, Deletes2). The numbers run in this order from Accounts = 0, so that Attachments
+	/// is 2, Calendar 5, Customer Contacts 7, Customer Locations 8, Customers 9, Locations 13,
+	/// Order Items 15, Orders 16, People 18, Product Attributes 19, Products 22, Prospect
+	/// Conversations 24, Tasks 38, Cases 42 and Custom Field Data 45, as the logs write them.
+	/// Blank stands for a table with no number.
+	/// </summary>
+	public enum TableID
+	{
+		Accounts = 0,
+		Attachment_Cat,
+		Attachments,
+		Attribute_Types,
+		Attributes,
+		Calendar,
+		Custom_Reports,
+		Customer_Contacts,
+		Customer_Locations,
+		Customers,
+		Deletes,
+		License_Profiles,
+		Licenses,
+		Locations,
+		Messages,
+		Order_Items,
+		Orders,
+		Partners,
+		People,
+		Product_Attributes,
+		Product_Cat,
+		Product_Types,
+		Products,
+		Prospect_Associates,
+		Prospect_Conversations,
+		Prospect_Source,
+		Prospect_Cycle_Items,
+		Reasons,
+		Report_Security,
+		Sales_Cycle_Items,
+		Sales_Cycle_Types,
+		SLG,
+		Sales_Locations,
+		SLG_Items,
+		SLG_Sub_Groups,
+		Sync_Credits,
+		TimeZones,
+		Users,
+		Tasks,
+		License_Links,
+		Product_Prices,
+		Emails,
+		Cases,
+		Custom_Field_Types,
+		Custom_Field_Options,
+		Custom_Field_Data,
+		Case_Reasons,
+		Case_Cycle_Types,
+		Case_Cycle_Items,
+		Prospect_Conversation_Cats,
+		Workflows,
+		Workflow_Steps,
+		Workflow_Executions,
+		Workflow_Execution_Steps,
+		Custom_Emails,
+		Product_Configurations,
+		Product_Configuration_Items,
+		Quick_Links,
+		Translation_Items,
+		Customer_Groups,
+		Customer_Subgroups,
+		Categories,
+		Folders,
+		Blank = -1
+	}
+}
