@@ -297,6 +297,7 @@ namespace ProspectorOffline
 			m_init = false;
 
 			FillContacts();
+			this.ActiveControl = comboBox_Account;
 		}
 
 		/// <summary>

@@ -120,7 +120,430 @@ namespace ProspectorOffline
 		/// </summary>
 		private void InitializeComponent()
 		{
-
+			this.tabControl1 = new System.Windows.Forms.TabControl();
+			this.tabPageDetails = new System.Windows.Forms.TabPage();
+			this.tabPageInteractions = new System.Windows.Forms.TabPage();
+			this.tabPageTasks = new System.Windows.Forms.TabPage();
+			this.tabPageCalendar = new System.Windows.Forms.TabPage();
+			this.label1 = new System.Windows.Forms.Label();
+			this.comboBox_User = new System.Windows.Forms.ComboBox();
+			this.label2 = new System.Windows.Forms.Label();
+			this.comboBox_Account = new System.Windows.Forms.ComboBox();
+			this.label3 = new System.Windows.Forms.Label();
+			this.comboBox_Location = new System.Windows.Forms.ComboBox();
+			this.label4 = new System.Windows.Forms.Label();
+			this.comboBox_Contact = new System.Windows.Forms.ComboBox();
+			this.label5 = new System.Windows.Forms.Label();
+			this.comboBox_Reason = new System.Windows.Forms.ComboBox();
+			this.label6 = new System.Windows.Forms.Label();
+			this.comboBox_CycleType = new System.Windows.Forms.ComboBox();
+			this.label7 = new System.Windows.Forms.Label();
+			this.comboBox_CycleStep = new System.Windows.Forms.ComboBox();
+			this.label8 = new System.Windows.Forms.Label();
+			this.comboBox_Status = new System.Windows.Forms.ComboBox();
+			this.label9 = new System.Windows.Forms.Label();
+			this.comboBox_Importance = new System.Windows.Forms.ComboBox();
+			this.label10 = new System.Windows.Forms.Label();
+			this.dateTimePicker_Start = new System.Windows.Forms.DateTimePicker();
+			this.checkBox_CustomerView = new System.Windows.Forms.CheckBox();
+			this.label11 = new System.Windows.Forms.Label();
+			this.textBox_Comments = new System.Windows.Forms.TextBox();
+			this.label12 = new System.Windows.Forms.Label();
+			this.textBox_Resolution = new System.Windows.Forms.TextBox();
+			this.label_Replaces = new System.Windows.Forms.Label();
+			this.textBox_SerialNumber = new System.Windows.Forms.TextBox();
+			this.dataGridInteractions = new System.Windows.Forms.DataGrid();
+			this.dataGridTasks = new System.Windows.Forms.DataGrid();
+			this.dataGridCalendar = new System.Windows.Forms.DataGrid();
+			this.button1 = new System.Windows.Forms.Button();
+			this.button2 = new System.Windows.Forms.Button();
+			((System.ComponentModel.ISupportInitialize)(this.dataGridInteractions)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.dataGridTasks)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.dataGridCalendar)).BeginInit();
+			this.tabControl1.SuspendLayout();
+			this.tabPageDetails.SuspendLayout();
+			this.tabPageInteractions.SuspendLayout();
+			this.tabPageTasks.SuspendLayout();
+			this.tabPageCalendar.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// tabControl1
+			// 
+			this.tabControl1.Controls.Add(this.tabPageDetails);
+			this.tabControl1.Controls.Add(this.tabPageInteractions);
+			this.tabControl1.Controls.Add(this.tabPageTasks);
+			this.tabControl1.Controls.Add(this.tabPageCalendar);
+			this.tabControl1.Location = new System.Drawing.Point(8, 8);
+			this.tabControl1.Name = "tabControl1";
+			this.tabControl1.Size = new System.Drawing.Size(560, 470);
+			this.tabControl1.TabIndex = 0;
+			// 
+			// tabPageDetails
+			// 
+			this.tabPageDetails.Controls.Add(this.label1);
+			this.tabPageDetails.Controls.Add(this.comboBox_User);
+			this.tabPageDetails.Controls.Add(this.label2);
+			this.tabPageDetails.Controls.Add(this.comboBox_Account);
+			this.tabPageDetails.Controls.Add(this.label3);
+			this.tabPageDetails.Controls.Add(this.comboBox_Location);
+			this.tabPageDetails.Controls.Add(this.label4);
+			this.tabPageDetails.Controls.Add(this.comboBox_Contact);
+			this.tabPageDetails.Controls.Add(this.label5);
+			this.tabPageDetails.Controls.Add(this.comboBox_Reason);
+			this.tabPageDetails.Controls.Add(this.label6);
+			this.tabPageDetails.Controls.Add(this.comboBox_CycleType);
+			this.tabPageDetails.Controls.Add(this.label7);
+			this.tabPageDetails.Controls.Add(this.comboBox_CycleStep);
+			this.tabPageDetails.Controls.Add(this.label8);
+			this.tabPageDetails.Controls.Add(this.comboBox_Status);
+			this.tabPageDetails.Controls.Add(this.label9);
+			this.tabPageDetails.Controls.Add(this.comboBox_Importance);
+			this.tabPageDetails.Controls.Add(this.label10);
+			this.tabPageDetails.Controls.Add(this.dateTimePicker_Start);
+			this.tabPageDetails.Controls.Add(this.checkBox_CustomerView);
+			this.tabPageDetails.Controls.Add(this.label11);
+			this.tabPageDetails.Controls.Add(this.textBox_Comments);
+			this.tabPageDetails.Controls.Add(this.label12);
+			this.tabPageDetails.Controls.Add(this.textBox_Resolution);
+			this.tabPageDetails.Controls.Add(this.label_Replaces);
+			this.tabPageDetails.Controls.Add(this.textBox_SerialNumber);
+			this.tabPageDetails.Text = "Details";
+			this.tabPageDetails.Name = "tabPageDetails";
+			this.tabPageDetails.TabIndex = 1;
+			// 
+			// tabPageInteractions
+			// 
+			this.tabPageInteractions.Controls.Add(this.dataGridInteractions);
+			this.tabPageInteractions.Text = "Interactions";
+			this.tabPageInteractions.Name = "tabPageInteractions";
+			this.tabPageInteractions.TabIndex = 2;
+			// 
+			// tabPageTasks
+			// 
+			this.tabPageTasks.Controls.Add(this.dataGridTasks);
+			this.tabPageTasks.Text = "Tasks";
+			this.tabPageTasks.Name = "tabPageTasks";
+			this.tabPageTasks.TabIndex = 3;
+			// 
+			// tabPageCalendar
+			// 
+			this.tabPageCalendar.Controls.Add(this.dataGridCalendar);
+			this.tabPageCalendar.Text = "Calendar";
+			this.tabPageCalendar.Name = "tabPageCalendar";
+			this.tabPageCalendar.TabIndex = 4;
+			// 
+			// label1
+			// 
+			this.label1.Text = "User";
+			this.label1.Location = new System.Drawing.Point(12, 15);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(130, 18);
+			this.label1.TabIndex = 5;
+			// 
+			// comboBox_User
+			// 
+			this.comboBox_User.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_User.Location = new System.Drawing.Point(150, 12);
+			this.comboBox_User.Name = "comboBox_User";
+			this.comboBox_User.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_User.TabIndex = 6;
+			// 
+			// label2
+			// 
+			this.label2.Text = "Account";
+			this.label2.Location = new System.Drawing.Point(12, 43);
+			this.label2.Name = "label2";
+			this.label2.Size = new System.Drawing.Size(130, 18);
+			this.label2.TabIndex = 7;
+			// 
+			// comboBox_Account
+			// 
+			this.comboBox_Account.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_Account.Location = new System.Drawing.Point(150, 40);
+			this.comboBox_Account.Name = "comboBox_Account";
+			this.comboBox_Account.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_Account.TabIndex = 8;
+			this.comboBox_Account.SelectedIndexChanged += new System.EventHandler(this.comboBox_Account_SelectedIndexChanged);
+			// 
+			// label3
+			// 
+			this.label3.Text = "Account Location";
+			this.label3.Location = new System.Drawing.Point(12, 71);
+			this.label3.Name = "label3";
+			this.label3.Size = new System.Drawing.Size(130, 18);
+			this.label3.TabIndex = 9;
+			// 
+			// comboBox_Location
+			// 
+			this.comboBox_Location.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_Location.Location = new System.Drawing.Point(150, 68);
+			this.comboBox_Location.Name = "comboBox_Location";
+			this.comboBox_Location.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_Location.TabIndex = 10;
+			// 
+			// label4
+			// 
+			this.label4.Text = "Contact";
+			this.label4.Location = new System.Drawing.Point(12, 99);
+			this.label4.Name = "label4";
+			this.label4.Size = new System.Drawing.Size(130, 18);
+			this.label4.TabIndex = 11;
+			// 
+			// comboBox_Contact
+			// 
+			this.comboBox_Contact.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_Contact.Location = new System.Drawing.Point(150, 96);
+			this.comboBox_Contact.Name = "comboBox_Contact";
+			this.comboBox_Contact.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_Contact.TabIndex = 12;
+			// 
+			// label5
+			// 
+			this.label5.Text = "Case Reason";
+			this.label5.Location = new System.Drawing.Point(12, 127);
+			this.label5.Name = "label5";
+			this.label5.Size = new System.Drawing.Size(130, 18);
+			this.label5.TabIndex = 13;
+			// 
+			// comboBox_Reason
+			// 
+			this.comboBox_Reason.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_Reason.Location = new System.Drawing.Point(150, 124);
+			this.comboBox_Reason.Name = "comboBox_Reason";
+			this.comboBox_Reason.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_Reason.TabIndex = 14;
+			// 
+			// label6
+			// 
+			this.label6.Text = "Case Cycle";
+			this.label6.Location = new System.Drawing.Point(12, 155);
+			this.label6.Name = "label6";
+			this.label6.Size = new System.Drawing.Size(130, 18);
+			this.label6.TabIndex = 15;
+			// 
+			// comboBox_CycleType
+			// 
+			this.comboBox_CycleType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_CycleType.Location = new System.Drawing.Point(150, 152);
+			this.comboBox_CycleType.Name = "comboBox_CycleType";
+			this.comboBox_CycleType.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_CycleType.TabIndex = 16;
+			this.comboBox_CycleType.SelectedIndexChanged += new System.EventHandler(this.comboBox_CycleType_SelectedIndexChanged);
+			// 
+			// label7
+			// 
+			this.label7.Text = "Case Cycle Step";
+			this.label7.Location = new System.Drawing.Point(12, 183);
+			this.label7.Name = "label7";
+			this.label7.Size = new System.Drawing.Size(130, 18);
+			this.label7.TabIndex = 17;
+			// 
+			// comboBox_CycleStep
+			// 
+			this.comboBox_CycleStep.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_CycleStep.Location = new System.Drawing.Point(150, 180);
+			this.comboBox_CycleStep.Name = "comboBox_CycleStep";
+			this.comboBox_CycleStep.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_CycleStep.TabIndex = 18;
+			// 
+			// label8
+			// 
+			this.label8.Text = "Status";
+			this.label8.Location = new System.Drawing.Point(12, 211);
+			this.label8.Name = "label8";
+			this.label8.Size = new System.Drawing.Size(130, 18);
+			this.label8.TabIndex = 19;
+			// 
+			// comboBox_Status
+			// 
+			this.comboBox_Status.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_Status.Items.AddRange(new object[] {
+				"Pending",
+				"Open",
+				"Closed-Resolved",
+				"Closed-Unresolved"});
+			this.comboBox_Status.Location = new System.Drawing.Point(150, 208);
+			this.comboBox_Status.Name = "comboBox_Status";
+			this.comboBox_Status.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_Status.TabIndex = 20;
+			// 
+			// label9
+			// 
+			this.label9.Text = "Importance";
+			this.label9.Location = new System.Drawing.Point(12, 239);
+			this.label9.Name = "label9";
+			this.label9.Size = new System.Drawing.Size(130, 18);
+			this.label9.TabIndex = 21;
+			// 
+			// comboBox_Importance
+			// 
+			this.comboBox_Importance.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_Importance.Items.AddRange(new object[] {
+				"1",
+				"2",
+				"3",
+				"4",
+				"5",
+				"6",
+				"7",
+				"8",
+				"9",
+				"10"});
+			this.comboBox_Importance.Location = new System.Drawing.Point(150, 236);
+			this.comboBox_Importance.Name = "comboBox_Importance";
+			this.comboBox_Importance.Size = new System.Drawing.Size(260, 21);
+			this.comboBox_Importance.TabIndex = 22;
+			// 
+			// label10
+			// 
+			this.label10.Text = "Start Date";
+			this.label10.Location = new System.Drawing.Point(12, 267);
+			this.label10.Name = "label10";
+			this.label10.Size = new System.Drawing.Size(130, 18);
+			this.label10.TabIndex = 23;
+			// 
+			// dateTimePicker_Start
+			// 
+			this.dateTimePicker_Start.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+			this.dateTimePicker_Start.Location = new System.Drawing.Point(150, 264);
+			this.dateTimePicker_Start.Name = "dateTimePicker_Start";
+			this.dateTimePicker_Start.Size = new System.Drawing.Size(260, 21);
+			this.dateTimePicker_Start.TabIndex = 24;
+			// 
+			// checkBox_CustomerView
+			// 
+			this.checkBox_CustomerView.Text = "Customer View";
+			this.checkBox_CustomerView.Location = new System.Drawing.Point(150, 292);
+			this.checkBox_CustomerView.Name = "checkBox_CustomerView";
+			this.checkBox_CustomerView.Size = new System.Drawing.Size(260, 20);
+			this.checkBox_CustomerView.TabIndex = 25;
+			// 
+			// label11
+			// 
+			this.label11.Text = "Comments";
+			this.label11.Location = new System.Drawing.Point(12, 323);
+			this.label11.Name = "label11";
+			this.label11.Size = new System.Drawing.Size(130, 18);
+			this.label11.TabIndex = 26;
+			// 
+			// textBox_Comments
+			// 
+			this.textBox_Comments.Multiline = true;
+			this.textBox_Comments.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+			this.textBox_Comments.Location = new System.Drawing.Point(150, 320);
+			this.textBox_Comments.Name = "textBox_Comments";
+			this.textBox_Comments.Size = new System.Drawing.Size(380, 48);
+			this.textBox_Comments.TabIndex = 27;
+			// 
+			// label12
+			// 
+			this.label12.Text = "Resolution";
+			this.label12.Location = new System.Drawing.Point(12, 379);
+			this.label12.Name = "label12";
+			this.label12.Size = new System.Drawing.Size(130, 18);
+			this.label12.TabIndex = 28;
+			// 
+			// textBox_Resolution
+			// 
+			this.textBox_Resolution.Multiline = true;
+			this.textBox_Resolution.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+			this.textBox_Resolution.Location = new System.Drawing.Point(150, 376);
+			this.textBox_Resolution.Name = "textBox_Resolution";
+			this.textBox_Resolution.Size = new System.Drawing.Size(380, 48);
+			this.textBox_Resolution.TabIndex = 29;
+			// 
+			// label_Replaces
+			// 
+			this.label_Replaces.Text = "New Serial Number";
+			this.label_Replaces.Visible = false;
+			this.label_Replaces.Location = new System.Drawing.Point(12, 435);
+			this.label_Replaces.Name = "label_Replaces";
+			this.label_Replaces.Size = new System.Drawing.Size(130, 18);
+			this.label_Replaces.TabIndex = 30;
+			// 
+			// textBox_SerialNumber
+			// 
+			this.textBox_SerialNumber.Visible = false;
+			this.textBox_SerialNumber.Location = new System.Drawing.Point(150, 432);
+			this.textBox_SerialNumber.Name = "textBox_SerialNumber";
+			this.textBox_SerialNumber.Size = new System.Drawing.Size(260, 21);
+			this.textBox_SerialNumber.TabIndex = 31;
+			// 
+			// dataGridInteractions
+			// 
+			this.dataGridInteractions.DataMember = "";
+			this.dataGridInteractions.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.dataGridInteractions.ReadOnly = true;
+			this.dataGridInteractions.Location = new System.Drawing.Point(4, 4);
+			this.dataGridInteractions.Name = "dataGridInteractions";
+			this.dataGridInteractions.Size = new System.Drawing.Size(544, 436);
+			this.dataGridInteractions.TabIndex = 32;
+			// 
+			// dataGridTasks
+			// 
+			this.dataGridTasks.DataMember = "";
+			this.dataGridTasks.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.dataGridTasks.ReadOnly = true;
+			this.dataGridTasks.Location = new System.Drawing.Point(4, 4);
+			this.dataGridTasks.Name = "dataGridTasks";
+			this.dataGridTasks.Size = new System.Drawing.Size(544, 436);
+			this.dataGridTasks.TabIndex = 33;
+			// 
+			// dataGridCalendar
+			// 
+			this.dataGridCalendar.DataMember = "";
+			this.dataGridCalendar.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.dataGridCalendar.ReadOnly = true;
+			this.dataGridCalendar.Location = new System.Drawing.Point(4, 4);
+			this.dataGridCalendar.Name = "dataGridCalendar";
+			this.dataGridCalendar.Size = new System.Drawing.Size(544, 436);
+			this.dataGridCalendar.TabIndex = 34;
+			// 
+			// button1
+			// 
+			this.button1.Text = "Update";
+			this.button1.Location = new System.Drawing.Point(380, 486);
+			this.button1.Name = "button1";
+			this.button1.Size = new System.Drawing.Size(90, 23);
+			this.button1.TabIndex = 35;
+			this.button1.Click += new System.EventHandler(this.button1_Click);
+			// 
+			// button2
+			// 
+			this.button2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.button2.Text = "Cancel";
+			this.button2.Location = new System.Drawing.Point(478, 486);
+			this.button2.Name = "button2";
+			this.button2.Size = new System.Drawing.Size(90, 23);
+			this.button2.TabIndex = 36;
+			// 
+			// CaseDetails
+			// 
+			this.AcceptButton = this.button1;
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
+			this.CancelButton = this.button2;
+			this.ClientSize = new System.Drawing.Size(576, 518);
+			this.Controls.Add(this.button2);
+			this.Controls.Add(this.button1);
+			this.Controls.Add(this.tabControl1);
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "CaseDetails";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Text = "Case";
+			this.Load += new System.EventHandler(this.CaseDetails_Load);
+			((System.ComponentModel.ISupportInitialize)(this.dataGridInteractions)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.dataGridTasks)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.dataGridCalendar)).EndInit();
+			this.tabControl1.ResumeLayout(false);
+			this.tabPageDetails.ResumeLayout(false);
+			this.tabPageInteractions.ResumeLayout(false);
+			this.tabPageTasks.ResumeLayout(false);
+			this.tabPageCalendar.ResumeLayout(false);
+			this.ResumeLayout(false);
+			this.PerformLayout();
 
 		}
 		#endregion

@@ -1322,6 +1322,9 @@ namespace ProspectorOffline
 			attendeeDS1.Attendee.PrimaryKey = keys;	
 			System.Data.DataView AttendeeView = new DataView(m_dataSetHolder.dataSetProspector.Tables["Calendar"].Copy());
 			AttendeeView.RowFilter = "[Organizer ID] = " + m_OrganizerID.ToString();
+			// Filled while unbound: Mono's DataGrid fails on the first row added to an empty bound
+			// list and then ignores every later change of the current row.
+			dataGrid1.DataSource = null;
 
 			for (int i = 0; i < AttendeeView.Count; i++)
 			{
@@ -1342,6 +1345,7 @@ namespace ProspectorOffline
 				}
 			}
 			attendeeDS1.AcceptChanges();
+			dataGrid1.DataSource = dataView1;
 			// This ensures there is an organizer mark when the group has rows.
 			CheckOrganizer();
 
@@ -2239,8 +2243,12 @@ namespace ProspectorOffline
 			AttendeeRow.User =  (string) NewRow["User Name"];
 			AttendeeRow.Email = false;
 			AttendeeRow.Organizer = "";
+			// As in InitAttendees, a first row goes in while the grid is unbound (Mono).
+			bool Rebind = attendeeDS1.Attendee.Count == 0;
+			if (Rebind) dataGrid1.DataSource = null;
 			attendeeDS1.Attendee.AddAttendeeRow(AttendeeRow);
 			attendeeDS1.AcceptChanges();
+			if (Rebind) dataGrid1.DataSource = dataView1;
 			CheckOrganizer();
 			// Deleting and accepting removes the user from the choice list, so the same user
 			// cannot be added twice.

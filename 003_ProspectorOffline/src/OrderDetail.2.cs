@@ -101,12 +101,12 @@ namespace ProspectorOffline
 			comboBox_CalendarAccount.SelectedValue = (long)comboBox4.SelectedValue;
 			m_init = false;
 			InitCustomerContacts((long)comboBox4.SelectedValue);
-			this.comboBox5.SelectedValue = 0;
-			this.comboBox_InteractionContact.SelectedValue = 0;
-			this.comboBox_TaskContact.SelectedValue = 0;
-			this.comboBox_CalendarContact.SelectedValue = 0;
+			this.comboBox5.SelectedValue = 0L;
+			this.comboBox_InteractionContact.SelectedValue = 0L;
+			this.comboBox_TaskContact.SelectedValue = 0L;
+			this.comboBox_CalendarContact.SelectedValue = 0L;
 			InitCustomerLocations((long)comboBox4.SelectedValue);
-			this.comboBox6.SelectedValue = 0;
+			this.comboBox6.SelectedValue = 0L;
 
 			UpdateContactInfoPanel();
 			ReassignLinkedData();
@@ -280,7 +280,7 @@ namespace ProspectorOffline
 
 				case 1:
 					this.comboBox8.Enabled = false;
-					this.comboBox8.SelectedValue = 0;
+					this.comboBox8.SelectedValue = 0L;
 
 					this.comboBox9.Enabled = true;
 					this.comboBox10.Enabled = true;
@@ -288,7 +288,7 @@ namespace ProspectorOffline
 
 				case 2:
 					this.comboBox8.Enabled = false;
-					this.comboBox8.SelectedValue = "0";
+					this.comboBox8.SelectedValue = 0L;
 
 					if (this.comboBox10.Items.Count > 1)
 						this.comboBox10.SelectedIndex = this.comboBox10.Items.Count - 2;
@@ -776,7 +776,7 @@ namespace ProspectorOffline
 			}
 			catch
 			{
-				this.comboBox4.SelectedValue = 0;
+				this.comboBox4.SelectedValue = 0L;
 			}
 
 			InitCustomerContacts((long)comboBox4.SelectedValue);
@@ -787,7 +787,7 @@ namespace ProspectorOffline
 			}
 			catch
 			{
-				this.comboBox5.SelectedValue = 0;
+				this.comboBox5.SelectedValue = 0L;
 			}
 
 			try
@@ -796,7 +796,7 @@ namespace ProspectorOffline
 			}
 			catch
 			{
-				this.comboBox_InteractionContact.SelectedValue = 0;
+				this.comboBox_InteractionContact.SelectedValue = 0L;
 			}
 
 			try
@@ -805,7 +805,7 @@ namespace ProspectorOffline
 			}
 			catch
 			{
-				this.comboBox_TaskContact.SelectedValue = 0;
+				this.comboBox_TaskContact.SelectedValue = 0L;
 			}
 
 			try
@@ -814,7 +814,7 @@ namespace ProspectorOffline
 			}
 			catch
 			{
-				this.comboBox_CalendarContact.SelectedValue = 0;
+				this.comboBox_CalendarContact.SelectedValue = 0L;
 			}
 
 			InitCustomerLocations((long)comboBox4.SelectedValue);
@@ -824,7 +824,7 @@ namespace ProspectorOffline
 			}
 			catch
 			{
-				this.comboBox6.SelectedValue = 0;
+				this.comboBox6.SelectedValue = 0L;
 			}
 
 			m_init = false;
@@ -1147,7 +1147,7 @@ namespace ProspectorOffline
 		/// </summary>
 		private void UpdateDataTasks()
 		{
-			if (this.dataGrid_Tasks.CurrentRowIndex != -1)
+			if (this.dataGrid_Tasks.CurrentRowIndex != -1 && this.dataGrid_Tasks.CurrentRowIndex < dataViewTasks.Count)
 			{
 				DataGridColumnStyle DGColStyle =
 					this.dataGrid_Tasks.TableStyles[dataViewTasks.Table.TableName].GridColumnStyles[dataGrid_Tasks.CurrentCell.ColumnNumber];

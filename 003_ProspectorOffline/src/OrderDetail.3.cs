@@ -139,7 +139,7 @@ namespace ProspectorOffline
 			comboBox_InteractionCategories.DataSource=dv;
 			comboBox_InteractionCategories.DisplayMember="Name";
 			comboBox_InteractionCategories.ValueMember="ID";
-			comboBox_InteractionCategories.SelectedValue=0;
+			comboBox_InteractionCategories.SelectedValue=0L;
 		}
 
 		private void ProspectConversations_Load()
@@ -222,7 +222,7 @@ namespace ProspectorOffline
 		private void UpdateDataInteractions()
 		{
 			DataGridColumnStyle dgcs;
-			if(dataGrid3.CurrentRowIndex!=-1)
+			if(dataGrid3.CurrentRowIndex!=-1 && dataGrid3.CurrentRowIndex<dataView1.Count)
 			{
 				dgcs=dataGrid3.TableStyles[dataView1.Table.TableName].GridColumnStyles[dataGrid3.CurrentCell.ColumnNumber];
 				dataGrid3.EndEdit(dgcs,dataGrid3.CurrentCell.RowNumber,false);

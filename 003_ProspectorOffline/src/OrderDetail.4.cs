@@ -567,7 +567,7 @@ namespace ProspectorOffline
 		private void UpdateProductData()
 		{
 			//Update all the detail grid products
-			if(dataGrid1.CurrentRowIndex != -1)
+			if(dataGrid1.CurrentRowIndex != -1 && dataGrid1.CurrentRowIndex < dataView5.Count)
 			{
                 //Protect user from pulling grid row away from keyboard
 				DataGridColumnStyle dgcs = dataGrid1.TableStyles[dataView5.Table.TableName].GridColumnStyles[dataGrid1.CurrentCell.ColumnNumber];
@@ -654,7 +654,7 @@ namespace ProspectorOffline
 			//Update the tree view products
 			//
 			
-			if(dataGridTree.CurrentRowIndex != -1)
+			if(dataGridTree.CurrentRowIndex != -1 && dataGridTree.CurrentRowIndex < dataViewTree.Count)
 			{
 				//Protect user from pulling grid row away from keyboard
 				DataGridColumnStyle dgcsTree = dataGridTree.TableStyles[dataViewTree.Table.TableName].GridColumnStyles[dataGridTree.CurrentCell.ColumnNumber];

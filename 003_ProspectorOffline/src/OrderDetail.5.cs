@@ -949,7 +949,7 @@ namespace ProspectorOffline
 			comboBox.DisplayMember = "Name";
 			comboBox.ValueMember = "ID";
 			// Selects ID 0 so that no contact is preselected after the account changes.
-			comboBox.SelectedValue = 0;
+			comboBox.SelectedValue = 0L;
 		}
 		private void comboBox_InteractionAccount_SelectedIndexChanged(object sender, System.EventArgs e)
 		{

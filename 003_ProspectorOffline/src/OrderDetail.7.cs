@@ -16,6 +16,29 @@ namespace ProspectorOffline
 		/// </summary>
 		private bool m_LoadingForecast;
 
+		/// <summary>
+		/// Mono's DataGrid refuses a current row before its window exists, and the grids on tab
+		/// pages not shown yet have none; their windows are made before OrderDetail_Load selects
+		/// rows in them.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			CreateGridHandles(this);
+			base.OnLoad(e);
+		}
+
+		private void CreateGridHandles(Control parent)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control is DataGrid && !control.IsHandleCreated)
+				{
+					IntPtr handle = control.Handle;
+				}
+				CreateGridHandles(control);
+			}
+		}
+
 		private void OrderDetail_Resize(object sender, System.EventArgs e)
 		{
 			// Skipped until OrderDetail_Load has measured the offsets.

@@ -718,7 +718,7 @@ namespace ProspectorOffline
 
 			if (m_OrderRow.IsNull("Prospect Source ID"))
 			{
-				comboBox1.SelectedValue = 0;
+				comboBox1.SelectedValue = 0L;
 			}
 			else
 			{
@@ -733,7 +733,7 @@ namespace ProspectorOffline
 
 			if (m_OrderRow.IsNull("Sales Locations ID"))
 			{
-				comboBox2.SelectedValue = 0;
+				comboBox2.SelectedValue = 0L;
 			}
 			else
 			{
@@ -777,10 +777,10 @@ namespace ProspectorOffline
 
 			if (m_OrderRow.IsNull("Customers ID"))
 			{
-				comboBox4.SelectedValue = 0;
-				comboBox_InteractionAccount.SelectedValue = 0;
-				comboBox_TaskAccount.SelectedValue = 0;
-				comboBox_CalendarAccount.SelectedValue = 0;
+				comboBox4.SelectedValue = 0L;
+				comboBox_InteractionAccount.SelectedValue = 0L;
+				comboBox_TaskAccount.SelectedValue = 0L;
+				comboBox_CalendarAccount.SelectedValue = 0L;
 			}
 			else
 			{
@@ -794,7 +794,7 @@ namespace ProspectorOffline
 			InitCustomerContacts((long)comboBox4.SelectedValue);
 			if (m_OrderRow.IsNull("Customer Contacts ID"))
 			{
-				comboBox5.SelectedValue = 0;
+				comboBox5.SelectedValue = 0L;
 			}
 			else
 			{
@@ -802,7 +802,7 @@ namespace ProspectorOffline
 			}
 			if (m_OrderRow.IsNull("Customer Contacts ID"))
 			{
-				comboBox_InteractionContact.SelectedValue = 0;
+				comboBox_InteractionContact.SelectedValue = 0L;
 			}
 			else
 			{
@@ -810,7 +810,7 @@ namespace ProspectorOffline
 			}
 			if (m_OrderRow.IsNull("Customer Contacts ID"))
 			{
-				comboBox_TaskContact.SelectedValue = 0;
+				comboBox_TaskContact.SelectedValue = 0L;
 			}
 			else
 			{
@@ -818,7 +818,7 @@ namespace ProspectorOffline
 			}
 			if (m_OrderRow.IsNull("Customer Contacts ID"))
 			{
-				comboBox_CalendarContact.SelectedValue = 0;
+				comboBox_CalendarContact.SelectedValue = 0L;
 			}
 			else
 			{
@@ -830,7 +830,7 @@ namespace ProspectorOffline
 
 			if (m_OrderRow.IsNull("Customer Locations ID"))
 			{
-				comboBox6.SelectedValue = 0;
+				comboBox6.SelectedValue = 0L;
 			}
 			else
 			{
@@ -871,7 +871,7 @@ namespace ProspectorOffline
 
 			if (m_OrderRow.IsNull("Reasons ID"))
 			{
-				comboBox8.SelectedValue = 0;
+				comboBox8.SelectedValue = 0L;
 			}
 			else
 			{
@@ -886,7 +886,7 @@ namespace ProspectorOffline
 
 			if (m_OrderRow.IsNull("Sales Cycle Types ID"))
 			{
-				comboBox9.SelectedValue = 0;
+				comboBox9.SelectedValue = 0L;
 			}
 			else
 			{
@@ -899,7 +899,7 @@ namespace ProspectorOffline
 
 			if (m_OrderRow.IsNull("Sales Cycle Items ID"))
 			{
-				comboBox10.SelectedValue = 0;
+				comboBox10.SelectedValue = 0L;
 			}
 			else
 			{
@@ -930,7 +930,7 @@ namespace ProspectorOffline
 
 			if (m_OrderRow.IsNull("Representative ID"))
 			{
-				comboBox_Representative.SelectedValue = 0;
+				comboBox_Representative.SelectedValue = 0L;
 			}
 			else
 			{

@@ -561,7 +561,7 @@ namespace ProspectorOffline
 			// 
 			this.toolStripTextBox1.Name = "toolStripTextBox1";
 			this.toolStripTextBox1.Size = new System.Drawing.Size(160, 23);
-			this.toolStripTextBox1.Text = "Search";
+			this.toolStripTextBox1.Text = "Search the web";
 			this.toolStripTextBox1.Enter += new System.EventHandler(this.toolStripTextBox1_Enter);
 			this.toolStripTextBox1.Leave += new System.EventHandler(this.toolStripTextBox1_Leave);
 			this.toolStripTextBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripTextBox1_KeyDown);
@@ -621,7 +621,7 @@ namespace ProspectorOffline
 			// 
 			// button3
 			// 
-			this.button3.Margin = new System.Windows.Forms.Padding(24, 8, 3, 0);
+			this.button3.Margin = new System.Windows.Forms.Padding(20, 8, 3, 0);
 			this.button3.Name = "button3";
 			this.button3.Size = new System.Drawing.Size(64, 48);
 			this.button3.TabIndex = 0;
@@ -632,14 +632,14 @@ namespace ProspectorOffline
 			// 
 			this.label3.Margin = new System.Windows.Forms.Padding(3, 0, 3, 4);
 			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(106, 16);
+			this.label3.Size = new System.Drawing.Size(98, 16);
 			this.label3.TabIndex = 1;
 			this.label3.Text = "Home";
 			this.label3.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
 			// button7
 			// 
-			this.button7.Margin = new System.Windows.Forms.Padding(24, 8, 3, 0);
+			this.button7.Margin = new System.Windows.Forms.Padding(20, 8, 3, 0);
 			this.button7.Name = "button7";
 			this.button7.Size = new System.Drawing.Size(64, 48);
 			this.button7.TabIndex = 2;
@@ -650,14 +650,14 @@ namespace ProspectorOffline
 			// 
 			this.label5.Margin = new System.Windows.Forms.Padding(3, 0, 3, 4);
 			this.label5.Name = "label5";
-			this.label5.Size = new System.Drawing.Size(106, 16);
+			this.label5.Size = new System.Drawing.Size(98, 16);
 			this.label5.TabIndex = 3;
 			this.label5.Text = "Email/Chat";
 			this.label5.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
 			// button5
 			// 
-			this.button5.Margin = new System.Windows.Forms.Padding(24, 8, 3, 0);
+			this.button5.Margin = new System.Windows.Forms.Padding(20, 8, 3, 0);
 			this.button5.Name = "button5";
 			this.button5.Size = new System.Drawing.Size(64, 48);
 			this.button5.TabIndex = 4;
@@ -668,14 +668,14 @@ namespace ProspectorOffline
 			// 
 			this.label4.Margin = new System.Windows.Forms.Padding(3, 0, 3, 4);
 			this.label4.Name = "label4";
-			this.label4.Size = new System.Drawing.Size(106, 16);
+			this.label4.Size = new System.Drawing.Size(98, 16);
 			this.label4.TabIndex = 5;
 			this.label4.Text = "Today";
 			this.label4.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
 			// button2
 			// 
-			this.button2.Margin = new System.Windows.Forms.Padding(24, 8, 3, 0);
+			this.button2.Margin = new System.Windows.Forms.Padding(20, 8, 3, 0);
 			this.button2.Name = "button2";
 			this.button2.Size = new System.Drawing.Size(64, 48);
 			this.button2.TabIndex = 6;
@@ -686,14 +686,14 @@ namespace ProspectorOffline
 			// 
 			this.label2.Margin = new System.Windows.Forms.Padding(3, 0, 3, 4);
 			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(106, 16);
+			this.label2.Size = new System.Drawing.Size(98, 16);
 			this.label2.TabIndex = 7;
 			this.label2.Text = "Address Book";
 			this.label2.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
 			// button1
 			// 
-			this.button1.Margin = new System.Windows.Forms.Padding(24, 8, 3, 0);
+			this.button1.Margin = new System.Windows.Forms.Padding(20, 8, 3, 0);
 			this.button1.Name = "button1";
 			this.button1.Size = new System.Drawing.Size(64, 48);
 			this.button1.TabIndex = 8;
@@ -704,14 +704,14 @@ namespace ProspectorOffline
 			// 
 			this.label1.Margin = new System.Windows.Forms.Padding(3, 0, 3, 4);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(106, 16);
+			this.label1.Size = new System.Drawing.Size(98, 16);
 			this.label1.TabIndex = 9;
 			this.label1.Text = "Opportunities";
 			this.label1.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
 			// button6
 			// 
-			this.button6.Margin = new System.Windows.Forms.Padding(24, 8, 3, 0);
+			this.button6.Margin = new System.Windows.Forms.Padding(20, 8, 3, 0);
 			this.button6.Name = "button6";
 			this.button6.Size = new System.Drawing.Size(64, 48);
 			this.button6.TabIndex = 10;
@@ -722,14 +722,14 @@ namespace ProspectorOffline
 			// 
 			this.label8.Margin = new System.Windows.Forms.Padding(3, 0, 3, 4);
 			this.label8.Name = "label8";
-			this.label8.Size = new System.Drawing.Size(106, 16);
+			this.label8.Size = new System.Drawing.Size(98, 16);
 			this.label8.TabIndex = 11;
 			this.label8.Text = "Cases";
 			this.label8.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
 			// button4
 			// 
-			this.button4.Margin = new System.Windows.Forms.Padding(24, 8, 3, 0);
+			this.button4.Margin = new System.Windows.Forms.Padding(20, 8, 3, 0);
 			this.button4.Name = "button4";
 			this.button4.Size = new System.Drawing.Size(64, 48);
 			this.button4.TabIndex = 12;
@@ -740,7 +740,7 @@ namespace ProspectorOffline
 			// 
 			this.label6.Margin = new System.Windows.Forms.Padding(3, 0, 3, 4);
 			this.label6.Name = "label6";
-			this.label6.Size = new System.Drawing.Size(106, 16);
+			this.label6.Size = new System.Drawing.Size(98, 16);
 			this.label6.TabIndex = 13;
 			this.label6.Text = "Calendar";
 			this.label6.TextAlign = System.Drawing.ContentAlignment.TopCenter;

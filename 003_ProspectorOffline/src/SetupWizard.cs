@@ -653,9 +653,31 @@ namespace ProspectorOffline
 				ol = new OutlookComponent(ref dataSetHolder, dataSetHolderPreSync, syncWindow);
 				ol.InitOutlookObjects();
 				ol.InitFolders(false, null, null);
-				ol.InitCategories(new ArrayList(), null, null);
-				ol.InitContactsCache();
-				ol.UpdateFromContacts(false, null, null);
+				// Every contact folder takes part in the import; afterwards each folder gets its
+				// own sync choice back.
+				Hashtable folderSync = new Hashtable();
+				foreach (DataRow drFolder in dataSetHolder.dataSetProspector.Tables["Folders"].Rows)
+				{
+					if (drFolder.RowState == DataRowState.Deleted || drFolder.IsNull("Type") || (int)drFolder["Type"] != (int)Redemption.rdoItemType.olContactItem)
+						continue;
+					folderSync[drFolder] = drFolder["Sync"];
+					drFolder["Sync"] = true;
+				}
+				try
+				{
+					ol.InitCategories(new ArrayList(), null, null);
+					ol.InitContactsCache();
+					ol.UpdateFromContacts(false, null, null);
+				}
+				finally
+				{
+					foreach (DictionaryEntry entry in folderSync)
+					{
+						DataRow drFolder = (DataRow)entry.Key;
+						if (drFolder.RowState != DataRowState.Deleted && !drFolder["Sync"].Equals(entry.Value))
+							drFolder["Sync"] = entry.Value;
+					}
+				}
 			}
 			catch (Exception ex)
 			{

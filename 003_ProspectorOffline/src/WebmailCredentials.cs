@@ -308,17 +308,25 @@ namespace ProspectorOffline
 				Translation.Alert("Please enter the password.", m_dataSetHolder);
 				return;
 			}
-			if (category == "")
-			{
-				Translation.Alert("Please enter a default category.", m_dataSetHolder);
-				return;
-			}
 
 			string domain = email.Substring(email.IndexOf('@') + 1);
 			long WebMailID = GetWebMailID(domain);
 			if (WebMailID < 0)
 			{
 				Translation.Alert("This e-mail domain is not supported for web-mail sync.", m_dataSetHolder);
+				return;
+			}
+
+			// Without a category the contacts get the name of the web-mail type.
+			if (category == "")
+			{
+				SyncOptionsDataSet.SyncOptions_FindByWebMailIDRow optionsRow = m_syncOptions.SyncOptions_FindByWebMailID.FindByWebMailID(WebMailID);
+				if (optionsRow != null && !optionsRow.IsNull("Name"))
+					category = optionsRow.Name.Replace(",", " ").Trim();
+			}
+			if (category == "")
+			{
+				Translation.Alert("Please enter a default category.", m_dataSetHolder);
 				return;
 			}
 

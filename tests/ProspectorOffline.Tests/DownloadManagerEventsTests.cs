@@ -6,6 +6,7 @@ using Xunit;
 
 namespace ProspectorOffline.Tests
 {
+	[Collection("Program")]
 	public class DownloadManagerEventsTests
 	{
 		// The download manager's side of a connection point: it keeps the advised sinks and calls them.

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace ProspectorOffline.Tests
 {
+	[Collection("Program")]
 	public class ManagedOfficeSinkTests
 	{
 		[Fact]
