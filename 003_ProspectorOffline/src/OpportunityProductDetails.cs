@@ -187,7 +187,6 @@ namespace ProspectorOffline
 			this.dataGrid1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.dataGrid1.CaptionVisible = false;
 			this.dataGrid1.DataMember = "";
-			this.dataGrid1.DataSource = this.dataViewItems;
 			this.dataGrid1.HeaderForeColor = System.Drawing.SystemColors.ControlText;
 			this.dataGrid1.Location = new System.Drawing.Point(8, 88);
 			this.dataGrid1.Name = "dataGrid1";
@@ -465,6 +464,9 @@ namespace ProspectorOffline
 			// A product just picked in AddProduct has no items yet: one item is offered at once.
 			if (!m_editItems && dataTableItems.Rows.Count == 0)
 				AddItems(1, 1);
+
+			// Bound only now that the table has its columns, so the grid keeps its column styles.
+			dataGrid1.DataSource = dataViewItems;
 		}
 
 		/// <summary>
@@ -597,10 +599,18 @@ namespace ProspectorOffline
 		private void button_OK_Click(object sender, System.EventArgs e)
 		{
 			// end editing at the current cell
-			if (dataGrid1.CurrentRowIndex >= 0 && dataGrid1.CurrentRowIndex < dataViewItems.Count)
+			if (dataGrid1.CurrentRowIndex >= 0 && dataGrid1.CurrentRowIndex < dataViewItems.Count && dataGrid1.CurrentCell.ColumnNumber < dataGrid1.TableStyles[0].GridColumnStyles.Count)
 			{
 				DataGridColumnStyle dgcs = dataGrid1.TableStyles[0].GridColumnStyles[dataGrid1.CurrentCell.ColumnNumber];
-				dataGrid1.EndEdit(dgcs, dataGrid1.CurrentCell.RowNumber, false);
+				try
+				{
+					dataGrid1.EndEdit(dgcs, dataGrid1.CurrentCell.RowNumber, false);
+				}
+				catch (IndexOutOfRangeException)
+				{
+					// Mono's grid can fail to repaint a row it has not laid out yet; the value
+					// is committed by the row's EndEdit below all the same.
+				}
 				dataViewItems[dataGrid1.CurrentCell.RowNumber].Row.EndEdit();
 			}
 

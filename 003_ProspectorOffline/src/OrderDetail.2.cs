@@ -1153,7 +1153,7 @@ namespace ProspectorOffline
 					this.dataGrid_Tasks.TableStyles[dataViewTasks.Table.TableName].GridColumnStyles[dataGrid_Tasks.CurrentCell.ColumnNumber];
 
 				// end editing at the current cell
-				dataGrid_Tasks.EndEdit(DGColStyle, dataGrid_Tasks.CurrentCell.RowNumber, false);
+				EndGridEdit(dataGrid_Tasks, DGColStyle, dataGrid_Tasks.CurrentCell.RowNumber);
 				dataViewTasks[dataGrid_Tasks.CurrentCell.RowNumber].Row.EndEdit();
 			}
 

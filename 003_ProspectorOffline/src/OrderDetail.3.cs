@@ -225,7 +225,7 @@ namespace ProspectorOffline
 			if(dataGrid3.CurrentRowIndex!=-1 && dataGrid3.CurrentRowIndex<dataView1.Count)
 			{
 				dgcs=dataGrid3.TableStyles[dataView1.Table.TableName].GridColumnStyles[dataGrid3.CurrentCell.ColumnNumber];
-				dataGrid3.EndEdit(dgcs,dataGrid3.CurrentCell.RowNumber,false);
+				EndGridEdit(dataGrid3,dgcs,dataGrid3.CurrentCell.RowNumber);
 				dataView1[dataGrid3.CurrentCell.RowNumber].Row.EndEdit();
 			}
 

@@ -571,7 +571,7 @@ namespace ProspectorOffline
 			{
                 //Protect user from pulling grid row away from keyboard
 				DataGridColumnStyle dgcs = dataGrid1.TableStyles[dataView5.Table.TableName].GridColumnStyles[dataGrid1.CurrentCell.ColumnNumber];
-				dataGrid1.EndEdit(dgcs, dataGrid1.CurrentCell.RowNumber, false);
+				EndGridEdit(dataGrid1, dgcs, dataGrid1.CurrentCell.RowNumber);
 				dataView5[dataGrid1.CurrentCell.RowNumber].Row.EndEdit();
 			}
 
@@ -658,7 +658,7 @@ namespace ProspectorOffline
 			{
 				//Protect user from pulling grid row away from keyboard
 				DataGridColumnStyle dgcsTree = dataGridTree.TableStyles[dataViewTree.Table.TableName].GridColumnStyles[dataGridTree.CurrentCell.ColumnNumber];
-				dataGridTree.EndEdit(dgcsTree, dataGridTree.CurrentCell.RowNumber, false);
+				EndGridEdit(dataGridTree, dgcsTree, dataGridTree.CurrentCell.RowNumber);
 				dataViewTree[dataGridTree.CurrentCell.RowNumber].Row.EndEdit();
 			}
 

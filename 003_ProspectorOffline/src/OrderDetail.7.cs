@@ -39,6 +39,22 @@ namespace ProspectorOffline
 			}
 		}
 
+		/// <summary>
+		/// Ends the edit of the grid's current cell so its value reaches the row. Mono's grid
+		/// fails repainting the row header of a row it has not laid out yet (one added while its
+		/// tab was hidden); the value is committed by then, so that failure is ignored.
+		/// </summary>
+		private void EndGridEdit(DataGrid grid, DataGridColumnStyle column, int rowNumber)
+		{
+			try
+			{
+				grid.EndEdit(column, rowNumber, false);
+			}
+			catch (IndexOutOfRangeException)
+			{
+			}
+		}
+
 		private void OrderDetail_Resize(object sender, System.EventArgs e)
 		{
 			// Skipped until OrderDetail_Load has measured the offsets.
@@ -365,7 +381,7 @@ namespace ProspectorOffline
 			{
 				// end editing at the current cell
 				DataGridColumnStyle dgcs = dataGrid5.TableStyles[dataViewForecastDetails.Table.TableName].GridColumnStyles[dataGrid5.CurrentCell.ColumnNumber];
-				dataGrid5.EndEdit(dgcs, dataGrid5.CurrentCell.RowNumber, false);
+				EndGridEdit(dataGrid5, dgcs, dataGrid5.CurrentCell.RowNumber);
 				dataViewForecastDetails[dataGrid5.CurrentCell.RowNumber].Row.EndEdit();
 			}
 
