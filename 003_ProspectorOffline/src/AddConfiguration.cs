@@ -453,7 +453,7 @@ namespace ProspectorOffline
 			comboBox_ProductLine.DisplayMember = "Name";
 			comboBox_ProductLine.ValueMember = "ID";
 			comboBox_ProductLine.DataSource = plTable;
-			comboBox_ProductLine.SelectedValue = 0;
+			comboBox_ProductLine.SelectedValue = 0L;
 		}
 
 		/// <summary>
@@ -493,7 +493,7 @@ namespace ProspectorOffline
 			comboBox_ProductType.DisplayMember = "Name";
 			comboBox_ProductType.ValueMember = "ID";
 			comboBox_ProductType.DataSource = ptTable;
-			comboBox_ProductType.SelectedValue = 0;
+			comboBox_ProductType.SelectedValue = 0L;
 		}
 
 		/// <summary>
@@ -533,7 +533,7 @@ namespace ProspectorOffline
 			comboBox_Product.DisplayMember = "Name";
 			comboBox_Product.ValueMember = "ID";
 			comboBox_Product.DataSource = pTable;
-			comboBox_Product.SelectedValue = 0;
+			comboBox_Product.SelectedValue = 0L;
 		}
 
 		private void comboBox_Vendor_SelectedIndexChanged(object sender, System.EventArgs e)

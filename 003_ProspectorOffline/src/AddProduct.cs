@@ -802,7 +802,7 @@ namespace ProspectorOffline {
 			comboBox_ProductLine.DisplayMember = "Name";
 			comboBox_ProductLine.ValueMember = "ID";
 			comboBox_ProductLine.DataSource = dt;
-			comboBox_ProductLine.SelectedValue = 0;
+			comboBox_ProductLine.SelectedValue = 0L;
 		}
 
 		private void InitProductTypes(){
@@ -829,7 +829,7 @@ namespace ProspectorOffline {
 			comboBox_ProductType.DisplayMember = "Name";
 			comboBox_ProductType.ValueMember = "ID";
 			comboBox_ProductType.DataSource = dt;
-			comboBox_ProductType.SelectedValue = 0;
+			comboBox_ProductType.SelectedValue = 0L;
 		}
 
 		private void InitProducts(){
@@ -856,7 +856,7 @@ namespace ProspectorOffline {
 			comboBox_Product.DisplayMember = "Name";
 			comboBox_Product.ValueMember = "ID";
 			comboBox_Product.DataSource = dt;
-			comboBox_Product.SelectedValue = 0;
+			comboBox_Product.SelectedValue = 0L;
 		}
 
 		private void InitAttributeTypes(){

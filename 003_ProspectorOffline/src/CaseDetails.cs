@@ -749,8 +749,15 @@ namespace ProspectorOffline
 			}
 		}
 
-		private static void SetID(DataRow dr, string column, long ID)
+		/// <summary>
+		/// Writes the combo's ID to column, "not set" (0) as null; nothing when no entry is
+		/// selected.
+		/// </summary>
+		private void SetID(DataRow dr, string column, ComboBox combo)
 		{
+			if (combo.SelectedIndex < 0)
+				return;
+			long ID = SelectedID(combo);
 			if (ID == 0)
 				dr[column] = DBNull.Value;
 			else
@@ -762,13 +769,15 @@ namespace ProspectorOffline
 			if (m_CaseRow == null)
 				return;
 
-			m_CaseRow["Users ID"] = SelectedID(comboBox_User);
-			SetID(m_CaseRow, "Customers ID", SelectedID(comboBox_Account));
-			SetID(m_CaseRow, "Customer Locations ID", SelectedID(comboBox_Location));
-			SetID(m_CaseRow, "Customer Contacts ID", SelectedID(comboBox_Contact));
-			SetID(m_CaseRow, "Case Reasons ID", SelectedID(comboBox_Reason));
-			SetID(m_CaseRow, "Case Cycle Types ID", SelectedID(comboBox_CycleType));
-			SetID(m_CaseRow, "Case Cycle Items ID", SelectedID(comboBox_CycleStep));
+			// A combo whose stored value is not in its list (-1) leaves the column as it was.
+			if (comboBox_User.SelectedIndex >= 0)
+				m_CaseRow["Users ID"] = SelectedID(comboBox_User);
+			SetID(m_CaseRow, "Customers ID", comboBox_Account);
+			SetID(m_CaseRow, "Customer Locations ID", comboBox_Location);
+			SetID(m_CaseRow, "Customer Contacts ID", comboBox_Contact);
+			SetID(m_CaseRow, "Case Reasons ID", comboBox_Reason);
+			SetID(m_CaseRow, "Case Cycle Types ID", comboBox_CycleType);
+			SetID(m_CaseRow, "Case Cycle Items ID", comboBox_CycleStep);
 			// The status index is the CaseStatus value; a change of status is dated.
 			if ((int)m_CaseRow["Status"] != comboBox_Status.SelectedIndex)
 			{

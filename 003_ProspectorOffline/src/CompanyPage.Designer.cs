@@ -1101,6 +1101,7 @@ namespace ProspectorOffline
 			this.monthCalendarTasks.MaxSelectionCount = 1;
 			this.monthCalendarTasks.Location = new System.Drawing.Point(258, 8);
 			this.monthCalendarTasks.Name = "monthCalendarTasks";
+			this.monthCalendarTasks.Size = new System.Drawing.Size(230, 160);
 			this.monthCalendarTasks.TabIndex = 49;
 			// 
 			// textBox_NewTask

@@ -384,20 +384,22 @@ namespace ProspectorOffline
 			DataRow PeopleRow = m_dataSetHolder.dataSetProspector.Tables["People"].Rows.Find(m_PeopleID);
 			if (PeopleRow == null)
 				return;
-			if (textBox_Email.Text.Trim() != "" && !GlobalFunctions.IsValidEmailAddress(textBox_Email.Text.Trim().ToLower()))
+			// A changed e-mail address must be valid.
+			string OldEmail = PeopleRow.IsNull("Email") ? "" : (string)PeopleRow["Email"];
+			if (textBox_Email.Text.Trim() != "" && textBox_Email.Text.Trim() != OldEmail && !GlobalFunctions.IsValidEmailAddress(textBox_Email.Text.Trim().ToLower()))
 			{
 				Translation.Alert("Invalid email address.", m_dataSetHolder);
 				return;
 			}
 
-			PeopleRow["First Name"] = textBox_FirstName.Text.Trim();
-			PeopleRow["Last Name"] = textBox_LastName.Text.Trim();
-			PeopleRow["Title"] = textBox_Title.Text.Trim();
-			PeopleRow["Department"] = textBox_Department.Text.Trim();
-			PeopleRow["Business Telephone"] = textBox_BusinessTelephone.Text.Trim();
-			PeopleRow["Mobile Telephone"] = textBox_MobileTelephone.Text.Trim();
-			PeopleRow["Business Fax"] = textBox_BusinessFax.Text.Trim();
-			PeopleRow["Email"] = textBox_Email.Text.Trim();
+			SetText(PeopleRow, "First Name", textBox_FirstName.Text.Trim());
+			SetText(PeopleRow, "Last Name", textBox_LastName.Text.Trim());
+			SetText(PeopleRow, "Title", textBox_Title.Text.Trim());
+			SetText(PeopleRow, "Department", textBox_Department.Text.Trim());
+			SetText(PeopleRow, "Business Telephone", textBox_BusinessTelephone.Text.Trim());
+			SetText(PeopleRow, "Mobile Telephone", textBox_MobileTelephone.Text.Trim());
+			SetText(PeopleRow, "Business Fax", textBox_BusinessFax.Text.Trim());
+			SetText(PeopleRow, "Email", textBox_Email.Text.Trim());
 
 			this.DialogResult = DialogResult.OK;
 			Close();
@@ -409,6 +411,17 @@ namespace ProspectorOffline
 				return;
 			// The address is opened through the shell's mailto handler.
 			System.Diagnostics.Process.Start("mailto:" + textBox_Email.Text.Trim());
+		}
+
+		/// <summary>
+		/// Writes a text only when it differs from the stored one (null counts as empty), so an
+		/// unchanged field does not mark the row as changed.
+		/// </summary>
+		private static void SetText(DataRow dr, string column, string text)
+		{
+			string old = dr.IsNull(column) ? "" : (string)dr[column];
+			if (old != text)
+				dr[column] = text;
 		}
 	}
 }

@@ -377,20 +377,31 @@ namespace ProspectorOffline
 			}
 
 			DataRow CustomerLocationRow = m_dataSetHolder.dataSetProspector.Tables["Customer Locations"].Rows.Find(m_CustomerLocationID);
-			CustomerLocationRow["Name"] = textBox_Name.Text;
-			CustomerLocationRow["Telephone"] = textBox_Telephone.Text;
-			CustomerLocationRow["Fax"] = textBox_Fax.Text;
-			m_LocationRow["Street"] = textBox_Street.Text;
-			m_LocationRow["Street2"] = textBox_Street2.Text;
-			m_LocationRow["Street3"] = textBox_Street3.Text;
-			m_LocationRow["City"] = textBox_City.Text;
-			m_LocationRow["State/Province"] = textBox_State.Text;
-			m_LocationRow["ZIP/Postal Code"] = textBox_Zip.Text;
-			m_LocationRow["Country/Region"] = textBox_Country.Text;
-			CustomerLocationRow["Description"] = textBox_Description.Text;
+			SetText(CustomerLocationRow, "Name", textBox_Name.Text);
+			SetText(CustomerLocationRow, "Telephone", textBox_Telephone.Text);
+			SetText(CustomerLocationRow, "Fax", textBox_Fax.Text);
+			SetText(m_LocationRow, "Street", textBox_Street.Text);
+			SetText(m_LocationRow, "Street2", textBox_Street2.Text);
+			SetText(m_LocationRow, "Street3", textBox_Street3.Text);
+			SetText(m_LocationRow, "City", textBox_City.Text);
+			SetText(m_LocationRow, "State/Province", textBox_State.Text);
+			SetText(m_LocationRow, "ZIP/Postal Code", textBox_Zip.Text);
+			SetText(m_LocationRow, "Country/Region", textBox_Country.Text);
+			SetText(CustomerLocationRow, "Description", textBox_Description.Text);
 
 			this.DialogResult = DialogResult.OK;
 			Close();
+		}
+
+		/// <summary>
+		/// Writes a text only when it differs from the stored one (null counts as empty), so an
+		/// unchanged field does not mark the row as changed.
+		/// </summary>
+		private static void SetText(DataRow dr, string column, string text)
+		{
+			string old = dr.IsNull(column) ? "" : (string)dr[column];
+			if (old != text)
+				dr[column] = text;
 		}
 	}
 }

@@ -3370,7 +3370,6 @@ namespace ProspectorOffline
 			// 
 			// OrderDetail
 			// 
-			this.AcceptButton = this.button1;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.CancelButton = this.button2;
 			this.ClientSize = new System.Drawing.Size(900, 641);
