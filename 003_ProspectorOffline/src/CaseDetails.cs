@@ -738,6 +738,8 @@ namespace ProspectorOffline
 			grid.DataSource = dt;
 			if (select)
 			{
+				// The grid needs its window before its cursor can be moved.
+				IntPtr handle = grid.Handle;
 				for (int i = 0; i < dt.Rows.Count; i++)
 				{
 					if ((long)dt.Rows[i]["ID"] == m_defaultID)

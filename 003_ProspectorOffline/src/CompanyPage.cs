@@ -202,17 +202,17 @@ namespace ProspectorOffline
 			comboBox_InteractionContact.DataSource = dt;
 			comboBox_InteractionContact.DisplayMember = "Name";
 			comboBox_InteractionContact.ValueMember = "ID";
-			comboBox_InteractionContact.SelectedValue = "0";
+			comboBox_InteractionContact.SelectedValue = 0L;
 
 			comboBox_TaskContact.DataSource = dt;
 			comboBox_TaskContact.DisplayMember = "Name";
 			comboBox_TaskContact.ValueMember = "ID";
-			comboBox_TaskContact.SelectedValue = "0";
+			comboBox_TaskContact.SelectedValue = 0L;
 
 			comboBox_CalendarContact.DataSource = dt;
 			comboBox_CalendarContact.DisplayMember = "Name";
 			comboBox_CalendarContact.ValueMember = "ID";
-			comboBox_CalendarContact.SelectedValue = "0";
+			comboBox_CalendarContact.SelectedValue = 0L;
 		}
 
 		private void CreateContactsTable(long CustomerID, out DataTable dt)

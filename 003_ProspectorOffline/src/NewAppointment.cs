@@ -1307,7 +1307,7 @@ namespace ProspectorOffline
 			comboBox_Attendees.DataSource = m_AttendeeUserTable;
 			comboBox_Attendees.DisplayMember = "User Name";
 			comboBox_Attendees.ValueMember = "ID";
-			comboBox_Attendees.SelectedValue = 0;
+			comboBox_Attendees.SelectedValue = 0L;
 		}
 
 

@@ -21,9 +21,6 @@ namespace ProspectorOffline
 			LoadContactHeader();
 
 			InitInteractions();
-			// InitInteractionCategories selects the "not set" entry with an int 0, which matches
-			// the Int64 ID column only where the combo converts the value; 0L matches everywhere.
-			comboBox_InteractionCategories.SelectedValue = 0L;
 			Tasks_Load();
 			InitUserCalendar();
 			Calendar_Load();

@@ -124,7 +124,7 @@ namespace ProspectorOffline
 			comboBox_InteractionCategories.DisplayMember = "Name";
 			comboBox_InteractionCategories.ValueMember = "ID";
 
-			comboBox_InteractionCategories.SelectedValue = 0;
+			comboBox_InteractionCategories.SelectedValue = 0L;
 		}
 
 		private void UpdateDataInteractions()
