@@ -151,8 +151,12 @@ namespace ProspectorOffline
 
 		private void button_Remove_Click(object sender, EventArgs e)
 		{
+			// Removed, not only marked deleted: the Services menu reads every row of the table.
 			if (dataGridView1.CurrentRow != null)
-				((DataRowView)dataGridView1.CurrentRow.DataBoundItem).Row.Delete();
+			{
+				DataRow row = ((DataRowView)dataGridView1.CurrentRow.DataBoundItem).Row;
+				row.Table.Rows.Remove(row);
+			}
 		}
 	}
 }

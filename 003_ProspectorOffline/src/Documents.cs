@@ -22,7 +22,7 @@ namespace ProspectorOffline
 				DataRow document = documents.NewRow();
 				document.ItemArray = attachment.ItemArray;
 				DataRow category = attachment.IsNull("Attachment Categories ID") ? null : categories.Rows.Find(attachment["Attachment Categories ID"]);
-				document["Category"] = category == null ? "" : category["Name"];
+				document["Category"] = category == null || category.RowState == DataRowState.Deleted ? "" : category["Name"];
 				documents.Rows.Add(document);
 			}
 			FillGrid(documents.Select("", "Category, FileName"), "Category", "FileName", "FileDate");

@@ -175,6 +175,10 @@ namespace ProspectorOffline
 				Process[]			processes = System.Diagnostics.Process.GetProcesses();
 				for (int i = 0; i < processes.Length; i++)
 				{
+					// A process that has exited since the list was taken (its name can no longer be
+					// read) or that may not be raised is left alone; it must not stop the sync.
+					try
+					{
 					if (processes[i].ProcessName.Trim().ToLower().Contains("mapi"))
 					{
 						m_mapiProcess = processes[i];
@@ -184,6 +188,13 @@ namespace ProspectorOffline
 					{
 						m_olProcess = processes[i];
 						m_olProcess.PriorityClass = System.Diagnostics.ProcessPriorityClass.High;
+					}
+					}
+					catch (InvalidOperationException)
+					{
+					}
+					catch (System.ComponentModel.Win32Exception)
+					{
 					}
 				}
 

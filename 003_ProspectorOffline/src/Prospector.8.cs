@@ -209,7 +209,29 @@ namespace ProspectorOffline
 				}
 			}
 
-			return SyncOnline(RequestAll, loginType, lDlg, UserID);
+			// A registered user's network sync follows a successful offline sync.
+			bool synced = SyncOnline(RequestAll, loginType, lDlg, UserID);
+			if (synced && m_dataSetHolder.qualaDor.Registered)
+				SyncNetwork();
+			return synced;
+		}
+
+		/// <summary>
+		/// The network sync: sends the contacts that share something (QualaDorSync keeps those of
+		/// this user with a share) and the profile when it was edited, applies what the network
+		/// sent, and keeps the result in the local files.
+		/// </summary>
+		private void SyncNetwork()
+		{
+			System.Collections.ArrayList networkIDs = new System.Collections.ArrayList();
+			foreach (DataRow dr in m_dataSetHolder.dataSetProspector.Tables["Customer Contacts"].Rows)
+			{
+				if (dr.RowState != DataRowState.Deleted)
+					networkIDs.Add(dr["People ID"]);
+			}
+			QualaDorSync qualaDorSync = new QualaDorSync(m_dataSetHolder, Application.StartupPath);
+			qualaDorSync.SyncQualaDor(m_LoginUserName, m_LoginPassword, m_dataSetHolder.qualaDor.RowState != DataRowState.Unchanged, networkIDs);
+			WriteXMLFiles();
 		}
 
 		/// <summary>

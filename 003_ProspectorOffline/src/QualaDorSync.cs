@@ -1385,6 +1385,8 @@ namespace ProspectorOffline
 				// An existing file of the same name is kept and not overwritten.
 				if (!File.Exists(filename))
 				{
+					if (!Directory.Exists(m_AppStartupPath + "\\photos"))
+						Directory.CreateDirectory(m_AppStartupPath + "\\photos");
 					FileStream fs = new FileStream(filename, FileMode.Create);
 					fs.Write(photo, 0, photo.Length);
 					fs.Close();

@@ -28,9 +28,18 @@ namespace StandInServer
 		public byte[] GetZipBytes()
 		{
 			string library = LibraryPath();
-			string zipPath = Server.MapPath("~/App_Data/OctopusWebLib.zip");
-			new ProspectorCommon.Zip().CreateZipFromBuffer(Path.GetFileName(library), zipPath, File.ReadAllBytes(library), 9, null);
-			return File.ReadAllBytes(zipPath);
+			// Zipped in a temporary file: the site has no App_Data folder, and files written inside the
+			// site could restart it.
+			string zipPath = Path.GetTempFileName();
+			try
+			{
+				new ProspectorCommon.Zip().CreateZipFromBuffer(Path.GetFileName(library), zipPath, File.ReadAllBytes(library), 9, null);
+				return File.ReadAllBytes(zipPath);
+			}
+			finally
+			{
+				File.Delete(zipPath);
+			}
 		}
 	}
 }

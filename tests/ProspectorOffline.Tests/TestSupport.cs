@@ -220,7 +220,9 @@ namespace ProspectorOffline.Tests
 		/// <summary>The texts of a form's controls, a message box's message among them.</summary>
 		public static string AllText(Control control)
 		{
-			string text = "";
+			// Mono draws a message box's message itself instead of putting it in a control.
+			FieldInfo message = control.GetType().GetField("msgbox_text", TestSupport.All);
+			string text = message == null ? "" : message.GetValue(control) + " ";
 			foreach (Control child in control.Controls)
 				text += child.Text + " " + AllText(child);
 			return text;
