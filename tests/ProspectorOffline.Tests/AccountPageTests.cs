@@ -22,7 +22,8 @@ namespace ProspectorOffline.Tests
 		/// The main window's holder over the program's schema: user 10 of licence 1 with customer
 		/// service and an attachment server, and the account Acme with a location, a contact, a
 		/// task, an appointment, an interaction, a custom field value, a won order, an open
-		/// opportunity and an open case; beside it the account Other and, under licence 2, the account Foreign.
+		/// opportunity and an open case; beside it the account Other and, under licence 2, the
+		/// account Foreign.
 		/// </summary>
 		private static Prospector.dataSetHolderType AccountHolder(Prospector prospector)
 		{
