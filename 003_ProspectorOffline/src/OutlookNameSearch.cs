@@ -615,8 +615,8 @@ namespace ProspectorOffline
 
             foreach (DataRow dr in m_dataSetHolder.dataSetProspector.Tables["Calendar"].Rows) {
                 if (dr.RowState != DataRowState.Deleted && (long) dr["Users ID"] == m_dataSetHolder.settings.UserID) {
-                    string Match = (dr["Start Time"].ToString() + dr["Duration"].ToString() + ((string)dr["Subject"]).Trim() + 
-                        ((string)dr["Location"]).Trim() + dr["All Day Event"].ToString()).ToUpper();
+                    string Match = (dr["Start Time"].ToString() + dr["Duration"].ToString() + dr["Subject"].ToString().Trim() + 
+                        dr["Location"].ToString().Trim() + dr["All Day Event"].ToString()).ToUpper();
 
                     if (m_CalendarFind.Rows.Find(Match) == null) {
                         DataRow newItem = m_CalendarFind.NewRow();

@@ -469,7 +469,7 @@ namespace ProspectorOffline
             if (this.m_dataSetHolder.qualaDor.UserType == 2)
                 url = Application.StartupPath + "\\help\\index.htm";
             else
-                if (m_QualaDorHomeURL != "")
+                if (!String.IsNullOrEmpty(m_QualaDorHomeURL))
                     url = m_QualaDorHomeURL;
                 else
                     url = Application.StartupPath + "\\help\\OfflineHomePage\\index.html";

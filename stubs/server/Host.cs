@@ -43,8 +43,8 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// ASP.NET unloads the site's domain when the site's files change; the site is then hosted
-		/// again and the request passed once more.
+		/// ASP.NET unloads the site's domain when the site's files change (Mono reports the lost domain
+		/// as a remoting error); the site is then hosted again and the request passed once more.
 		/// </summary>
 		private static byte[] Process(string verb, string path, string query, string[] headers, byte[] body,
 			out int status, out string[] responseHeaders)
@@ -54,7 +54,7 @@ namespace StandInServer
 			{
 				return site.Process(verb, path, query, headers, body, out status, out responseHeaders);
 			}
-			catch (AppDomainUnloadedException)
+			catch (Exception e) when (e is AppDomainUnloadedException || e is System.Runtime.Remoting.RemotingException)
 			{
 				lock (typeof(Host))
 				{

@@ -259,6 +259,51 @@ namespace ProspectorOffline.Tests
 			Assert.Single(StoreItems("Tasks", "Subject", "Send the price list"));
 		}
 
+		[Fact]
+		public void AContactAnAppointmentAndATaskMadeInTheProgramBeforeTheSyncGoIntoOutlook()
+		{
+			DataSet ds = Start(Seed);
+			Sync(null);
+
+			NewContact form = new NewContact(0, Holder(), 0, "Customers");
+			TestSupport.Call(form, "NewContact_Load", null, EventArgs.Empty);
+			TestSupport.Get<TextBox>(form, "textBox_FirstName").Text = "Dora";
+			TestSupport.Get<TextBox>(form, "textBox_LastName").Text = "Novak";
+			TestSupport.Get<TextBox>(form, "textBox_Email").Text = "dora@novak.example";
+			TestSupport.Get<ComboBox>(form, "comboBox_Account").Text = "Novak Ltd";
+			TestSupport.Call(form, "button1_Click", null, EventArgs.Empty);
+			TestSupport.AddRow(ds, "Calendar", "Subject", "Made in the program", "Start Time", new DateTime(2027, 2, 3, 15, 0, 0),
+				"Duration", 90, "All Day Event", false, "Users ID", 1L, "Licenses ID", 1L, "Send Email", false);
+			TestSupport.AddRow(ds, "Tasks", "Description", "Task made in the program", "Date", new DateTime(2027, 3, 1),
+				"Completed", false, "Sender ID", 1L, "Users ID", 1L, "Licenses ID", 1L, "Send Email", false);
+			Sync(null);
+
+			XmlElement dora = StoreItem("Contacts", "LastName", "Novak");
+			Assert.Equal("dora@novak.example", Text(dora, "Email1Address"));
+			Assert.Equal("Novak Ltd", Text(dora, "CompanyName"));
+			Assert.Equal("2027-02-03T15:00:00", Text(StoreItem("Calendar", "Subject", "Made in the program"), "Start"));
+			Assert.StartsWith("2027-03-01", Text(StoreItem("Tasks", "Subject", "Task made in the program"), "DueDate"));
+			Assert.Single(StoreItems("Contacts", "LastName", "Lee"));
+		}
+
+		[Fact]
+		public void ChangesMadeInTheProgramBeforeTheSyncGoIntoOutlook()
+		{
+			DataSet ds = Start(Seed);
+			Sync(null);
+
+			Person(ds, Contact(ds, "Ann", "Lee"))["Email"] = "ann@acme.example";
+			Single(ds, "Calendar", "Subject", "Quarterly review")["Start Time"] = new DateTime(2027, 1, 13, 11, 0, 0);
+			Single(ds, "Tasks", "Description", "Send the price list")["Description"] = "Send the new price list";
+			Sync(null);
+
+			Assert.Equal("ann@acme.example", Person(ds, Contact(ds, "Ann", "Lee"))["Email"]);
+			Assert.Equal("ann@acme.example", Text(StoreItem("Contacts", "LastName", "Lee"), "Email1Address"));
+			Assert.Equal("2027-01-13T11:00:00", Text(StoreItem("Calendar", "Subject", "Quarterly review"), "Start"));
+			StoreItem("Tasks", "Subject", "Send the new price list");
+			Assert.Empty(StoreItems("Tasks", "Subject", "Send the price list"));
+		}
+
 		// ---- the program as it starts and syncs ----
 
 		/// <summary>
