@@ -397,10 +397,6 @@ namespace ProspectorOffline
 
 			bool Open = (WonOpenPending == 1);
 
-			m_OrderRow["Open"] = Open;
-			m_OrderRow["Won"] = Won;
-			m_OrderRow["Active"] = Active;
-
 			if ((long)comboBox8.SelectedValue == 0L)
 				m_OrderRow["Reasons ID"] = DBNull.Value;
 			else
@@ -439,9 +435,8 @@ namespace ProspectorOffline
 			m_OrderRow["Importance"] = this.comboBox11.SelectedIndex + 1;
 			m_OrderRow["Comments"] = textBox1.Text;
 
-			// These read "Won", "Open" and "Active" after they were assigned above, so the old
-			// status always equals the new one here. Only a step change can set "Last Status
-			// Change" in this method.
+			// These read "Won", "Open" and "Active" before they are assigned below, so a status
+			// change is seen here as a step change is.
 			bool Old_Won = false;
 
 			if (!m_OrderRow.IsNull("Won"))
@@ -467,6 +462,10 @@ namespace ProspectorOffline
 				OldWonOpenPending = 2;
 			else
 				OldWonOpenPending = 3;
+
+			m_OrderRow["Open"] = Open;
+			m_OrderRow["Won"] = Won;
+			m_OrderRow["Active"] = Active;
 
 			if (New_SalesCycleItemID != Old_SalesCycleItemID || OldWonOpenPending != WonOpenPending)
 				m_OrderRow["Last Status Change"] = DateTime.Now.Date;

@@ -821,9 +821,11 @@ namespace ProspectorOffline
 				Translation.Alert("You have exported items.  You cannot use this function.", this.m_dataSetHolder);
 				return;
 			}
-			DeleteTree(currentNode);
+			// Pending edits are saved while their items still exist; the grids are then rebuilt
+			// without the deleted items.
 			UpdateProductData();
-			this.InitTree();
+			DeleteTree(currentNode);
+			this.ProspectProducts_Load();
 		}
 		/// <summary>
 		/// Copies one node and then all of its children under the new ID. A node with no row (the
