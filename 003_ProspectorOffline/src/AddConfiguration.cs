@@ -686,7 +686,8 @@ namespace ProspectorOffline
 		private void button2_Click(object sender, System.EventArgs e)
 		{
 			int curRow = dataGrid1.CurrentRowIndex;
-			if (curRow < 0)
+			// An empty grid can still report row 0 (as under Mono).
+			if (curRow < 0 || dataView1.Count == 0)
 				return;
 
 			DataRow oRow = m_dataSetHolder.dataSetProspector.Tables["Orders"].Rows.Find(m_OrderID);

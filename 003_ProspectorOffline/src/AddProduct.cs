@@ -704,7 +704,8 @@ namespace ProspectorOffline {
 		private void button4_Click(object sender, System.EventArgs e)
 		{
 			int row = dataGrid1.CurrentRowIndex;
-			if (row < 0){return;}
+			// An empty grid can still report row 0 (as under Mono).
+			if (row < 0 || dataView1.Count == 0){return;}
 			// CurrentRowIndex indexes dataView1, which is sorted by SKU, so the row is taken
 			// through the view rather than the table.
 			ProductsDS.ProductsRow dr = (ProductsDS.ProductsRow)dataView1[row].Row;
@@ -764,6 +765,8 @@ namespace ProspectorOffline {
 				label_Vendor.Visible = false;
 				comboBox_Vendor.Visible = false;
 				dataGrid1.TableStyles[0].GridColumnStyles.RemoveAt(0);
+				// Binding again makes the grid lay out the columns that are left (Mono keeps the old count).
+				dataGrid1.SetDataBinding(dataGrid1.DataSource, dataGrid1.DataMember);
 			}
 		}
 

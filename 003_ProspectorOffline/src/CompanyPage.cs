@@ -192,6 +192,9 @@ namespace ProspectorOffline
 				dataGrid_Attachments.TableStyles[0].GridColumnStyles.RemoveAt(0);
 				dataGridEmails.TableStyles[0].GridColumnStyles.RemoveAt(0);
 			}			
+			// Binding again makes the grids lay out the columns that are left (Mono keeps the old count).
+			foreach (DataGrid grid in new DataGrid[] { dataGrid_Interactions, dataGrid_Tasks, dataGrid_Calendar, dataGrid_Attachments, dataGridEmails })
+				grid.SetDataBinding(grid.DataSource, grid.DataMember);
 		}
 
 		private void InitContactLists()

@@ -72,6 +72,9 @@ namespace ProspectorOffline
 				dataGrid2.TableStyles[0].GridColumnStyles.RemoveAt(0);//link
 				dataGrid6.TableStyles[0].GridColumnStyles.RemoveAt(0);//link
 			}
+			// Binding again makes the grids lay out the columns that are left (Mono keeps the old count).
+			dataGrid2.SetDataBinding(dataGrid2.DataSource, dataGrid2.DataMember);
+			dataGrid6.SetDataBinding(dataGrid6.DataSource, dataGrid6.DataMember);
 
 			// The existing note says this must stay last. It runs after the column removals and
 			// tab setup, so whatever it hides is not shown again by the earlier steps.

@@ -167,6 +167,28 @@ namespace ProspectorOffline.Tests
 		}
 
 		/// <summary>
+		/// Column settings, missing links and no customer service take columns out of the
+		/// opportunities and calendar grids at load; the grids still paint.
+		/// </summary>
+		[Fact]
+		public void GridsWhoseColumnsTheSettingsRemovePaint()
+		{
+			TestSupport.ClearData();
+			using (Prospector prospector = TestSupport.NewProspector())
+			{
+				Prospector.dataSetHolderType holder = AccountHolder(prospector);
+				holder.settings.LinkAvailable = false;
+				holder.settings.CustomerService = false;
+				holder.settings.Order_Columns = GlobalFunctions.SerializeArrayList(new System.Collections.ArrayList { "Comments", "ID" });
+				using (CompanyPage page = Open(holder, Acme))
+				{
+					TestSupport.Paint(Control<DataGrid>(page, "dataGrid2"));
+					TestSupport.Paint(Control<DataGrid>(page, "dataGrid_Calendar"));
+				}
+			}
+		}
+
+		/// <summary>
 		/// The name is written only when no other account has it (trimmed, any case); the web
 		/// page is stored as a URL, and the description as typed.
 		/// </summary>

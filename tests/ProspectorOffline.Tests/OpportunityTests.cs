@@ -252,6 +252,32 @@ namespace ProspectorOffline.Tests
 			}
 		}
 
+		/// <summary>
+		/// Without accounting access and links the editor takes the contribution and link columns out
+		/// of its summary and forecast grids at load; both grids still paint.
+		/// </summary>
+		[Fact]
+		public void WithoutAccountingAndLinksTheSummaryAndForecastGridsPaintWithoutThoseColumns()
+		{
+			using (World w = new World())
+			{
+				w.Holder.settings.AccountingAccess = 0;
+				w.Holder.settings.LinkAvailable = false;
+				OrderDetail od = w.Open();
+				string columns = "";
+				foreach (string name in new string[] { "dataGrid2", "dataGrid6" })
+				{
+					DataGrid grid = Field<DataGrid>(od, name);
+					TestSupport.Paint(grid);
+					foreach (DataGridColumnStyle column in grid.TableStyles[0].GridColumnStyles)
+						columns += column.MappingName + ";";
+				}
+				Assert.DoesNotContain("Vendor", columns);
+				Assert.DoesNotContain("Contribution", columns);
+				od.Close();
+			}
+		}
+
 		// ---------------------------------------------------------------- products
 
 		[Fact]
@@ -291,6 +317,37 @@ namespace ProspectorOffline.Tests
 				Assert.Equal(15m, row["Revenue"]);
 				Assert.Equal(5m, row["Contribution"]);
 				od.Close();
+			}
+		}
+
+		/// <summary>
+		/// Without links Add Product takes the vendor column out of its grid, which still paints;
+		/// Add with nothing found, there or in Add Configuration, does nothing and the dialog stays open.
+		/// </summary>
+		[Fact]
+		public void AddWithAnEmptySearchResultDoesNothing()
+		{
+			using (World w = new World())
+			{
+				w.Holder.settings.LinkAvailable = false;
+				AddProduct product = new AddProduct(w.OrderID, 1L, w.Holder);
+				product.Show();
+				TestSupport.Paint(Field<DataGrid>(product, "dataGrid1"));
+				Field<TextBox>(product, "textBox_Name").Text = "none";
+				Press(product, "button_Search");
+				Press(product, "button4");
+				Assert.True(product.Visible);
+				Assert.Equal(0L, Field<long>(product, "m_ProductID"));
+				product.Close();
+
+				AddConfiguration configuration = new AddConfiguration(w.Holder, w.OrderID, 1L);
+				configuration.Show();
+				Application.DoEvents();
+				Press(configuration, "button1");
+				Press(configuration, "button2");
+				Assert.True(configuration.Visible);
+				Assert.Single(w.Items());
+				configuration.Close();
 			}
 		}
 

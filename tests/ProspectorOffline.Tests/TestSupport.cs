@@ -146,6 +146,20 @@ namespace ProspectorOffline.Tests
 			return Get<Prospector.dataSetHolderType>(prospector, "m_dataSetHolder");
 		}
 
+		/// <summary>
+		/// Brings a control's tab pages to the front and paints it as its window would be painted;
+		/// an exception of its painting comes out here.
+		/// </summary>
+		public static void Paint(Control control)
+		{
+			for (Control page = control; page != null; page = page.Parent)
+				if (page is TabPage)
+					((TabControl)page.Parent).SelectedTab = (TabPage)page;
+			Application.DoEvents();
+			using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(control.Width, control.Height))
+				control.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, control.Width, control.Height));
+		}
+
 		/// <summary>Adds a row with the given column values to a table of the main data set, and returns it.</summary>
 		public static DataRow AddRow(DataSet ds, string table, params object[] columnsAndValues)
 		{
