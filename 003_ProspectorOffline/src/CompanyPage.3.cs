@@ -821,10 +821,10 @@ namespace ProspectorOffline {
 		}
 
 		/// <summary>
-		/// Shared with OrderDetail: with an orderID above 0 it lists that opportunity's e-mails
-		/// instead of the customer's.
+		/// Shared with OrderDetail and Person: with an orderID above 0 it lists that opportunity's
+		/// e-mails instead of the customer's, with a contactID above 0 that contact's.
 		/// </summary>
-		internal static void SearchEmails(dataSetHolderType m_dataSetHolder, CompanyPageEmails companyPageEmails1, DataGrid dataGridEmails, DataView dataViewEmails, long equationCategoryID, long m_CustomerID, long m_OrderID) {
+		internal static void SearchEmails(dataSetHolderType m_dataSetHolder, CompanyPageEmails companyPageEmails1, DataGrid dataGridEmails, DataView dataViewEmails, long equationCategoryID, long m_CustomerID, long m_OrderID, long m_ContactID = 0) {
 			companyPageEmails1.Clear();
 			dataGridEmails.DataSource = null;
 
@@ -849,7 +849,7 @@ namespace ProspectorOffline {
 					if (categoryID == equationCategoryID || equationCategoryID == 0) {
 						customerID			= (dataRow.IsNull("Customers ID")) ? 0 : (long) dataRow["Customers ID"];
 
-						if (m_OrderID > 0 ? (! dataRow.IsNull("Orders ID") && (long) dataRow["Orders ID"] == m_OrderID) : customerID == m_CustomerID) {
+						if (m_ContactID > 0 ? (! dataRow.IsNull("Customer Contacts ID") && (long) dataRow["Customer Contacts ID"] == m_ContactID) : m_OrderID > 0 ? (! dataRow.IsNull("Orders ID") && (long) dataRow["Orders ID"] == m_OrderID) : customerID == m_CustomerID) {
 							orderID			= (dataRow.IsNull("Orders ID")) ? 0 : (long) dataRow["Orders ID"];
 							caseID			= (dataRow.IsNull("Cases ID")) ? 0 : (long) dataRow["Cases ID"];
 							contactID		= (dataRow.IsNull("Customer Contacts ID")) ? 0 : (long) dataRow["Customer Contacts ID"];
@@ -932,7 +932,7 @@ namespace ProspectorOffline {
 		/// Deletes the files in path but not its subdirectories. Files that cannot be deleted, for
 		/// example because they are open, are skipped silently.
 		/// </summary>
-		private void EmptyDirectory(string path) {
+		private static void EmptyDirectory(string path) {
 			if (! Directory.Exists(path)) {
 				return;
 			}
@@ -948,11 +948,15 @@ namespace ProspectorOffline {
 			}
 		}
 
-		/// <summary>
-		/// Each email is extracted into a shared Temp folder that is emptied first, so only the
-		/// most recently opened emails build up there.
-		/// </summary>
 		private void LoadEmail() {
+			LoadEmail(m_dataSetHolder, dataGridEmails, dataViewEmails, m_LicenseID);
+		}
+
+		/// <summary>
+		/// Shared with Person. Each email is extracted into a shared Temp folder that is emptied
+		/// first, so only the most recently opened emails build up there.
+		/// </summary>
+		internal static void LoadEmail(dataSetHolderType m_dataSetHolder, DataGrid dataGridEmails, DataView dataViewEmails, long m_LicenseID) {
 			int						rowIndex = dataGridEmails.CurrentRowIndex;
 
 			if (rowIndex < 0) {

@@ -155,22 +155,7 @@ namespace ProspectorOffline
 				if ((long)dr["Licenses ID"] != m_LicenseID)
 					continue;
 
-				CustomFieldsDS.CustomFieldsRow cr = customFieldsDS1.CustomFields.NewCustomFieldsRow();
-
-				cr.CustomFieldTypeID= (long)dr["ID"];
-				// A data ID of 0 means this customer has no stored value yet; InitCustomData
-				// replaces it when a match is found.
-				cr.CustomFieldDataID = (long)0;
-				cr.Name = (string)dr["Name"];
-				cr.Data="";
-				cr.Option=(long)(0);
-				cr.Sequence = (int)dr["Sequence"];
-				cr.Field_Type = (int)dr["Field Type"];
-				cr.Length = (int)dr["Length"];
-				cr.NumLines = (int)dr["NumLines"];
-				cr.URL="";
-				InitCustomData(cr);
-				customFieldsDS1.CustomFields.AddCustomFieldsRow(cr);
+				AddCustomField(m_dataSetHolder, customFieldsDS1, dr, "Customers ID", m_CustomerID);
 			}
 			customFieldsDS1.AcceptChanges();
 			dataGridCustomFields.DataSource = this.dataViewCustomFields;
@@ -181,10 +166,35 @@ namespace ProspectorOffline
 		}
 
 		/// <summary>
+		/// Shared with Person: adds the grid row of the custom field type dr, filled from the
+		/// stored value whose keyColumn ("Customers ID" here, "Customer Contacts ID" on a
+		/// contact's page) is m_CustomerID.
+		/// </summary>
+		internal static void AddCustomField(Prospector.dataSetHolderType m_dataSetHolder, CustomFieldsDS customFieldsDS1, DataRow dr, string keyColumn, long m_CustomerID)
+		{
+			CustomFieldsDS.CustomFieldsRow cr = customFieldsDS1.CustomFields.NewCustomFieldsRow();
+
+			cr.CustomFieldTypeID= (long)dr["ID"];
+			// A data ID of 0 means this customer has no stored value yet; InitCustomData
+			// replaces it when a match is found.
+			cr.CustomFieldDataID = (long)0;
+			cr.Name = (string)dr["Name"];
+			cr.Data="";
+			cr.Option=(long)(0);
+			cr.Sequence = (int)dr["Sequence"];
+			cr.Field_Type = (int)dr["Field Type"];
+			cr.Length = (int)dr["Length"];
+			cr.NumLines = (int)dr["NumLines"];
+			cr.URL="";
+			InitCustomData(m_dataSetHolder, cr, keyColumn, m_CustomerID);
+			customFieldsDS1.CustomFields.AddCustomFieldsRow(cr);
+		}
+
+		/// <summary>
 		/// Fills one grid row with this customer's stored value and then formats that value for
 		/// display according to the field type.
 		/// </summary>
-		private void InitCustomData(CustomFieldsDS.CustomFieldsRow cr)
+		private static void InitCustomData(Prospector.dataSetHolderType m_dataSetHolder, CustomFieldsDS.CustomFieldsRow cr, string keyColumn, long m_CustomerID)
 		{
 			if (cr.Field_Type != (int)CustomFieldType.Label && cr.Field_Type != (int)CustomFieldType.Discount)
 			{
@@ -194,9 +204,9 @@ namespace ProspectorOffline
 						continue;
 					// Data rows for other record kinds have no customer ID; they are skipped
 					// before the cast to long, which would fail on DBNull.
-					if (dr.IsNull("Customers ID"))
+					if (dr.IsNull(keyColumn))
 						continue;
-					if ((long)dr["Customers ID"] != m_CustomerID)
+					if ((long)dr[keyColumn] != m_CustomerID)
 						continue;
 					if ((long)dr["Custom Field Types ID"] != cr.CustomFieldTypeID)
 						continue;

@@ -379,7 +379,7 @@ namespace ProspectorOffline
 			textBox_Name.SelectAll();
 		}
 
-		private string GetAttachmentDirectory(string FileName)
+		private static string GetAttachmentDirectory(string FileName)
 		{
 			return GlobalFunctions.GetAttachmentDirectory(FileName);
 		}

@@ -25,6 +25,8 @@ namespace ProspectorOffline
 			InitUserCalendar();
 			Calendar_Load();
 			AttachmentsLoad();
+			CompanyPage.SearchEmails(m_dataSetHolder, companyPageEmails1, dataGridEmails, dataViewEmails, 0, 0, 0, m_PeopleID);
+			InitCustomFields();
 
 			// record where we are for resizing
 			m_diffHeight = this.Height - tabControl1.Height;
@@ -124,6 +126,31 @@ namespace ProspectorOffline
 		{
 			if (dataViewInteractions.Count == 0) dataGrid_Interactions.DataSource = null;
 			if (dataViewTasks.Count == 0) dataGrid_Tasks.DataSource = null;
+		}
+
+		/// <summary>
+		/// Lists the contact's Custom Field Data rows under their types' names, each value shown
+		/// as the account page shows it.
+		/// </summary>
+		private void InitCustomFields()
+		{
+			foreach (DataRow row in m_dataSetHolder.dataSetProspector.Tables["Custom Field Data"].Rows)
+			{
+				if (row.RowState == DataRowState.Deleted) continue;
+				if (row.IsNull("Customer Contacts ID") || (long)row["Customer Contacts ID"] != m_PeopleID) continue;
+
+				DataRow typeRow = m_dataSetHolder.dataSetProspector.Tables["Custom Field Types"].Rows.Find(row["Custom Field Types ID"]);
+				CompanyPage.AddCustomField(m_dataSetHolder, customFieldsDS1, typeRow, "Customer Contacts ID", m_PeopleID);
+			}
+			customFieldsDS1.AcceptChanges();
+			GlobalFunctions.AutoSizeGrid(ref dataGridCustomFields);
+		}
+
+		private void dataGridEmails_DoubleClick(object sender, System.EventArgs e)
+		{
+			// As on the account page, only a double-click on the row header opens the e-mail.
+			DataGrid.HitTestInfo hti = dataGridEmails.HitTest(m_x, m_y);
+			if (hti.Type == DataGrid.HitTestType.RowHeader) CompanyPage.LoadEmail(m_dataSetHolder, dataGridEmails, dataViewEmails, m_LicenseID);
 		}
 
 		private void comboBox15_SelectedIndexChanged(object sender, System.EventArgs e)

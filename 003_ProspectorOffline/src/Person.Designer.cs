@@ -130,14 +130,25 @@ namespace ProspectorOffline
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnAttCategory;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnAttOrder;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnAttCase;
+		private System.Windows.Forms.DataGridTableStyle dataGridTableStyleCustomFields;
+		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnCFName;
+		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnCFData;
+		private System.Windows.Forms.DataGridTableStyle dataGridTableStyleEmails;
+		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnEmailSubject;
+		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnEmailSender;
+		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnEmailReceived;
 		private ProspectConversationDS prospectConversationDS1;
 		private TasksDS tasksDS1;
 		private CalendarDS calendarDS1;
 		private AttachmentsDS attachmentsDS1;
+		private CustomFieldsDS customFieldsDS1;
+		private CompanyPageEmails companyPageEmails1;
 		private System.Data.DataView dataViewInteractions;
 		private System.Data.DataView dataViewTasks;
 		private System.Data.DataView dataViewCalendar;
 		private System.Data.DataView dataViewAttachments;
+		private System.Data.DataView dataViewCustomFields;
+		private System.Data.DataView dataViewEmails;
 
 		/// <summary>
 		/// Required designer variable.
@@ -288,22 +299,37 @@ namespace ProspectorOffline
 			this.dataGridTextBoxColumnAttCategory = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnAttOrder = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnAttCase = new System.Windows.Forms.DataGridTextBoxColumn();
+			this.dataGridTableStyleCustomFields = new System.Windows.Forms.DataGridTableStyle();
+			this.dataGridTextBoxColumnCFName = new System.Windows.Forms.DataGridTextBoxColumn();
+			this.dataGridTextBoxColumnCFData = new System.Windows.Forms.DataGridTextBoxColumn();
+			this.dataGridTableStyleEmails = new System.Windows.Forms.DataGridTableStyle();
+			this.dataGridTextBoxColumnEmailSubject = new System.Windows.Forms.DataGridTextBoxColumn();
+			this.dataGridTextBoxColumnEmailSender = new System.Windows.Forms.DataGridTextBoxColumn();
+			this.dataGridTextBoxColumnEmailReceived = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.prospectConversationDS1 = new ProspectConversationDS();
 			this.tasksDS1 = new TasksDS();
 			this.calendarDS1 = new CalendarDS();
 			this.attachmentsDS1 = new AttachmentsDS();
+			this.customFieldsDS1 = new CustomFieldsDS();
+			this.companyPageEmails1 = new CompanyPageEmails();
 			this.dataViewInteractions = new System.Data.DataView();
 			this.dataViewTasks = new System.Data.DataView();
 			this.dataViewCalendar = new System.Data.DataView();
 			this.dataViewAttachments = new System.Data.DataView();
+			this.dataViewCustomFields = new System.Data.DataView();
+			this.dataViewEmails = new System.Data.DataView();
 			((System.ComponentModel.ISupportInitialize)(this.prospectConversationDS1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.tasksDS1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.calendarDS1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.attachmentsDS1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.customFieldsDS1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.companyPageEmails1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataViewInteractions)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataViewTasks)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataViewCalendar)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataViewAttachments)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.dataViewCustomFields)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.dataViewEmails)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridCustomFields)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridEmails)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid_Interactions)).BeginInit();
@@ -485,12 +511,45 @@ namespace ProspectorOffline
 			// dataGridCustomFields
 			// 
 			this.dataGridCustomFields.DataMember = "";
+			this.dataGridCustomFields.DataSource = this.dataViewCustomFields;
 			this.dataGridCustomFields.HeaderForeColor = System.Drawing.SystemColors.ControlText;
 			this.dataGridCustomFields.Location = new System.Drawing.Point(8, 8);
 			this.dataGridCustomFields.Name = "dataGridCustomFields";
 			this.dataGridCustomFields.ReadOnly = true;
 			this.dataGridCustomFields.Size = new System.Drawing.Size(836, 458);
 			this.dataGridCustomFields.TabIndex = 0;
+			this.dataGridCustomFields.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
+				this.dataGridTableStyleCustomFields});
+			// 
+			// dataGridTableStyleCustomFields
+			// 
+			this.dataGridTableStyleCustomFields.DataGrid = this.dataGridCustomFields;
+			this.dataGridTableStyleCustomFields.GridColumnStyles.AddRange(new System.Windows.Forms.DataGridColumnStyle[] {
+				this.dataGridTextBoxColumnCFName,
+				this.dataGridTextBoxColumnCFData});
+			this.dataGridTableStyleCustomFields.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.dataGridTableStyleCustomFields.MappingName = "CustomFields";
+			this.dataGridTableStyleCustomFields.ReadOnly = true;
+			// 
+			// dataGridTextBoxColumnCFName
+			// 
+			this.dataGridTextBoxColumnCFName.Format = "";
+			this.dataGridTextBoxColumnCFName.FormatInfo = null;
+			this.dataGridTextBoxColumnCFName.HeaderText = "Field";
+			this.dataGridTextBoxColumnCFName.MappingName = "Name";
+			this.dataGridTextBoxColumnCFName.NullText = "";
+			this.dataGridTextBoxColumnCFName.ReadOnly = true;
+			this.dataGridTextBoxColumnCFName.Width = 150;
+			// 
+			// dataGridTextBoxColumnCFData
+			// 
+			this.dataGridTextBoxColumnCFData.Format = "";
+			this.dataGridTextBoxColumnCFData.FormatInfo = null;
+			this.dataGridTextBoxColumnCFData.HeaderText = "Value";
+			this.dataGridTextBoxColumnCFData.MappingName = "Data";
+			this.dataGridTextBoxColumnCFData.NullText = "";
+			this.dataGridTextBoxColumnCFData.ReadOnly = true;
+			this.dataGridTextBoxColumnCFData.Width = 300;
 			// 
 			// tabPageEmails
 			// 
@@ -504,12 +563,58 @@ namespace ProspectorOffline
 			// dataGridEmails
 			// 
 			this.dataGridEmails.DataMember = "";
+			this.dataGridEmails.DataSource = this.dataViewEmails;
 			this.dataGridEmails.HeaderForeColor = System.Drawing.SystemColors.ControlText;
 			this.dataGridEmails.Location = new System.Drawing.Point(8, 8);
 			this.dataGridEmails.Name = "dataGridEmails";
 			this.dataGridEmails.ReadOnly = true;
 			this.dataGridEmails.Size = new System.Drawing.Size(836, 458);
 			this.dataGridEmails.TabIndex = 0;
+			this.dataGridEmails.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
+				this.dataGridTableStyleEmails});
+			this.dataGridEmails.DoubleClick += new System.EventHandler(this.dataGridEmails_DoubleClick);
+			this.dataGridEmails.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dataGrid_Calendar_MouseDown);
+			// 
+			// dataGridTableStyleEmails
+			// 
+			this.dataGridTableStyleEmails.DataGrid = this.dataGridEmails;
+			this.dataGridTableStyleEmails.GridColumnStyles.AddRange(new System.Windows.Forms.DataGridColumnStyle[] {
+				this.dataGridTextBoxColumnEmailSubject,
+				this.dataGridTextBoxColumnEmailSender,
+				this.dataGridTextBoxColumnEmailReceived});
+			this.dataGridTableStyleEmails.HeaderForeColor = System.Drawing.SystemColors.ControlText;
+			this.dataGridTableStyleEmails.MappingName = "Email";
+			this.dataGridTableStyleEmails.ReadOnly = true;
+			// 
+			// dataGridTextBoxColumnEmailSubject
+			// 
+			this.dataGridTextBoxColumnEmailSubject.Format = "";
+			this.dataGridTextBoxColumnEmailSubject.FormatInfo = null;
+			this.dataGridTextBoxColumnEmailSubject.HeaderText = "Subject";
+			this.dataGridTextBoxColumnEmailSubject.MappingName = "Subject";
+			this.dataGridTextBoxColumnEmailSubject.NullText = "";
+			this.dataGridTextBoxColumnEmailSubject.ReadOnly = true;
+			this.dataGridTextBoxColumnEmailSubject.Width = 250;
+			// 
+			// dataGridTextBoxColumnEmailSender
+			// 
+			this.dataGridTextBoxColumnEmailSender.Format = "";
+			this.dataGridTextBoxColumnEmailSender.FormatInfo = null;
+			this.dataGridTextBoxColumnEmailSender.HeaderText = "Sender";
+			this.dataGridTextBoxColumnEmailSender.MappingName = "Sender";
+			this.dataGridTextBoxColumnEmailSender.NullText = "";
+			this.dataGridTextBoxColumnEmailSender.ReadOnly = true;
+			this.dataGridTextBoxColumnEmailSender.Width = 200;
+			// 
+			// dataGridTextBoxColumnEmailReceived
+			// 
+			this.dataGridTextBoxColumnEmailReceived.Format = "";
+			this.dataGridTextBoxColumnEmailReceived.FormatInfo = null;
+			this.dataGridTextBoxColumnEmailReceived.HeaderText = "Time Added";
+			this.dataGridTextBoxColumnEmailReceived.MappingName = "Received";
+			this.dataGridTextBoxColumnEmailReceived.NullText = "";
+			this.dataGridTextBoxColumnEmailReceived.ReadOnly = true;
+			this.dataGridTextBoxColumnEmailReceived.Width = 130;
 			// 
 			// tabPageInteractions
 			// 
@@ -1250,6 +1355,16 @@ namespace ProspectorOffline
 			this.attachmentsDS1.DataSetName = "AttachmentsDS";
 			this.attachmentsDS1.Locale = new System.Globalization.CultureInfo("en-US");
 			// 
+			// customFieldsDS1
+			// 
+			this.customFieldsDS1.DataSetName = "CustomFieldsDS";
+			this.customFieldsDS1.Locale = new System.Globalization.CultureInfo("en-US");
+			// 
+			// companyPageEmails1
+			// 
+			this.companyPageEmails1.DataSetName = "CompanyPageEmails";
+			this.companyPageEmails1.Locale = new System.Globalization.CultureInfo("en-US");
+			// 
 			// dataViewInteractions
 			// 
 			this.dataViewInteractions.Sort = "Conversation_Date DESC";
@@ -1269,6 +1384,16 @@ namespace ProspectorOffline
 			// 
 			this.dataViewAttachments.Sort = "FileDate DESC";
 			this.dataViewAttachments.Table = this.attachmentsDS1.Attachments;
+			// 
+			// dataViewCustomFields
+			// 
+			this.dataViewCustomFields.Sort = "Sequence";
+			this.dataViewCustomFields.Table = this.customFieldsDS1.CustomFields;
+			// 
+			// dataViewEmails
+			// 
+			this.dataViewEmails.Sort = "Received DESC";
+			this.dataViewEmails.Table = this.companyPageEmails1.Email;
 			// 
 			// Person
 			// 
@@ -1292,10 +1417,14 @@ namespace ProspectorOffline
 			((System.ComponentModel.ISupportInitialize)(this.tasksDS1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.calendarDS1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.attachmentsDS1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.customFieldsDS1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.companyPageEmails1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataViewInteractions)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataViewTasks)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataViewCalendar)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataViewAttachments)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.dataViewCustomFields)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.dataViewEmails)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridCustomFields)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridEmails)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid_Interactions)).EndInit();

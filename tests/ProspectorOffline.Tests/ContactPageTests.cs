@@ -222,6 +222,30 @@ namespace ProspectorOffline.Tests
 			}
 		}
 
+		[Fact]
+		public void TheCustomFieldsTabListsTheContactsCustomFieldValue()
+		{
+			Prospector.dataSetHolderType h = Holder();
+			DataSet ds = h.dataSetProspector;
+			long peopleID = AddContact(h);
+			TestSupport.AddRow(ds, "Custom Field Types", "ID", 1L, "Name", "Budget", "Licenses ID", 1L, "Data Type", 5, "Field Type", 2,
+				"Sequence", 1, "Length", 2, "NumLines", 1);
+			TestSupport.AddRow(ds, "Custom Field Data", "Custom Field Types ID", 1L, "Customer Contacts ID", peopleID, "Licenses ID", 1L, "Data", "1234.5");
+			Person page = Open(h, peopleID, 1);
+			try
+			{
+				CustomFieldsDS.CustomFieldsRow listed = (CustomFieldsDS.CustomFieldsRow)Assert.Single(TestSupport.Get<CustomFieldsDS>(page, "customFieldsDS1").CustomFields.Select());
+				Assert.Equal("Budget", listed.Name);
+				// A number shows with its Length decimals, as on the account page.
+				Assert.Equal(1234.5m.ToString("N2"), listed.Data);
+			}
+			finally
+			{
+				page.Close();
+				page.Dispose();
+			}
+		}
+
 		private static bool Answer(Form form, DialogResult answer)
 		{
 			if (form.GetType().Name != "MessageBoxForm")

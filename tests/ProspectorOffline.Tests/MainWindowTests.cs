@@ -187,6 +187,56 @@ namespace ProspectorOffline.Tests
 		}
 
 		[Fact]
+		public void EmailsOfSecondStartsAreListedOnTheirContactsPageAndNotOnAnothers()
+		{
+			WriteData(holder =>
+			{
+				AddContact(holder);
+				TestSupport.AddRow(holder.dataSetProspector, "People", "ID", 2L, "First Name", "Cy", "Last Name", "Ray");
+				TestSupport.AddRow(holder.dataSetProspector, "Customer Contacts", "People ID", 2L, "Customers ID", 1L, "Licenses ID", 3L, "Users ID", 7L, "Private", false);
+			});
+			string mail = Path.Combine(Path.GetTempPath(), "offer-" + Guid.NewGuid().ToString("N") + ".eml");
+			using (DialogWatcher dialogs = new DialogWatcher(form =>
+			{
+				if (!(form is AddEmail))
+					return IsMessageLoop(form);
+				// Bo Lee, the first contact after "none".
+				TestSupport.Get<ComboBox>(form, "comboBox_Contact").SelectedIndex = 1;
+				TestSupport.Get<Button>(form, "buttonOK").PerformClick();
+				return true;
+			}))
+			{
+				Prospector prospector = ShowMain();
+				try
+				{
+					for (int i = 1; i <= 2; i++)
+					{
+						File.WriteAllText(mail, "From: bo@acme.example\r\nSubject: Offer " + i + "\r\n\r\nHello\r\n");
+						AppMessenger.AttachEmailApp(RunningInstance(), mail);
+						RunMessageLoopUntil(() => dialogs.Dialogs.FindAll(d => d is AddEmail && !d.Visible).Count == i);
+					}
+
+					// The E-mails tab (2) of each contact's page.
+					foreach (long peopleID in new long[] { 1L, 2L })
+					{
+						using (Person page = new Person(peopleID, TestSupport.Holder(prospector), 2, 0))
+						{
+							page.Show();
+							Application.DoEvents();
+							DataRow[] listed = TestSupport.Get<DataView>(page, "dataViewEmails").ToTable().Select("", "Subject");
+							Assert.Equal(peopleID == 1L ? new object[] { "Offer 1", "Offer 2" } : new object[0], Array.ConvertAll(listed, r => r["Subject"]));
+						}
+					}
+				}
+				finally
+				{
+					CloseMain(prospector);
+					File.Delete(mail);
+				}
+			}
+		}
+
+		[Fact]
 		public void FileExitWritesTheDataFilesAndARestartReadsThemBack()
 		{
 			TestSupport.ClearData();
