@@ -909,7 +909,7 @@ namespace ProspectorOffline
             // After the loop dt has run 48 half hours to the next midnight, so dt.AddDays(-1) is
             // midnight of the start date and the value is minutes since midnight. For example, a
             // 9:30 start selects 570.
-            startTimeCB.SelectedValue = (m_startDateTime - dt.AddDays(-1)).TotalMinutes;
+            startTimeCB.SelectedValue = Convert.ToInt32((m_startDateTime - dt.AddDays(-1)).TotalMinutes);
             dt = m_startDateTime;
         }
         #endregion

@@ -394,7 +394,7 @@ namespace ProspectorOffline {
             // 
             this.SyncButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.SyncButton.BackColor = System.Drawing.SystemColors.Control;
-            this.SyncButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.SyncButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.SyncButton.Location = new System.Drawing.Point(3, 3);
             this.SyncButton.Name = "SyncButton";
             this.SyncButton.Size = new System.Drawing.Size(123, 23);
@@ -402,6 +402,7 @@ namespace ProspectorOffline {
             this.SyncButton.Text = "Login and &Sync";
             this.SyncButton.UseVisualStyleBackColor = false;
             this.SyncButton.Click += new System.EventHandler(this.SyncButton_Click);
+            this.SyncButton.Click += new System.EventHandler(this.SyncButton_AfterClick);
             // 
             // cancelBTN
             // 
@@ -1796,7 +1797,8 @@ namespace ProspectorOffline {
             this.Cursor = Cursors.Default;
 
 
-            // SyncButton has DialogResult OK, so the form would close after this handler returns.
+            // SyncButton_AfterClick sets DialogResult OK after this handler returns, so the form
+            // would close then.
             // m_CanClose = false makes FormClosing cancel that one close.
             if (MessageBox.Show(jobsMessage, "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                 == DialogResult.No) {
@@ -1834,6 +1836,12 @@ namespace ProspectorOffline {
 
             UpdateWebmailSettings();
             this.Close();
+        }
+
+        private void SyncButton_AfterClick(object sender, EventArgs e) {
+            // Runs after SyncButton_Click. Mono raises FormClosing as soon as DialogResult is set,
+            // so a DialogResult on the button itself closed the form before the No could veto it.
+            this.DialogResult = System.Windows.Forms.DialogResult.OK;
         }
 
         private void UpdateWebmailSettings() {

@@ -395,7 +395,7 @@ namespace ProspectorOffline
             // updateBTN
             // 
             this.updateBTN.BackColor = System.Drawing.SystemColors.Control;
-            this.updateBTN.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.updateBTN.DialogResult = System.Windows.Forms.DialogResult.None;
             this.updateBTN.Location = new System.Drawing.Point(262, 632);
             this.updateBTN.Name = "updateBTN";
             this.updateBTN.Size = new System.Drawing.Size(75, 23);
@@ -403,6 +403,7 @@ namespace ProspectorOffline
             this.updateBTN.Text = "Update";
             this.updateBTN.UseVisualStyleBackColor = false;
             this.updateBTN.Click += new System.EventHandler(this.button1_Click);
+            this.updateBTN.Click += new System.EventHandler(this.updateBTN_AfterClick);
             // 
             // cancelBTN
             // 
@@ -2478,11 +2479,18 @@ namespace ProspectorOffline
 
 		private void NewAppointment_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// This is a one-shot veto. Update has DialogResult OK, so a click closes the form
-			// unless a validation step set m_CancelClose. The flag is reset so that the next close
-			// goes through.
+			// This is a one-shot veto. Update sets DialogResult OK after its checks
+			// (updateBTN_AfterClick), so a click closes the form unless a validation step set
+			// m_CancelClose. The flag is reset so that the next close goes through.
 			e.Cancel = m_CancelClose;
 			m_CancelClose = false;
+		}
+
+		private void updateBTN_AfterClick(object sender, System.EventArgs e)
+		{
+			// Runs after button1_Click. Mono raises Closing as soon as DialogResult is set, so a
+			// DialogResult on the button itself closed the form before the checks could veto it.
+			DialogResult = DialogResult.OK;
 		}
 
 		private void button_MakeOrganizer_Click(object sender, System.EventArgs e)

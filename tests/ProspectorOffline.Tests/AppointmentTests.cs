@@ -93,10 +93,12 @@ namespace ProspectorOffline.Tests
 			DataRow row = Create("bob");
 			NewAppointment dialog = Open(row, false);
 			string endDate = null;
+			string startTime = null;
 			using (DialogWatcher w = new DialogWatcher(form =>
 			{
 				if (!(form is AppointmentRecurrence))
 					return false;
+				startTime = TestSupport.Get<ComboBox>(form, "startTimeCB").Text;
 				TestSupport.Get<RadioButton>(form, "weeklyRB").Checked = true;
 				TestSupport.Get<NumericUpDown>(form, "weeklyIntervalNB").Value = 2;
 				foreach (string day in new[] { "Sun", "Mon", "Tue", "Wed", "Thu", "Fri", "Sat" })
@@ -112,6 +114,7 @@ namespace ProspectorOffline.Tests
 			}
 			// From the Monday of the start; the 5th occurrence is Monday four weeks on (Mon, Wed, Mon, Wed, Mon).
 			DateTime start = m_start;
+			Assert.Equal(start.ToShortTimeString(), startTime);
 			DateTime first = start.Date;
 			string text = "every 2 weeks on Monday, Wednesday, from " + first.ToShortDateString() + ", for 5 occurrences";
 			Assert.Equal(text, TestSupport.Get<RichTextBox>(dialog, "recurrenceRTB").Text);
@@ -174,6 +177,57 @@ namespace ProspectorOffline.Tests
 			Assert.Equal("", row["Subject"]);
 			Assert.Single(Calendar.Select());
 			dialog.Dispose();
+		}
+
+		[Fact]
+		public void ARejectedUpdateKeepsANewPersonalAppointmentOpenAndACorrectOneSavesIt()
+		{
+			OctopusCalendar calendar = new OctopusCalendar();
+			TestSupport.Set(calendar, "m_dataSetHolder", m_holder);
+			DataTable shown = TestSupport.Get<MasterCalendarDS>(calendar, "masterCalendarDS1").MasterCalendar;
+			// Update is pressed from timer ticks, as a click comes, through the dialog's message loop.
+			Timer press = new Timer();
+			int presses = 0;
+			bool openAfterRejection = false;
+			int shownAfterRejection = -1;
+			using (DialogWatcher w = new DialogWatcher(form =>
+			{
+				if (form is NewCalendarItem)
+					form.BeginInvoke((MethodInvoker)TestSupport.Get<Button>(form, "appointmentButton").PerformClick);
+				if (!(form is NewAppointment))
+					return form is NewCalendarItem;
+				// End 21:00 before start 22:00, Update; then end 23:00 and Update again.
+				TestSupport.Get<TextBox>(form, "textBox_Subject").Text = "Review";
+				TestSupport.Get<TextBox>(form, "textBox_StartTime").Text = DateTime.Today.AddHours(22).ToString();
+				TestSupport.Get<TextBox>(form, "textBox_EndTime").Text = DateTime.Today.AddHours(21).ToString();
+				press.Tick += delegate
+				{
+					press.Stop();
+					if (++presses == 2)
+					{
+						openAfterRejection = form.Visible;
+						shownAfterRejection = shown.Rows.Count;
+						TestSupport.Get<TextBox>(form, "textBox_EndTime").Text = DateTime.Today.AddHours(23).ToString();
+					}
+					TestSupport.Get<Button>(form, "updateBTN").PerformClick();
+					if (presses == 1)
+						press.Start();
+				};
+				press.Start();
+				return true;
+			}))
+			{
+				TestSupport.Call(calendar, "newButton_Click", null, EventArgs.Empty);
+				Assert.Contains("End time cannot be before start time.", w.All);
+			}
+			press.Dispose();
+			Assert.True(openAfterRejection);
+			Assert.Equal(0, shownAfterRejection);
+			DataRow saved = Assert.Single(Calendar.Select());
+			Assert.Equal("Review", saved["Subject"]);
+			Assert.Equal(60, Convert.ToInt32(saved["Duration"]));
+			Assert.Equal("Review", Assert.Single(shown.Select())["Subject"]);
+			calendar.Dispose();
 		}
 
 		private static DateTime NextMonday()

@@ -19,10 +19,10 @@ namespace ProspectorOffline.Tests
 	{
 		/// <summary>
 		/// Fills the Login dialog and presses its "Login and Sync" button once the watcher has
-		/// returned (the button opens a confirmation that the watcher must see), and answers Yes to
-		/// that confirmation.
+		/// returned (the button opens a confirmation that the watcher must see), and gives that
+		/// confirmation the answer.
 		/// </summary>
-		private static Func<Form, bool> LoginAndSync(string user, string password, List<string> messages)
+		private static Func<Form, bool> LoginAndSync(string user, string password, List<string> messages, DialogResult answer)
 		{
 			return form =>
 			{
@@ -38,7 +38,7 @@ namespace ProspectorOffline.Tests
 				}
 				if (form.Text == "Confirmation" && MessageText(form).StartsWith("You have requested the following syncs"))
 				{
-					form.DialogResult = DialogResult.Yes;
+					form.DialogResult = answer;
 					return true;
 				}
 				return false;
@@ -69,7 +69,7 @@ namespace ProspectorOffline.Tests
 			TestSupport.ClearData();
 			List<string> messages = new List<string>();
 			using (Prospector prospector = TestSupport.NewProspector())
-			using (DialogWatcher dialogs = new DialogWatcher(LoginAndSync("bob", "secret", messages)))
+			using (DialogWatcher dialogs = new DialogWatcher(LoginAndSync("bob", "secret", messages, DialogResult.Yes)))
 			{
 				ReadSchema(prospector);
 				Assert.False((bool)TestSupport.Call(prospector, "Sync", true, Login.LoginType.Startup));
@@ -79,6 +79,41 @@ namespace ProspectorOffline.Tests
 				Assert.Equal("Alert: Your license has expired.  Please contact Jaltelin Technology for more information.", messages[messages.Count - 1]);
 				Assert.Empty(TestSupport.Holder(prospector).dataSetProspector.Tables["Licenses"].Rows);
 			}
+		}
+
+		[Fact]
+		public void NoAtTheConfirmationLeavesLoginOpenAndStartsNoSync()
+		{
+			TestSupport.ClearData();
+			List<string> messages = new List<string>();
+			Func<Form, bool> loginAndSync = LoginAndSync("bob", "secret", messages, DialogResult.No);
+			Login login = null;
+			bool openAfterNo = false;
+			// Once the confirmation is answered, Cancel is pressed from a timer tick, as a click comes.
+			Timer cancel = new Timer();
+			cancel.Tick += delegate
+			{
+				if (messages.Count < 2)
+					return;
+				cancel.Stop();
+				openAfterNo = login.Visible;
+				TestSupport.Get<Button>(login, "cancelBTN").PerformClick();
+			};
+			using (Prospector prospector = TestSupport.NewProspector())
+			using (DialogWatcher dialogs = new DialogWatcher(form =>
+			{
+				login = login ?? form as Login;
+				cancel.Start();
+				return loginAndSync(form);
+			}))
+			{
+				ReadSchema(prospector);
+				Assert.False((bool)TestSupport.Call(prospector, "Sync", true, Login.LoginType.Startup));
+			}
+			cancel.Dispose();
+			Assert.True(openAfterNo);
+			// Login and its confirmation only: no "Reading from server..." and no licence alert.
+			Assert.Equal(2, messages.Count);
 		}
 
 		/// <summary>A table of the reply shaped as the program's own table.</summary>
