@@ -275,13 +275,16 @@ namespace ProspectorOffline
 		}
 
 		/// <summary>
-		/// A copy of the data as it is before webmail and Outlook changes are merged in. Settings,
+		/// A copy of the data as the last sync left it (and wrote to webmail and Outlook): the
+		/// original values, since every sync ends by accepting the data's changes. The webmail and
+		/// Outlook syncs compare against it to tell their own changes from the program's. Settings,
 		/// profile and translations are shared with the current holder.
 		/// </summary>
 		private void CreatePreSyncDataSetHolder(out dataSetHolderType dataSetHolderPreSync, dataSetHolderType dataSetHolder)
 		{
 			dataSetHolderPreSync = dataSetHolder;
 			dataSetHolderPreSync.dataSetProspector = dataSetHolder.dataSetProspector.Copy();
+			dataSetHolderPreSync.dataSetProspector.RejectChanges();
 			dataSetHolderPreSync.dataSetEntryID = dataSetHolder.dataSetEntryID.Copy();
 			dataSetHolderPreSync.dataSetPhotos = dataSetHolder.dataSetPhotos.Copy();
 			dataSetHolderPreSync.webSyncSettingsDataSet = (WebSyncSettingsDataSet)dataSetHolder.webSyncSettingsDataSet.Copy();

@@ -23,13 +23,7 @@ namespace ProspectorOffline
 			dataSetHolder.settings.OutlookCalendar = true;
 			dataSetHolder.settings.OutlookContacts = true;
 			dataSetHolder.settings.AcceptChanges();
-			// The component tells Outlook's changes from the program's by comparing Outlook with
-			// the data as the last sync left it (and wrote to Outlook): the snapshot's original
-			// values, since every sync ends by accepting the data's changes.
-			dataSetHolderType lastSync = dataSetHolderPreSync;
-			lastSync.dataSetProspector = dataSetHolderPreSync.dataSetProspector.Copy();
-			lastSync.dataSetProspector.RejectChanges();
-			ol = new OutlookComponent(ref dataSetHolder, lastSync, syncWin);
+			ol = new OutlookComponent(ref dataSetHolder, dataSetHolderPreSync, syncWin);
 			ol.InitOutlookObjects();
 		}
 

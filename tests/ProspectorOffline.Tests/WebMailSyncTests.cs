@@ -163,6 +163,34 @@ namespace ProspectorOffline.Tests
 		}
 
 		/// <summary>
+		/// A synced contact's address edited in the program keeps the edit through a sync while the
+		/// provider's address book still holds the old value; a change made at the provider comes in.
+		/// </summary>
+		[Fact]
+		public void ALocalEditOutlivesASyncAndAProviderChangeComesIn()
+		{
+			using (Prospector prospector = TestSupport.NewProspector())
+			{
+				Prospector.dataSetHolderType holder = NewHolder(prospector);
+				AddAccount(holder, Password);
+				Sync(prospector, holder, true);
+				DataSet data = holder.dataSetProspector;
+				data.AcceptChanges();
+				DataRow person = data.Tables["People"].Select("Email = 'carl.moss@harbour.example'")[0];
+				DataRow address = data.Tables["Locations"].Rows.Find(person["Business Address"]);
+
+				address["City"] = "Leeds";
+				Sync(prospector, holder, true);
+				Assert.Equal("Leeds", address["City"]);
+
+				data.AcceptChanges();
+				File.WriteAllText(m_store, File.ReadAllText(m_store).Replace("Leeds", "York"));
+				Sync(prospector, holder, false);
+				Assert.Equal("York", address["City"]);
+			}
+		}
+
+		/// <summary>
 		/// The main window's holder over the program's schema, with a user and licence, and its
 		/// default folders (the web-mail folder among them).
 		/// </summary>
