@@ -88,13 +88,21 @@ namespace ProspectorOffline.Tests
 			List<string> messages = new List<string>();
 			Func<Form, bool> loginAndSync = LoginAndSync("bob", "secret", messages, DialogResult.No);
 			Login login = null;
+			Form confirmation = null;
+			bool confirmationGone = false;
 			bool openAfterNo = false;
-			// Once the confirmation is answered, Cancel is pressed from a timer tick, as a click comes.
+			// Once the confirmation is answered and its loop has ended (a tick after it is hidden),
+			// Cancel is pressed from a timer tick, as a click comes.
 			Timer cancel = new Timer();
 			cancel.Tick += delegate
 			{
-				if (messages.Count < 2)
+				if (confirmation == null || confirmation.Visible)
 					return;
+				if (!confirmationGone)
+				{
+					confirmationGone = true;
+					return;
+				}
 				cancel.Stop();
 				openAfterNo = login.Visible;
 				TestSupport.Get<Button>(login, "cancelBTN").PerformClick();
@@ -103,6 +111,8 @@ namespace ProspectorOffline.Tests
 			using (DialogWatcher dialogs = new DialogWatcher(form =>
 			{
 				login = login ?? form as Login;
+				if (form.Text == "Confirmation")
+					confirmation = form;
 				cancel.Start();
 				return loginAndSync(form);
 			}))
@@ -113,7 +123,7 @@ namespace ProspectorOffline.Tests
 			cancel.Dispose();
 			Assert.True(openAfterNo);
 			// Login and its confirmation only: no "Reading from server..." and no licence alert.
-			Assert.Equal(2, messages.Count);
+			Assert.True(messages.Count == 2, string.Join(" | ", messages));
 		}
 
 		/// <summary>A table of the reply shaped as the program's own table.</summary>
