@@ -1335,7 +1335,7 @@ namespace ProspectorOffline {
 		
 		private void button1_Click_1(object sender, EventArgs e){
 			int row = dataGrid1.CurrentRowIndex;
-			if (row < 0){return;}
+			if (row < 0 || dataView1.Count == 0){return;}
 			ProductsDS.ProductsRow product = (ProductsDS.ProductsRow)dataView1[row].Row;
 
 			DataRow drOrder = m_dataSetHolder.dataSetProspector.Tables["Orders"].Rows.Find(m_OrderID);

@@ -1724,6 +1724,13 @@ namespace ProspectorOffline
 
 			if (dt.Rows.Count == 0) return;
 
+			// Mono lays out no row added to a view that was empty when bound until the list is read
+			// again, and leaves the current cell's edit box where the old widths put it, also on a
+			// hidden tab, where ending the edit does not hide it; a click on a cell shows it again.
+			((CurrencyManager)dg.BindingContext[dg.DataSource, dg.DataMember]).Refresh();
+			foreach (Control box in dg.Controls)
+				if (box is DataGridTextBox) box.Hide();
+
 			dg.BeginInit();
 			Graphics g = dg.CreateGraphics();
 

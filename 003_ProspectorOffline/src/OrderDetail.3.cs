@@ -295,6 +295,8 @@ namespace ProspectorOffline
 				newRow.Contact=((DataRowView)comboBox_InteractionContact.SelectedItem)["Name"].ToString();
 			newRow.Account=((DataRowView)comboBox_InteractionAccount.SelectedItem)["Name"].ToString();
 			prospectConversationDS1.Conversations.AddConversationsRow(newRow);
+			// Mono draws the first row added to an empty view only when the list is read again.
+			((CurrencyManager)dataGrid3.BindingContext[dataGrid3.DataSource, dataGrid3.DataMember]).Refresh();
 
 			// Tidy up the screen
 

@@ -404,6 +404,7 @@ namespace ProspectorOffline.Tests
 						Assert.Equal("quote.txt", attachment["FileName"]);
 						Assert.Equal(Acme, attachment["Customers ID"]);
 						Assert.Equal("quote.txt", Control<DataView>(page, "dataViewAttachments")[0]["FileName"]);
+						Assert.Equal(1, Control<DataGrid>(page, "dataGrid_Attachments").VisibleRowCount);
 						Assert.Equal(4096L, holder.dataSetProspector.Tables["AttachmentServerSpace"].Rows.Find(1L)["SpaceUsed"]);
 
 						Control<DataGrid>(page, "dataGrid_Attachments").CurrentRowIndex = 0;

@@ -254,7 +254,7 @@ namespace ProspectorOffline.Tests
 
 		/// <summary>
 		/// Without accounting access and links the editor takes the contribution and link columns out
-		/// of its summary and forecast grids at load; both grids still paint.
+		/// of its summary and forecast grids at load; both grids still paint, their first rows uncovered.
 		/// </summary>
 		[Fact]
 		public void WithoutAccountingAndLinksTheSummaryAndForecastGridsPaintWithoutThoseColumns()
@@ -269,6 +269,10 @@ namespace ProspectorOffline.Tests
 				{
 					DataGrid grid = Field<DataGrid>(od, name);
 					TestSupport.Paint(grid);
+					// No edit box is left over the first row from before the widths and columns changed.
+					foreach (Control box in grid.Controls)
+						if (box is DataGridTextBox && box.Visible)
+							Assert.True(grid.GetCellBounds(grid.CurrentCell).Contains(box.Bounds) && box.Text == grid[grid.CurrentCell].ToString());
 					foreach (DataGridColumnStyle column in grid.TableStyles[0].GridColumnStyles)
 						columns += column.MappingName + ";";
 				}
@@ -322,7 +326,7 @@ namespace ProspectorOffline.Tests
 
 		/// <summary>
 		/// Without links Add Product takes the vendor column out of its grid, which still paints;
-		/// Add with nothing found, there or in Add Configuration, does nothing and the dialog stays open.
+		/// Add or Price Report with nothing found, and Add in Add Configuration, do nothing and the dialog stays open.
 		/// </summary>
 		[Fact]
 		public void AddWithAnEmptySearchResultDoesNothing()
@@ -336,6 +340,7 @@ namespace ProspectorOffline.Tests
 				Field<TextBox>(product, "textBox_Name").Text = "none";
 				Press(product, "button_Search");
 				Press(product, "button4");
+				Press(product, "button1");
 				Assert.True(product.Visible);
 				Assert.Equal(0L, Field<long>(product, "m_ProductID"));
 				product.Close();
@@ -559,6 +564,7 @@ namespace ProspectorOffline.Tests
 				Assert.Equal("talked", talk["Conversation"]);
 				Assert.Equal(w.OrderID, talk["Orders ID"]);
 				Assert.Equal(1, Field<DataView>(od, "dataView1").Count);
+				Assert.Equal(1, Field<DataGrid>(od, "dataGrid3").VisibleRowCount);
 				DataRow[] appointments = w.Data.Tables["Calendar"].Select("[Orders ID] = " + w.OrderID);
 				Assert.Single(appointments);
 				Assert.Equal("Demo", appointments[0]["Subject"]);
