@@ -2819,27 +2819,33 @@ namespace ProspectorOffline
 			// 
 			// dataView1
 			// 
+			this.dataView1.AllowNew = false;
 			this.dataView1.Table = this.companyPageLocationsDS1.CompanyPageLocations;
 			// 
 			// dataView2
 			// 
+			this.dataView2.AllowNew = false;
 			this.dataView2.Table = this.companyPageOrdersDS1.CompanyPageOrders;
 			// 
 			// dataViewCases
 			// 
+			this.dataViewCases.AllowNew = false;
 			this.dataViewCases.Table = this.casesDS1.Cases;
 			// 
 			// dataViewCustomFields
 			// 
+			this.dataViewCustomFields.AllowNew = false;
 			this.dataViewCustomFields.Sort = "Sequence";
 			this.dataViewCustomFields.Table = this.customFieldsDS1.CustomFields;
 			// 
 			// dataViewPurchases
 			// 
+			this.dataViewPurchases.AllowNew = false;
 			this.dataViewPurchases.Table = this.purchasesDS1.Purchases;
 			// 
 			// dataViewPurchases2
 			// 
+			this.dataViewPurchases2.AllowNew = false;
 			this.dataViewPurchases2.Table = this.purchasesDS2.Purchases;
 			// 
 			// dataViewTasks
@@ -2848,14 +2854,17 @@ namespace ProspectorOffline
 			// 
 			// dataViewCalendar
 			// 
+			this.dataViewCalendar.AllowNew = false;
 			this.dataViewCalendar.Table = this.calendarDS1.Calendar;
 			// 
 			// dataViewAttachments
 			// 
+			this.dataViewAttachments.AllowNew = false;
 			this.dataViewAttachments.Table = this.attachmentsDS1.Attachments;
 			// 
 			// dataViewEmails
 			// 
+			this.dataViewEmails.AllowNew = false;
 			this.dataViewEmails.Table = this.companyPageEmails1.Email;
 			// 
 			// dataViewInteractions

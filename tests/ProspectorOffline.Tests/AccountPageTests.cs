@@ -166,6 +166,24 @@ namespace ProspectorOffline.Tests
 			}
 		}
 
+		/// <summary>A click into an empty list of the page (the list taking the focus) is harmless.</summary>
+		[Fact]
+		public void EmptyListsTakeTheFocus()
+		{
+			TestSupport.ClearData();
+			using (Prospector prospector = TestSupport.NewProspector())
+			using (CompanyPage page = Open(AccountHolder(prospector), 2L))
+			{
+				foreach (string name in new string[] { "dataGrid1", "dataGrid2", "dataGridCases", "dataGridCustomFields", "dataGridPurchases",
+					"dataGridPurchases2", "dataGrid_Calendar", "dataGrid_Attachments", "dataGridEmails" })
+				{
+					DataGrid grid = Control<DataGrid>(page, name);
+					TestSupport.Paint(grid);
+					TestSupport.Call(grid, "OnEnter", EventArgs.Empty);
+				}
+			}
+		}
+
 		/// <summary>
 		/// Column settings, missing links and no customer service take columns out of the
 		/// opportunities and calendar grids at load; the grids still paint.
