@@ -1428,6 +1428,7 @@ namespace ProspectorOffline
 			// 
 			// dataViewCustomFields
 			// 
+			this.dataViewCustomFields.AllowNew = false;
 			this.dataViewCustomFields.Sort = "Sequence";
 			this.dataViewCustomFields.Table = this.customFieldsDS1.CustomFields;
 			// 

@@ -1377,21 +1377,25 @@ namespace ProspectorOffline
 			// 
 			// dataViewCalendar
 			// 
+			this.dataViewCalendar.AllowNew = false;
 			this.dataViewCalendar.Sort = "Start_Time DESC";
 			this.dataViewCalendar.Table = this.calendarDS1.Calendar;
 			// 
 			// dataViewAttachments
 			// 
+			this.dataViewAttachments.AllowNew = false;
 			this.dataViewAttachments.Sort = "FileDate DESC";
 			this.dataViewAttachments.Table = this.attachmentsDS1.Attachments;
 			// 
 			// dataViewCustomFields
 			// 
+			this.dataViewCustomFields.AllowNew = false;
 			this.dataViewCustomFields.Sort = "Sequence";
 			this.dataViewCustomFields.Table = this.customFieldsDS1.CustomFields;
 			// 
 			// dataViewEmails
 			// 
+			this.dataViewEmails.AllowNew = false;
 			this.dataViewEmails.Sort = "Received DESC";
 			this.dataViewEmails.Table = this.companyPageEmails1.Email;
 			// 

@@ -254,6 +254,21 @@ namespace ProspectorOffline.Tests
 			return true;
 		}
 
+		/// <summary>A click into an empty list of the page (the list taking the focus) is harmless.</summary>
+		[Fact]
+		public void EmptyListsTakeTheFocus()
+		{
+			Prospector.dataSetHolderType h = Holder();
+			Person page = Open(h, AddContact(h), 0);
+			foreach (string name in new string[] { "dataGridEmails", "dataGrid_Calendar", "dataGridCustomFields", "dataGrid_Attachments" })
+			{
+				DataGrid grid = TestSupport.Get<DataGrid>(page, name);
+				TestSupport.Paint(grid);
+				TestSupport.Call(grid, "OnEnter", EventArgs.Empty);
+			}
+			page.Close();
+		}
+
 		private static Person Open(Prospector.dataSetHolderType h, long peopleID, int tab)
 		{
 			Person page = new Person(peopleID, h, tab, 0);

@@ -282,6 +282,20 @@ namespace ProspectorOffline.Tests
 			}
 		}
 
+		/// <summary>A click into the Custom list, empty without custom field types, is harmless.</summary>
+		[Fact]
+		public void TheEmptyCustomListTakesTheFocus()
+		{
+			using (World w = new World())
+			{
+				OrderDetail od = w.Open();
+				DataGrid grid = Field<DataGrid>(od, "dataGridCustomFields");
+				TestSupport.Paint(grid);
+				TestSupport.Call(grid, "OnEnter", EventArgs.Empty);
+				od.Close();
+			}
+		}
+
 		// ---------------------------------------------------------------- products
 
 		[Fact]
