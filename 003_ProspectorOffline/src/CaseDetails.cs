@@ -735,6 +735,7 @@ namespace ProspectorOffline
 					newRow[column] = dr[column];
 				dt.Rows.Add(newRow);
 			}
+			dt.DefaultView.AllowNew = false;
 			grid.DataSource = dt;
 			if (select)
 			{

@@ -48,6 +48,9 @@ namespace ProspectorOffline {
 
 			// One task is created for each user selected in the list box. If no user is selected,
 			// nothing is added, but the input fields are still cleared below.
+			// Under Mono a grid bound to an empty list stops following its cursor once a first row is
+			// added; it is bound again after the add.
+			if (dataViewTasks.Count == 0) dataGrid_Tasks.DataSource = null;
 			foreach (DataRowView dataRowView in listBox_Tasks.SelectedItems) {
 				dataRow = m_dataSetHolder.dataSetProspector.Tables["Tasks"].NewRow();
 				dataRow["Licenses ID"] = m_LicenseID;
@@ -94,7 +97,8 @@ namespace ProspectorOffline {
 			textBox_NewTask.Text		= "";
 			checkBox_SendEmail.Checked	= false;
 			// Points the grid cursor back at the first row after the add.
-			dataGrid_Tasks.CurrentRowIndex = 0;
+			dataGrid_Tasks.DataSource = dataViewTasks;
+			if (dataViewTasks.Count > 0) dataGrid_Tasks.CurrentRowIndex = 0;
 			GlobalFunctions.AutoSizeGrid(ref dataGrid_Tasks);
 		}
 

@@ -177,7 +177,7 @@ namespace ProspectorOffline
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn_e4_4;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn_e4_5;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn_e4_6;
-		private System.Windows.Forms.DataGridBoolColumn dataGridBoolColumn_e5_0;
+		private DataGridCompletedColumn dataGridBoolColumn_e5_0;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn_e5_1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn_e5_2;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn_e5_3;
@@ -465,7 +465,7 @@ namespace ProspectorOffline
 			this.dataGridTextBoxColumn_e4_4 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumn_e4_5 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumn_e4_6 = new System.Windows.Forms.DataGridTextBoxColumn();
-			this.dataGridBoolColumn_e5_0 = new System.Windows.Forms.DataGridBoolColumn();
+			this.dataGridBoolColumn_e5_0 = new DataGridCompletedColumn();
 			this.dataGridTextBoxColumn_e5_1 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumn_e5_2 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumn_e5_3 = new System.Windows.Forms.DataGridTextBoxColumn();
@@ -2850,6 +2850,7 @@ namespace ProspectorOffline
 			// 
 			// dataViewTasks
 			// 
+			this.dataViewTasks.AllowNew = false;
 			this.dataViewTasks.Table = this.tasksDS1.Tasks;
 			// 
 			// dataViewCalendar
@@ -2869,6 +2870,7 @@ namespace ProspectorOffline
 			// 
 			// dataViewInteractions
 			// 
+			this.dataViewInteractions.AllowNew = false;
 			this.dataViewInteractions.Table = this.prospectConversationDS1.Conversations;
 			// 
 			// CompanyPage

@@ -25,6 +25,9 @@ namespace ProspectorOffline
 				Translation.AssignAccount(m_dataSetHolder);
 				return;
 			}
+			// Under Mono a grid bound to an empty list stops following its cursor once a first row is
+			// added; it is bound again after the add.
+			if (dataViewTasks.Count==0) dataGrid_Tasks.DataSource=null;
 			foreach (DataRowView rowView in listBox_Tasks.SelectedItems)
 			{
 				// Save to the user database
@@ -68,7 +71,8 @@ namespace ProspectorOffline
 			textBox_NewTask.Text="";
 			checkBox_SendEmail.Checked=false;
 
-			dataGrid_Tasks.CurrentRowIndex=0;
+			dataGrid_Tasks.DataSource=dataViewTasks;
+			if (dataViewTasks.Count>0) dataGrid_Tasks.CurrentRowIndex=0;
 
 			UpdateDetails();
 
@@ -271,6 +275,9 @@ namespace ProspectorOffline
 			m_dataSetHolder.dataSetProspector.Tables["Prospect Conversations"].Rows.Add(row);
 
 			// Update the dataView
+			// Under Mono a grid bound to an empty list stops following its cursor once a first row is
+			// added; it is bound again after the add.
+			if (dataView1.Count==0) dataGrid3.DataSource=null;
 			ProspectConversationDS.ConversationsRow newRow=prospectConversationDS1.Conversations.NewConversationsRow();
 			newRow.ID=(long)row["ID"];
 
@@ -295,8 +302,7 @@ namespace ProspectorOffline
 				newRow.Contact=((DataRowView)comboBox_InteractionContact.SelectedItem)["Name"].ToString();
 			newRow.Account=((DataRowView)comboBox_InteractionAccount.SelectedItem)["Name"].ToString();
 			prospectConversationDS1.Conversations.AddConversationsRow(newRow);
-			// Mono draws the first row added to an empty view only when the list is read again.
-			((CurrencyManager)dataGrid3.BindingContext[dataGrid3.DataSource, dataGrid3.DataMember]).Refresh();
+			dataGrid3.DataSource=dataView1;
 
 			// Tidy up the screen
 

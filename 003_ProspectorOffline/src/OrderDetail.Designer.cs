@@ -237,7 +237,7 @@ namespace ProspectorOffline
 		private System.Data.DataView dataViewTasks;
 		private System.Windows.Forms.DataGrid dataGrid_Tasks;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyleTasks;
-		private System.Windows.Forms.DataGridBoolColumn dataGridColumnTask1;
+		private DataGridCompletedColumn dataGridColumnTask1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask2;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask3;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask4;
@@ -570,7 +570,7 @@ namespace ProspectorOffline
 			this.dataViewTasks = new System.Data.DataView();
 			this.dataGrid_Tasks = new System.Windows.Forms.DataGrid();
 			this.dataGridTableStyleTasks = new System.Windows.Forms.DataGridTableStyle();
-			this.dataGridColumnTask1 = new System.Windows.Forms.DataGridBoolColumn();
+			this.dataGridColumnTask1 = new DataGridCompletedColumn();
 			this.dataGridColumnTask2 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnTask3 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnTask4 = new System.Windows.Forms.DataGridTextBoxColumn();

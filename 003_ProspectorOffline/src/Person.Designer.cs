@@ -105,7 +105,7 @@ namespace ProspectorOffline
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnIntCase;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnIntConversation;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyleTasks;
-		private System.Windows.Forms.DataGridBoolColumn dataGridBoolColumn1;
+		private DataGridCompletedColumn dataGridBoolColumn1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskDate;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskUser;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskSender;
@@ -274,7 +274,7 @@ namespace ProspectorOffline
 			this.dataGridTextBoxColumnIntCase = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnIntConversation = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTableStyleTasks = new System.Windows.Forms.DataGridTableStyle();
-			this.dataGridBoolColumn1 = new System.Windows.Forms.DataGridBoolColumn();
+			this.dataGridBoolColumn1 = new DataGridCompletedColumn();
 			this.dataGridTextBoxColumnTaskDate = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnTaskUser = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnTaskSender = new System.Windows.Forms.DataGridTextBoxColumn();
@@ -1367,11 +1367,13 @@ namespace ProspectorOffline
 			// 
 			// dataViewInteractions
 			// 
+			this.dataViewInteractions.AllowNew = false;
 			this.dataViewInteractions.Sort = "Conversation_Date DESC";
 			this.dataViewInteractions.Table = this.prospectConversationDS1.Conversations;
 			// 
 			// dataViewTasks
 			// 
+			this.dataViewTasks.AllowNew = false;
 			this.dataViewTasks.Sort = "Date DESC";
 			this.dataViewTasks.Table = this.tasksDS1.Tasks;
 			// 

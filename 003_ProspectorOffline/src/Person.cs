@@ -177,6 +177,9 @@ namespace ProspectorOffline
 			if (CatID != 0) NewRow["Prospect Conversation Categories ID"] = CatID;
 			m_dataSetHolder.dataSetProspector.Tables["Prospect Conversations"].Rows.Add(NewRow);
 
+			// Under Mono a grid bound to an empty list stops following its cursor once a first row is
+			// added; it is bound again after the add.
+			if (dataViewInteractions.Count == 0) dataGrid_Interactions.DataSource = null;
 			ProspectConversationDS.ConversationsRow r = prospectConversationDS1.Conversations.NewConversationsRow();
 			// The ID is read only after the row is added to the shared table, so the mirror row
 			// carries the same key used by Find later.
@@ -193,6 +196,7 @@ namespace ProspectorOffline
 			prospectConversationDS1.Conversations.AddConversationsRow(r);
 
 			textBox_Interactions.Text = "";
+			dataGrid_Interactions.DataSource = dataViewInteractions;
 			// Row 0 is assumed to exist, since a row was just added.
 			dataGrid_Interactions.CurrentRowIndex = 0;
 		}
@@ -466,6 +470,9 @@ namespace ProspectorOffline
 		{
 			// One task is created per selected user. With nothing selected, no task is added, but
 			// the inputs below are still cleared.
+			// Under Mono a grid bound to an empty list stops following its cursor once a first row is
+			// added; it is bound again after the add.
+			if (dataViewTasks.Count == 0) dataGrid_Tasks.DataSource = null;
 			foreach (DataRowView rowView in listBox_Tasks.SelectedItems)
 			{
 				DataRow NewRow = m_dataSetHolder.dataSetProspector.Tables["Tasks"].NewRow();
@@ -502,9 +509,8 @@ namespace ProspectorOffline
 			}
 			textBox_NewTask.Text = "";
 			checkBox_SendEmail.Checked = false;
-			// Row 0 is assumed to exist; with no users selected and an empty grid, this depends on
-			// the grid tolerating it.
-			dataGrid_Tasks.CurrentRowIndex = 0;
+			dataGrid_Tasks.DataSource = dataViewTasks;
+			if (dataViewTasks.Count > 0) dataGrid_Tasks.CurrentRowIndex = 0;
 			GlobalFunctions.AutoSizeGrid(ref dataGrid_Tasks); //sets dimensions of dataGrid
 		}
 

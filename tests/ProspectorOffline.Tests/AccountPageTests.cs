@@ -175,12 +175,33 @@ namespace ProspectorOffline.Tests
 			using (CompanyPage page = Open(AccountHolder(prospector), 2L))
 			{
 				foreach (string name in new string[] { "dataGrid1", "dataGrid2", "dataGridCases", "dataGridCustomFields", "dataGridPurchases",
-					"dataGridPurchases2", "dataGrid_Calendar", "dataGrid_Attachments", "dataGridEmails" })
+					"dataGridPurchases2", "dataGrid_Calendar", "dataGrid_Attachments", "dataGridEmails", "dataGrid_Interactions", "dataGrid_Tasks" })
 				{
 					DataGrid grid = Control<DataGrid>(page, name);
-					TestSupport.Paint(grid);
-					TestSupport.Call(grid, "OnEnter", EventArgs.Empty);
+					TestSupport.ClickInto(grid);
 				}
+				// Tasks added afterwards show, and the list's cursor follows the user.
+				TestSupport.Call(page, "buttonAddTask_Click", null, EventArgs.Empty);
+				TestSupport.Call(page, "buttonAddTask_Click", null, EventArgs.Empty);
+				DataGrid tasks = Control<DataGrid>(page, "dataGrid_Tasks");
+				Assert.Equal(2, tasks.VisibleRowCount);
+				tasks.CurrentCell = new DataGridCell(1, 1);
+				Assert.Equal(1, tasks.CurrentRowIndex);
+			}
+		}
+
+		/// <summary>A click into an empty list of a case is harmless.</summary>
+		[Fact]
+		public void ACasesEmptyListsTakeTheFocus()
+		{
+			TestSupport.ClearData();
+			using (Prospector prospector = TestSupport.NewProspector())
+			using (CaseDetails form = new CaseDetails(false, 100000L, AccountHolder(prospector)))
+			{
+				form.Show();
+				Application.DoEvents();
+				foreach (string name in new string[] { "dataGridInteractions", "dataGridTasks", "dataGridCalendar" })
+					TestSupport.ClickInto(TestSupport.Get<DataGrid>(form, name));
 			}
 		}
 

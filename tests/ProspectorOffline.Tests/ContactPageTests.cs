@@ -260,11 +260,10 @@ namespace ProspectorOffline.Tests
 		{
 			Prospector.dataSetHolderType h = Holder();
 			Person page = Open(h, AddContact(h), 0);
-			foreach (string name in new string[] { "dataGridEmails", "dataGrid_Calendar", "dataGridCustomFields", "dataGrid_Attachments" })
+			foreach (string name in new string[] { "dataGridEmails", "dataGrid_Calendar", "dataGridCustomFields", "dataGrid_Attachments", "dataGrid_Interactions", "dataGrid_Tasks" })
 			{
 				DataGrid grid = TestSupport.Get<DataGrid>(page, name);
-				TestSupport.Paint(grid);
-				TestSupport.Call(grid, "OnEnter", EventArgs.Empty);
+				TestSupport.ClickInto(grid);
 			}
 			page.Close();
 		}

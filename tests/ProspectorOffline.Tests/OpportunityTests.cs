@@ -282,16 +282,16 @@ namespace ProspectorOffline.Tests
 			}
 		}
 
-		/// <summary>A click into the Custom list, empty without custom field types, is harmless.</summary>
+		/// <summary>A click into the empty Custom, Tasks and Interactions lists is harmless.</summary>
 		[Fact]
-		public void TheEmptyCustomListTakesTheFocus()
+		public void TheEmptyListsTakeTheFocus()
 		{
 			using (World w = new World())
 			{
+				w.Data.Tables["Tasks"].Clear();
 				OrderDetail od = w.Open();
-				DataGrid grid = Field<DataGrid>(od, "dataGridCustomFields");
-				TestSupport.Paint(grid);
-				TestSupport.Call(grid, "OnEnter", EventArgs.Empty);
+				foreach (string name in new string[] { "dataGridCustomFields", "dataGrid_Tasks", "dataGrid3" })
+					TestSupport.ClickInto(Field<DataGrid>(od, name));
 				od.Close();
 			}
 		}
@@ -578,7 +578,12 @@ namespace ProspectorOffline.Tests
 				Assert.Equal("talked", talk["Conversation"]);
 				Assert.Equal(w.OrderID, talk["Orders ID"]);
 				Assert.Equal(1, Field<DataView>(od, "dataView1").Count);
-				Assert.Equal(1, Field<DataGrid>(od, "dataGrid3").VisibleRowCount);
+				DataGrid talks = Field<DataGrid>(od, "dataGrid3");
+				Assert.Equal(1, talks.VisibleRowCount);
+				// The list's cursor follows the user once there are more.
+				Call(od, "button_AddInteraction", null, NoArgs);
+				talks.CurrentCell = new DataGridCell(1, 1);
+				Assert.Equal(1, talks.CurrentRowIndex);
 				DataRow[] appointments = w.Data.Tables["Calendar"].Select("[Orders ID] = " + w.OrderID);
 				Assert.Single(appointments);
 				Assert.Equal("Demo", appointments[0]["Subject"]);

@@ -160,6 +160,24 @@ namespace ProspectorOffline.Tests
 				control.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, control.Width, control.Height));
 		}
 
+		/// <summary>
+		/// Paints a grid, gives it the focus, clicks where the middle of its first row is drawn and
+		/// leaves it, as a user's click into the list and out again does; an exception of the grid
+		/// comes out here.
+		/// </summary>
+		public static void ClickInto(DataGrid grid)
+		{
+			Paint(grid);
+			Call(grid, "OnEnter", EventArgs.Empty);
+			int y = 0;
+			while (y < grid.Height / 2 && grid.HitTest(grid.Width / 2, y).Type != DataGrid.HitTestType.Cell)
+				y++;
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, grid.Width / 2, y + 2, 0);
+			Call(grid, "OnMouseDown", click);
+			Call(grid, "OnMouseUp", click);
+			Call(grid, "OnLeave", EventArgs.Empty);
+		}
+
 		/// <summary>Adds a row with the given column values to a table of the main data set, and returns it.</summary>
 		public static DataRow AddRow(DataSet ds, string table, params object[] columnsAndValues)
 		{
