@@ -71,7 +71,7 @@ namespace ProspectorOffline
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyle1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumn2;
-		private System.Windows.Forms.DataGridBoolColumn dataGridBoolColumn1;
+		private DataGridCheckBoxColumn dataGridBoolColumn1;
 		private System.Windows.Forms.CheckBox checkBox_CheckConflicts;
 		private System.Windows.Forms.Panel masterPanel;
 		private System.Windows.Forms.Button button_MakeOrganizer;
@@ -213,7 +213,7 @@ namespace ProspectorOffline
             this.dataGridTableStyle1 = new System.Windows.Forms.DataGridTableStyle();
             this.dataGridTextBoxColumn1 = new System.Windows.Forms.DataGridTextBoxColumn();
             this.dataGridTextBoxColumn2 = new System.Windows.Forms.DataGridTextBoxColumn();
-            this.dataGridBoolColumn1 = new System.Windows.Forms.DataGridBoolColumn();
+            this.dataGridBoolColumn1 = new DataGridCheckBoxColumn();
             this.checkBox_EmailContacts = new System.Windows.Forms.CheckBox();
             this.button2 = new System.Windows.Forms.Button();
             this.textBox_EmailContacts = new System.Windows.Forms.TextBox();

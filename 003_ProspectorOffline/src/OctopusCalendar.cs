@@ -44,7 +44,7 @@ namespace ProspectorOffline
 		private DataGridTextBoxColumn contactColumn;
 		private DataGridTextBoxColumn accountColumn;
 		private DataGridTableStyle tasksTableStyle;
-		private DataGridBoolColumn completedColumn;
+		private DataGridCheckBoxColumn completedColumn;
 		private DataGridTextBoxColumn dateColumn;
 		private DataGridTextBoxColumn descriptionColumn;
 		private DataGridTextBoxColumn senderColumn;
@@ -59,6 +59,8 @@ namespace ProspectorOffline
 			dateTimePicker1.Value = DateTime.Today;
 			masterCalendarDS1.MasterCalendar.DefaultView.Sort = "Start_Time";
 			messageDS1.Message.DefaultView.Sort = "Date";
+			masterCalendarDS1.MasterCalendar.DefaultView.AllowNew = false;
+			messageDS1.Message.DefaultView.AllowNew = false;
 			dataGridViewAppointments.DataSource = masterCalendarDS1.MasterCalendar.DefaultView;
 			dataGridViewTasks.DataSource = messageDS1.Message.DefaultView;
 			messageDS1.Message.RowChanged += new DataRowChangeEventHandler(Message_RowChanged);
@@ -120,6 +122,10 @@ namespace ProspectorOffline
 			{
 				return;
 			}
+			// Under Mono a grid lays out no row added to a list that was empty when bound, and stops
+			// following its cursor; the lists are bound again once filled.
+			dataGridViewAppointments.DataSource = null;
+			dataGridViewTasks.DataSource = null;
 
 			DateTime first = dateTimePicker1.Value.Date;
 			if (weekRB.Checked)
@@ -192,6 +198,8 @@ namespace ProspectorOffline
 
 			masterCalendarDS1.AcceptChanges();
 			messageDS1.AcceptChanges();
+			dataGridViewAppointments.DataSource = masterCalendarDS1.MasterCalendar.DefaultView;
+			dataGridViewTasks.DataSource = messageDS1.Message.DefaultView;
 		}
 
 		/// <summary>
@@ -404,7 +412,7 @@ namespace ProspectorOffline
 			this.contactColumn = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.accountColumn = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.tasksTableStyle = new System.Windows.Forms.DataGridTableStyle();
-			this.completedColumn = new System.Windows.Forms.DataGridBoolColumn();
+			this.completedColumn = new DataGridCheckBoxColumn();
 			this.dateColumn = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.descriptionColumn = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.senderColumn = new System.Windows.Forms.DataGridTextBoxColumn();

@@ -237,12 +237,12 @@ namespace ProspectorOffline
 		private System.Data.DataView dataViewTasks;
 		private System.Windows.Forms.DataGrid dataGrid_Tasks;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyleTasks;
-		private DataGridCompletedColumn dataGridColumnTask1;
+		private DataGridCheckBoxColumn dataGridColumnTask1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask2;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask3;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask4;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask5;
-		private System.Windows.Forms.DataGridBoolColumn dataGridColumnTask6;
+		private DataGridCheckBoxColumn dataGridColumnTask6;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask7;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnTask8;
 		private System.Windows.Forms.Label label38;
@@ -264,7 +264,7 @@ namespace ProspectorOffline
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnCal2;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnCal3;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnCal4;
-		private System.Windows.Forms.DataGridBoolColumn dataGridColumnCal5;
+		private DataGridCheckBoxColumn dataGridColumnCal5;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnCal6;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnCal7;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridColumnCal8;
@@ -570,12 +570,12 @@ namespace ProspectorOffline
 			this.dataViewTasks = new System.Data.DataView();
 			this.dataGrid_Tasks = new System.Windows.Forms.DataGrid();
 			this.dataGridTableStyleTasks = new System.Windows.Forms.DataGridTableStyle();
-			this.dataGridColumnTask1 = new DataGridCompletedColumn();
+			this.dataGridColumnTask1 = new DataGridCheckBoxColumn();
 			this.dataGridColumnTask2 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnTask3 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnTask4 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnTask5 = new System.Windows.Forms.DataGridTextBoxColumn();
-			this.dataGridColumnTask6 = new System.Windows.Forms.DataGridBoolColumn();
+			this.dataGridColumnTask6 = new DataGridCheckBoxColumn();
 			this.dataGridColumnTask7 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnTask8 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.label38 = new System.Windows.Forms.Label();
@@ -597,7 +597,7 @@ namespace ProspectorOffline
 			this.dataGridColumnCal2 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnCal3 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnCal4 = new System.Windows.Forms.DataGridTextBoxColumn();
-			this.dataGridColumnCal5 = new System.Windows.Forms.DataGridBoolColumn();
+			this.dataGridColumnCal5 = new DataGridCheckBoxColumn();
 			this.dataGridColumnCal6 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnCal7 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridColumnCal8 = new System.Windows.Forms.DataGridTextBoxColumn();

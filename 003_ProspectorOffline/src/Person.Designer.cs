@@ -105,12 +105,12 @@ namespace ProspectorOffline
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnIntCase;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnIntConversation;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyleTasks;
-		private DataGridCompletedColumn dataGridBoolColumn1;
+		private DataGridCheckBoxColumn dataGridBoolColumn1;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskDate;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskUser;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskSender;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskDescription;
-		private System.Windows.Forms.DataGridBoolColumn dataGridBoolColumn2;
+		private DataGridCheckBoxColumn dataGridBoolColumn2;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskOrder;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnTaskCase;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyleCalendar;
@@ -119,7 +119,7 @@ namespace ProspectorOffline
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnCalSubject;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnCalLocation;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnCalUser;
-		private System.Windows.Forms.DataGridBoolColumn dataGridBoolColumnCalAllDay;
+		private DataGridCheckBoxColumn dataGridBoolColumnCalAllDay;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnCalOrder;
 		private System.Windows.Forms.DataGridTextBoxColumn dataGridTextBoxColumnCalCase;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyleAttachments;
@@ -274,12 +274,12 @@ namespace ProspectorOffline
 			this.dataGridTextBoxColumnIntCase = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnIntConversation = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTableStyleTasks = new System.Windows.Forms.DataGridTableStyle();
-			this.dataGridBoolColumn1 = new DataGridCompletedColumn();
+			this.dataGridBoolColumn1 = new DataGridCheckBoxColumn();
 			this.dataGridTextBoxColumnTaskDate = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnTaskUser = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnTaskSender = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnTaskDescription = new System.Windows.Forms.DataGridTextBoxColumn();
-			this.dataGridBoolColumn2 = new System.Windows.Forms.DataGridBoolColumn();
+			this.dataGridBoolColumn2 = new DataGridCheckBoxColumn();
 			this.dataGridTextBoxColumnTaskOrder = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnTaskCase = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTableStyleCalendar = new System.Windows.Forms.DataGridTableStyle();
@@ -288,7 +288,7 @@ namespace ProspectorOffline
 			this.dataGridTextBoxColumnCalSubject = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnCalLocation = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnCalUser = new System.Windows.Forms.DataGridTextBoxColumn();
-			this.dataGridBoolColumnCalAllDay = new System.Windows.Forms.DataGridBoolColumn();
+			this.dataGridBoolColumnCalAllDay = new DataGridCheckBoxColumn();
 			this.dataGridTextBoxColumnCalOrder = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumnCalCase = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTableStyleAttachments = new System.Windows.Forms.DataGridTableStyle();

@@ -160,6 +160,9 @@ namespace ProspectorOffline.Tests
 					Assert.Equal("red", Control<DataView>(page, "dataViewCustomFields")[0]["Data"]);
 					// Open opportunities are listed, the won order is among the purchases.
 					Assert.Equal(100001L, Assert.Single(Control<DataView>(page, "dataView2").Cast<DataRowView>())["ID"]);
+					// Its owner is the licence's company, its account the page's.
+					Assert.Equal("Lic1", Control<DataGrid>(page, "dataGrid2")[0, 1]);
+					Assert.Equal("Acme", Control<DataGrid>(page, "dataGrid2")[0, 5]);
 					Assert.Equal("broken", Control<DataView>(page, "dataViewCases")[0]["Comments"]);
 					Assert.Equal("S1", Control<DataView>(page, "dataViewPurchases")[0]["SerialNumber"]);
 				}
@@ -349,6 +352,30 @@ namespace ProspectorOffline.Tests
 					Assert.Contains("You do not have permission to delete this data.", dialogs.Texts[1]);
 					Assert.Equal(DataRowState.Unchanged, ds.Tables["Customer Locations"].Rows.Find(1L).RowState);
 					Assert.Equal(DataRowState.Unchanged, ds.Tables["Locations"].Rows.Find(1L).RowState);
+				}
+			}
+		}
+
+		/// <summary>A completed task standing first in the list stays completed when the page closes, with or without a click into the list.</summary>
+		[Fact]
+		public void ACompletedFirstTaskStaysCompletedWhenThePageCloses()
+		{
+			TestSupport.ClearData();
+			using (Prospector prospector = TestSupport.NewProspector())
+			{
+				Prospector.dataSetHolderType holder = AccountHolder(prospector);
+				DataRow task = holder.dataSetProspector.Tables["Tasks"].Rows[0];
+				task["Completed"] = true;
+				foreach (bool click in new bool[] { false, true })
+				{
+					using (CompanyPage page = Open(holder, Acme))
+					{
+						if (click)
+							TestSupport.ClickInto(Control<DataGrid>(page, "dataGrid_Tasks"));
+						page.Close();
+						Application.DoEvents();
+					}
+					Assert.True((bool)task["Completed"], "clicked: " + click);
 				}
 			}
 		}

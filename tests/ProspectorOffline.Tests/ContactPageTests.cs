@@ -118,6 +118,27 @@ namespace ProspectorOffline.Tests
 			Assert.Equal(peopleID, (long)conversations[1]["Customer Contacts ID"]);
 		}
 
+		/// <summary>A completed task standing first in the list stays completed when the page closes, with or without a click into the list.</summary>
+		[Fact]
+		public void ACompletedFirstTaskStaysCompletedWhenThePageCloses()
+		{
+			Prospector.dataSetHolderType h = Holder();
+			DataSet ds = h.dataSetProspector;
+			long peopleID = AddContact(h);
+			DataRow task = TestSupport.AddRow(ds, "Tasks", "Licenses ID", 1L, "Customer Contacts ID", peopleID, "Users ID", 1L, "Sender ID", 1L,
+				"Date", DateTime.Today, "Description", "Call Ann", "Completed", true, "Send Email", false);
+			foreach (bool click in new bool[] { false, true })
+			{
+				Person page = Open(h, peopleID, 0);
+				if (click)
+					TestSupport.ClickInto(TestSupport.Get<DataGrid>(page, "dataGrid_Tasks"));
+				page.Close();
+				Application.DoEvents();
+				Assert.True((bool)task["Completed"], "clicked: " + click);
+			}
+			Assert.Empty(ds.Tables["Prospect Conversations"].Select());
+		}
+
 		[Fact]
 		public void DeletingAnInteractionAndATaskAsksFirstThenDeletesThemFromTheData()
 		{

@@ -141,6 +141,36 @@ namespace ProspectorOffline.Tests
 			}
 		}
 
+		/// <summary>
+		/// The Calendar view's first showing lays out the day's appointment and task, and a click into
+		/// its lists on a day with nothing (the list taking the focus) is harmless.
+		/// </summary>
+		[Fact]
+		public void TheCalendarViewLaysOutTheDaysRowsAndItsEmptyListsTakeTheFocus()
+		{
+			WriteData(true, false);
+			using (DialogWatcher dialogs = new DialogWatcher())
+			{
+				Prospector prospector = ShowMain();
+				try
+				{
+					Show(prospector, "button4");
+					Control calendar = TestSupport.Get<Control>(prospector, "octopusCalendar1");
+					string[] grids = { "dataGridViewAppointments", "dataGridViewTasks" };
+					foreach (string name in grids)
+						Assert.False(TestSupport.Get<DataGrid>(calendar, name).GetCellBounds(0, 1).IsEmpty, name);
+					TestSupport.Get<DateTimePicker>(calendar, "dateTimePicker1").Value = DateTime.Today.AddDays(2);
+					foreach (string name in grids)
+						TestSupport.ClickInto(TestSupport.Get<DataGrid>(calendar, name));
+					Assert.Empty(dialogs.Dialogs);
+				}
+				finally
+				{
+					CloseMain(prospector);
+				}
+			}
+		}
+
 		[Fact]
 		public void AnEmptyDataSetShowsEmptyViews()
 		{
