@@ -574,6 +574,8 @@ namespace ProspectorOffline
 
 			foreach (DataRow dRow in m_dataSetHolder.dataSetProspector.Tables["Product Configurations"].Rows)
 			{
+				if (dRow.RowState == DataRowState.Deleted)
+					continue;
 				if (name != "")
 				{
 					string data1 = (string)dRow["Name"];
@@ -616,6 +618,8 @@ namespace ProspectorOffline
 
 			foreach (DataRow dRow in m_dataSetHolder.dataSetProspector.Tables["Product Configuration Items"].Rows)
 			{
+				if (dRow.RowState == DataRowState.Deleted)
+					continue;
 				if ((long)dRow["Product Configurations ID"] == ProductConfigurationID)
 				{
 					if ((long)dRow["Products ID"] == ProductID)
@@ -636,6 +640,8 @@ namespace ProspectorOffline
 
 			foreach (DataRow dRow in m_dataSetHolder.dataSetProspector.Tables["Product Configuration Items"].Rows)
 			{
+				if (dRow.RowState == DataRowState.Deleted)
+					continue;
 				if ((long)dRow["Product Configurations ID"] == ProductConfigurationID)
 				{
 					long ProductID = (long)dRow["Products ID"];
@@ -661,6 +667,8 @@ namespace ProspectorOffline
 
 			foreach (DataRow dRow in m_dataSetHolder.dataSetProspector.Tables["Product Configuration Items"].Rows)
 			{
+				if (dRow.RowState == DataRowState.Deleted)
+					continue;
 				if ((long)dRow["Product Configurations ID"] == ProductConfigurationID)
 				{
 					long ProductID = (long)dRow["Products ID"];
@@ -702,6 +710,8 @@ namespace ProspectorOffline
 
 			foreach (DataRow pciRow in m_dataSetHolder.dataSetProspector.Tables["Product Configuration Items"].Rows)
 			{
+				if (pciRow.RowState == DataRowState.Deleted)
+					continue;
 				if ((long)pciRow["Product Configurations ID"] == sourceRow.ID)
 				{
 					DataRow oiRow = m_dataSetHolder.dataSetProspector.Tables["Order Items"].NewRow();
