@@ -679,7 +679,7 @@ namespace ProspectorOffline {
 		/// </summary>
 		private void button1_Click(object sender, System.EventArgs e)
 		{
-			if (comboBox_Mode.SelectedIndex == 0){
+			if (comboBox_Mode.SelectedIndex <= 0){
 				Search();
 			}
 			else{
@@ -916,7 +916,9 @@ namespace ProspectorOffline {
 			listBox3.DisplayMember = "Name";
 			listBox3.ValueMember = "ID";
 			listBox3.DataSource = dt;
-			listBox3.SelectedIndex = 0;
+			if (dt.Rows.Count > 0){
+				listBox3.SelectedIndex = 0;
+			}
 		}
 
 		private void InitVendorList(){
