@@ -682,9 +682,9 @@ namespace ProspectorOffline
             // one call at the end instead.
             if (!m_initCalled) { return; }
 
-            // An end date chosen with End By is never overwritten. FirstRecurringDate is only
-            // recomputed below, so while End By is selected it keeps its last computed value.
-            if (endByRB.Checked) { return; }
+            // An end date chosen with End By is never overwritten. FirstRecurringDate is
+            // recomputed below in every case, and the chosen end date is put back afterwards.
+            DateTime endByDate = recurrenceEndDate.Value;
 
             // For No end and End after alike, the end date is derived from occurrencesNB, so the
             // picker shows where a counted series would end.
@@ -692,6 +692,8 @@ namespace ProspectorOffline
             else if (weeklyRB.Checked) { RecWeekly(); }
             else if (monthlyRB.Checked) { RecMonthly(); }
             else if (yearlyRB.Checked) { RecYearly(); }
+
+            if (endByRB.Checked) { recurrenceEndDate.Value = endByDate; }
         }
 
         private void RecDaily()
@@ -1415,7 +1417,7 @@ namespace ProspectorOffline
         {
             try
             {
-                DateTime dt = Convert.ToDateTime(startTimeCB.Text);
+                DateTime dt = m_startDateTime.Date.Add(Convert.ToDateTime(startTimeCB.Text).TimeOfDay);
                 m_startDateTime = dt;
                 m_endDateTime = dt.AddMinutes((int)DurationCB.SelectedValue);
                 InitDates();
@@ -1438,7 +1440,7 @@ namespace ProspectorOffline
             {
                 // List text carries a duration suffix such as "(1.5 hours)", so only the part
                 // before the bracket is parsed.
-                DateTime dt = Convert.ToDateTime(EndTimeCB.Text.Split('(')[0]);
+                DateTime dt = m_endDateTime.Date.Add(Convert.ToDateTime(EndTimeCB.Text.Split('(')[0]).TimeOfDay);
                 // An end before the start is moved 12 hours later, so a typed 2:00 after a 13:00
                 // start on the same date reads as 14:00. If it is still before the start, the text
                 // is dropped and both lists are rebuilt from the stored times.
