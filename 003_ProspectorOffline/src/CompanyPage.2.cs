@@ -417,7 +417,7 @@ namespace ProspectorOffline
             {
                 cr.Status = GlobalFunctions.GetOrderStatusName(OrderStatusType.Pipeline);
             }
-            else if ((bool)dr["Won"])
+            else if (!dr.IsNull("Won") && (bool)dr["Won"])
             {
                 cr.Status = GlobalFunctions.GetOrderStatusName(OrderStatusType.Won);
             }

@@ -855,7 +855,7 @@ namespace ProspectorOffline
 				}
 				else
 				{
-					if ((bool)m_OrderRow["Won"])
+					if (!m_OrderRow.IsNull("Won") && (bool)m_OrderRow["Won"])
 					{
 						comboBox7.SelectedIndex = 2;
 					}

@@ -78,8 +78,8 @@ namespace ProspectorOffline
 					// hold. Active and open gives 1, active, closed and won gives 2, and active,
 					// closed and not won gives 3.
 					int status = 0;
-					// This is a direct cast, so a DBNull in Active, Open or Won throws
-					// InvalidCastException rather than falling to a default.
+					// This is a direct cast, so a DBNull in Active or Open throws
+					// InvalidCastException rather than falling to a default. A null Won is not won.
 					bool isInactive = !((bool)row["Active"]);
 					if (isInactive)
 					{
@@ -94,7 +94,7 @@ namespace ProspectorOffline
 						}
 						else
 						{
-							bool isWon = (bool)row["Won"];
+							bool isWon = !row.IsNull("Won") && (bool)row["Won"];
 							if (isWon)
 							{
 								status = 2;
