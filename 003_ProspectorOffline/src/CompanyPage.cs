@@ -207,12 +207,12 @@ namespace ProspectorOffline
 			comboBox_InteractionContact.ValueMember = "ID";
 			comboBox_InteractionContact.SelectedValue = 0L;
 
-			comboBox_TaskContact.DataSource = dt;
+			comboBox_TaskContact.DataSource = new DataView(dt);
 			comboBox_TaskContact.DisplayMember = "Name";
 			comboBox_TaskContact.ValueMember = "ID";
 			comboBox_TaskContact.SelectedValue = 0L;
 
-			comboBox_CalendarContact.DataSource = dt;
+			comboBox_CalendarContact.DataSource = new DataView(dt);
 			comboBox_CalendarContact.DisplayMember = "Name";
 			comboBox_CalendarContact.ValueMember = "ID";
 			comboBox_CalendarContact.SelectedValue = 0L;
