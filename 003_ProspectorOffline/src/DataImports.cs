@@ -675,7 +675,7 @@ namespace ProspectorOffline
 
 				if (IsCase)
 				{
-					DateTime StartDate = DateTime.Now;
+					DateTime StartDate = DateTime.Now.Date;
 					if (cases.StartDate != "") 
 					{
 						try
@@ -684,7 +684,7 @@ namespace ProspectorOffline
 						}
 						catch
 						{
-							StartDate = DateTime.Now;
+							StartDate = DateTime.Now.Date;
 						}
 					}
 
