@@ -31,7 +31,7 @@ namespace ProspectorOffline
 	{
 		static private Object m_ns = null;
 		static private Object m_utils = null;
-		private static string _validEmailPattern = @"^[a-z][a-z|0-9|]*([_][a-z|0-9]+)*([.][a-z|0-9]+([_][a-z|0-9]+)*)?@[a-z][a-z|0-9|]*\.([a-z][a-z|0-9]*(\.[a-z][a-z|0-9]*)?)$";
+		private static string _validEmailPattern = @"^[a-z0-9][a-z0-9_+|\-]*(\.[a-z0-9_+|\-]+)*@[a-z0-9]([a-z0-9\-]*[a-z0-9])?(\.[a-z0-9]([a-z0-9\-]*[a-z0-9])?)+$";
 
 		
 		[DllImport("kernel32.dll")]
@@ -1354,8 +1354,8 @@ namespace ProspectorOffline
 
 		/// <summary>
 		/// Builds the folder tree in two passes. Top-level rows are added first, then the remaining
-		/// rows are attached under the parent node already in the tree, repeating until every row
-		/// is placed. Rows come either from the mail client's folder list, keyed by entry IDs, or
+		/// rows are attached under the parent node already in the tree, repeating until no further
+		/// row can be placed. Rows come either from the mail client's folder list, keyed by entry IDs, or
 		/// from the local Folders table, keyed by numeric IDs.
 		/// </summary>
 		public static void CreateTree(DataTable folderTable, TreeView treeView, bool createFromDataSet)
@@ -1423,7 +1423,7 @@ namespace ProspectorOffline
 			int countRows = currentRows.Length;
 			//Finds folders with a parent by searching the tree for their parent node
 
-			while(countRows != 0)		//Keep looping until all are added
+			while(countRows != 0)		//Keep looping while rows are still being added
 			{
 				foreach (DataRow dr in currentRows)
 					{
@@ -1462,6 +1462,8 @@ namespace ProspectorOffline
 						}
 					}
 				currentRows = folderTable.Select("Done = 'false'");
+				if (currentRows.Length == countRows)
+					break;
 				countRows = currentRows.Length;
 			}
 
@@ -3184,8 +3186,9 @@ namespace ProspectorOffline
 
 		public static void DeleteOrderItemCFs(long ID, dataSetHolderType m_dataSetHolder)
 		{
-			foreach (DataRow dr in m_dataSetHolder.dataSetProspector.Tables["Custom Field Data"].Rows)
+			for (int i = m_dataSetHolder.dataSetProspector.Tables["Custom Field Data"].Rows.Count - 1; i >= 0; i--)
 			{
+				DataRow dr = m_dataSetHolder.dataSetProspector.Tables["Custom Field Data"].Rows[i];
 				if (dr.RowState != DataRowState.Deleted)
 				{
 					if (!dr.IsNull("Order Items ID"))
