@@ -2660,7 +2660,9 @@ namespace ProspectorOffline {
                 if (r != null) {
                     domain = r.Suffix;
                 }
-                image = selectedItem.ImageList.Images[selectedItem.ImageIndex];
+                if (selectedItem.ImageIndex >= 0) {
+                    image = selectedItem.ImageList.Images[selectedItem.ImageIndex];
+                }
 
                 
             }
