@@ -1203,8 +1203,8 @@ namespace ProspectorOffline
 			checkBox_CheckConflicts.Checked = false;
 			checkBox_CheckConflicts.Visible = false;
 
-			// Setting the width to 0 hides the third grid column, the Email check box.
-			dataGrid1.TableStyles[0].GridColumnStyles[2].Width = 0;
+			// Setting the width to 0 hides the Email check box column.
+			dataGridBoolColumn1.Width = 0;
 			splitContainer2.Panel2.Hide();
 			buttonQuickInvite.Enabled = false;
 		}
@@ -1966,7 +1966,7 @@ namespace ProspectorOffline
                         if (DBNote != this.richTextBox1.Text)
 							DBCalendarRow["Note"] = richTextBox1.Text;
 
-						bool DBEmail = DBCalendarRow.IsNull("Invite Email") ? false : (bool)DBCalendarRow["Invite Email"];
+						bool DBEmail = DBCalendarRow.IsNull("Invite Email") ? true : (bool)DBCalendarRow["Invite Email"];
 						if (DBEmail != this.checkBox_EmailContacts.Checked)
 							DBCalendarRow["Invite Email"] = this.checkBox_EmailContacts.Checked;
 						
@@ -2329,9 +2329,9 @@ namespace ProspectorOffline
 			{
 
 				System.Data.DataRow NextRow = table.NewRow();
-				// A single appointment is checked with the shown start and end as they are.
+				// A single appointment is checked from the shown start over its saved duration.
 				NextRow["Start Time"] = startTime;
-				NextRow["End Time"] = endTime;
+				NextRow["End Time"] = startTime.AddMinutes(Duration);
 				table.Rows.Add(NextRow);
 			}
 			else
