@@ -338,11 +338,11 @@ namespace ProspectorOffline.OCControls
                         }
                         else // if it is not a date
                         {
-                            if (rdsCur.objArr[ColumnIndex] != rdsNext.objArr[ColumnIndex])
+                            if (!Equals(rdsCur.objArr[ColumnIndex], rdsNext.objArr[ColumnIndex]))
                             {
                                 // comare strings if they are
-                                sCurValue = rdsCur.objArr[ColumnIndex] as string;
-                                sNextValue = rdsNext.objArr[ColumnIndex] as string;
+                                sCurValue = Convert.ToString(rdsCur.objArr[ColumnIndex]);
+                                sNextValue = Convert.ToString(rdsNext.objArr[ColumnIndex]);
                                 if (sCurValue == null)
                                 {
                                     sCurValue = string.Empty;
@@ -392,7 +392,7 @@ namespace ProspectorOffline.OCControls
                             sCurValue = (
                                             rds.objArr[ColumnIndex] == null ?
                                                 string.Empty :
-                                                rds.objArr[ColumnIndex] as string);
+                                                Convert.ToString(rds.objArr[ColumnIndex]));
                         }
 
                         if (sCurValue == string.Empty)
