@@ -673,6 +673,8 @@ namespace ProspectorOffline
 			TreeNode nCurrrentNode = this.treeView1.SelectedNode;
 			long nOrderItemID = (long)nCurrrentNode.Tag;
 			DataRow orderItemRow = this.m_dataSetHolder.dataSetProspector.Tables["Order Items"].Rows.Find(nOrderItemID);
+			if(orderItemRow==null)
+				return;
 			string sku = (string)this.m_dataSetHolder.dataSetProspector.Tables["Products"].Rows.Find((long)orderItemRow["Products ID"])["SKU"];
 			string serialNumber = orderItemRow.IsNull("Serial Number")?"":(string)orderItemRow["Serial Number"];
 			// The node text is refreshed because the SKU or serial number shown there may have
