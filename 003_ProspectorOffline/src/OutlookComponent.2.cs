@@ -106,11 +106,8 @@ namespace ProspectorOffline
                             }
                             catch
                             {
-                                // Rows without a usable entry ID are skipped; advancing here
-                                // before continue is needed because continue bypasses nothing in
-                                // the outer finally, which also advances, so a bad row moves the
-                                // cursor on twice.
-                                row = (object[])((Redemption._IMAPITable)(table)).GetRow();
+                                // Rows without a usable entry ID are skipped; the outer finally
+                                // advances the cursor.
                                 continue;
                             }
                             try
@@ -123,7 +120,6 @@ namespace ProspectorOffline
                                 // A task missing its date or completion flag is dropped entirely
                                 // rather than stored with defaults, though its entry ID was
                                 // already added to the task ID list above.
-                                row = (object[])((Redemption._IMAPITable)(table)).GetRow();
                                 continue;
                             }
                             try
