@@ -330,10 +330,10 @@ namespace ProspectorOffline
                                         DataRow dpRow = People.Rows.Find(ID);
                                         if (dpRow != null)
                                         {
-                                            // The cast throws if the pre-sync person has a null
-                                            // Business Address. The catch below would then stop
-                                            // the remaining contacts.
-                                            DataRow dpLocRow = Locations.Rows.Find((long)dpRow["Business Address"]);
+                                            // A pre-sync person with a null Business Address has
+                                            // no business location, so this contact is not
+                                            // modified.
+                                            DataRow dpLocRow = dpRow.IsNull("Business Address") ? null : Locations.Rows.Find((long)dpRow["Business Address"]);
                                             if (dpLocRow != null)
                                             {
                                                 // A null folder or null categories becomes 0 or "",
