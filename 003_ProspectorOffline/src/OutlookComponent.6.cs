@@ -482,6 +482,12 @@ namespace ProspectorOffline
                                         break;
                                     }
 
+                                    if (drowOutlook.RecStartDate != cachedRecurrenceStartDate)
+                                    {
+                                        containsRecurrence = true;
+                                        break;
+                                    }
+
                                     // Only the fields that matter for each recurrence type are
                                     // compared. Any other type value falls to default and compares
                                     // nothing more.
