@@ -96,10 +96,12 @@ namespace ProspectorOffline
                                         case (int)rdoRecurrenceType.olRecursYearly:
                                             RecPattern.Interval = Convert.ToInt32(calRec["Interval"]);
                                             RecPattern.DayOfMonth = Convert.ToInt32(calRec["DayOfMonth"]);
+                                            RecPattern.MonthOfYear = Convert.ToInt32(calRec["MonthOfYear"]);
                                             break;
                                         case (int)rdoRecurrenceType.olRecursYearNth:
                                             RecPattern.Interval = Convert.ToInt32(calRec["Interval"]);
                                             RecPattern.Instance = Convert.ToInt32(calRec["Instance"]);
+                                            RecPattern.MonthOfYear = Convert.ToInt32(calRec["MonthOfYear"]);
                                             RecPattern.DayOfWeekMask = Convert.ToInt32(calRec["DayOfWeekMask"]);
                                             break;
                                     }
@@ -218,8 +220,8 @@ namespace ProspectorOffline
                                                     }
                                                     break;
                                                 case (int)rdoRecurrenceType.olRecursYearly:
-                                                    // For the yearly types MonthOfYear is compared but
-                                                    // never written on the add or update paths.
+                                                    // For the yearly types MonthOfYear is compared and
+                                                    // also written on the add and update paths.
                                                     if (OutlookApptRow.Interval != Convert.ToInt32(calRec["Interval"]) || OutlookApptRow.DayOfMonth != Convert.ToInt32(calRec["DayOfMonth"]) || OutlookApptRow.MonthOfYear != Convert.ToInt32(calRec["MonthOfYear"]))
                                                     {
                                                         RecurChanged = true;
@@ -360,10 +362,12 @@ namespace ProspectorOffline
                                                         case (int)rdoRecurrenceType.olRecursYearly:
                                                             RecPattern.Interval = Convert.ToInt32(calRec["Interval"]);
                                                             RecPattern.DayOfMonth = Convert.ToInt32(calRec["DayOfMonth"]);
+                                                            RecPattern.MonthOfYear = Convert.ToInt32(calRec["MonthOfYear"]);
                                                             break;
                                                         case (int)rdoRecurrenceType.olRecursYearNth:
                                                             RecPattern.Interval = Convert.ToInt32(calRec["Interval"]);
                                                             RecPattern.Instance = Convert.ToInt32(calRec["Instance"]);
+                                                            RecPattern.MonthOfYear = Convert.ToInt32(calRec["MonthOfYear"]);
                                                             RecPattern.DayOfWeekMask = Convert.ToInt32(calRec["DayOfWeekMask"]);
                                                             break;
                                                     }

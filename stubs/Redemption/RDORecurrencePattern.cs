@@ -52,9 +52,10 @@ namespace Redemption
 		}
 
 		/// <summary>Month of a yearly series (the start's month unless the store file says).</summary>
-		internal int MonthOfYear
+		public int MonthOfYear
 		{
 			get { return m_monthOfYear != 0 ? m_monthOfYear : PatternStartDate.Month; }
+			set { m_monthOfYear = value; }
 		}
 
 		public int Interval
