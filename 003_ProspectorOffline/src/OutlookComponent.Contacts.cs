@@ -86,9 +86,9 @@ namespace ProspectorOffline
             string stxHomeState = "";
             string stxHomePostalCode = "";
             string stxHomeCountry = "";
-            if (!drPeople.IsNull("Home Address"))
+            DataRow drHomeAddress = drPeople.IsNull("Home Address") ? null : m_dataSetHolder.dataSetProspector.Tables["Locations"].Rows.Find((long)drPeople["Home Address"]);
+            if (drHomeAddress != null)
             {
-                DataRow drHomeAddress = m_dataSetHolder.dataSetProspector.Tables["Locations"].Rows.Find((long)drPeople["Home Address"]);
                 stxHomeStreet = drHomeAddress.IsNull("Street") ? "" : (string)drHomeAddress["Street"];
                 stxHomeStreet2 = drHomeAddress.IsNull("Street2") ? "" : (string)drHomeAddress["Street2"];
                 stxHomeStreet3 = drHomeAddress.IsNull("Street3") ? "" : (string)drHomeAddress["Street3"];
@@ -111,9 +111,9 @@ namespace ProspectorOffline
             string stxOtherState = "";
             string stxOtherPostalCode = "";
             string stxOtherCountry = "";
-            if (!drPeople.IsNull("Other Address"))
+            DataRow drOtherAddress = drPeople.IsNull("Other Address") ? null : m_dataSetHolder.dataSetProspector.Tables["Locations"].Rows.Find((long)drPeople["Other Address"]);
+            if (drOtherAddress != null)
             {
-                DataRow drOtherAddress = m_dataSetHolder.dataSetProspector.Tables["Locations"].Rows.Find((long)drPeople["Other Address"]);
                 stxOtherStreet = drOtherAddress.IsNull("Street") ? "" : (string)drOtherAddress["Street"];
                 stxOtherStreet2 = drOtherAddress.IsNull("Street2") ? "" : (string)drOtherAddress["Street2"];
                 stxOtherStreet3 = drOtherAddress.IsNull("Street3") ? "" : (string)drOtherAddress["Street3"];
@@ -718,7 +718,8 @@ namespace ProspectorOffline
 
         /// <summary>
         /// Moves the folder under the given parent and keeps retrying with a numbered name until
-        /// the move succeeds.
+        /// the move succeeds, or until a name clash with the parent's folders cannot explain the
+        /// failure.
         /// </summary>
         public void AssignParent(RDOFolder folder, RDOFolder parent)
         {
@@ -739,6 +740,8 @@ namespace ProspectorOffline
                 }
                 catch
                 {
+                    if (counter > parent.Folders.Count)
+                        throw;
                     // Each failed move renames the folder and tries again. The suffix is always
                     // built from the name read before the loop, so the suffixes never stack:
                     // "Leads" becomes "Leads(1)", then "Leads(2)", not "Leads(1)(2)".

@@ -44,6 +44,11 @@ namespace Redemption
 			return folder;
 		}
 
+		public int Count
+		{
+			get { return m_folder.m_children.Count; }
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return new ArrayList(m_folder.m_children).GetEnumerator();
