@@ -42,7 +42,8 @@ namespace ProspectorOffline
             if (m_dataSetHolder.qualaDor.UserType != 2)
             {
                 FileStream fs = new FileStream(Application.StartupPath + "\\images\\octopus.jpg", FileMode.Open, FileAccess.Read);
-                button3.Image = Image.FromStream(fs);
+                using (Image img = Image.FromStream(fs))
+                    button3.Image = new Bitmap(img);
                 fs.Close();
                 label3.Text = "Network";
                 homeToolStripMenuItem.Text = "Network";
