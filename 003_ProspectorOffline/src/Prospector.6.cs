@@ -763,7 +763,10 @@ namespace ProspectorOffline
 						{
 						} while (watch.ElapsedMilliseconds < 4000 && !m_asyncService4.IsCompleted);
 
-						m_svc4 = _dlg_Service4Async.EndInvoke(m_asyncService4);
+						if (m_asyncService4.IsCompleted)
+						{
+							m_svc4 = _dlg_Service4Async.EndInvoke(m_asyncService4);
+						}
 					}
 				}
 
@@ -956,6 +959,7 @@ namespace ProspectorOffline
 				OctopusCalendar OctopusCalendar1 = new OctopusCalendar();
 
 				CopyControlParameters(octopusCalendar1, OctopusCalendar1);
+				this.octopusCalendar1.Dispose();
 				this.octopusCalendar1 = OctopusCalendar1;
 				this.splitContainer1.Panel2.Controls.Add(octopusCalendar1);
 
@@ -964,6 +968,7 @@ namespace ProspectorOffline
 				ContactGUI ContactGUI1 = new ContactGUI();
 
 				CopyControlParameters(contactGUI1, ContactGUI1);
+				this.contactGUI1.Dispose();
 				this.contactGUI1 = ContactGUI1;
 				this.splitContainer1.Panel2.Controls.Add(contactGUI1);
 
@@ -972,6 +977,7 @@ namespace ProspectorOffline
 				CalTasks CalTasks1 = new CalTasks();
 
 				CopyControlParameters(calTasks1, CalTasks1);
+				this.calTasks1.Dispose();
 				this.calTasks1 = CalTasks1;
 				this.splitContainer1.Panel2.Controls.Add(calTasks1);
                 
@@ -980,6 +986,7 @@ namespace ProspectorOffline
 				ProspectsForm Prospects1 = new ProspectsForm();
 
 				CopyControlParameters(prospectsForm1, Prospects1);
+				this.prospectsForm1.Dispose();
 				this.prospectsForm1 = Prospects1;
 				this.splitContainer1.Panel2.Controls.Add(this.prospectsForm1);
                 
@@ -988,6 +995,7 @@ namespace ProspectorOffline
 				Cases Cases1 = new Cases();
 
 				CopyControlParameters(cases1, Cases1);
+				this.cases1.Dispose();
 				this.cases1 = Cases1;
 				this.splitContainer1.Panel2.Controls.Add(this.cases1);
                 
