@@ -332,10 +332,19 @@ namespace ProspectorOffline
             if (!System.IO.File.Exists(assemblyFile))
                 return;
 
-            ProspectorOffline.localhost4.Service1Wse svc4 = GetWebService4(30000,
-               m_dataSetHolder.settings.ProxyServer, m_dataSetHolder.settings.ProxyServerAddressSecure, m_dataSetHolder.settings.ProxyServerAddress);
+            bool hasPermission;
+            try
+            {
+                ProspectorOffline.localhost4.Service1Wse svc4 = GetWebService4(30000,
+                   m_dataSetHolder.settings.ProxyServer, m_dataSetHolder.settings.ProxyServerAddressSecure, m_dataSetHolder.settings.ProxyServerAddress);
+                hasPermission = svc4.UserHasPermission(this.GetUserName(), ID);
+            }
+            catch
+            {
+                return;
+            }
 
-            if (!svc4.UserHasPermission(this.GetUserName(), ID))
+            if (!hasPermission)
             {
                 MessageBox.Show("You do not have permission to run this addin.", "Alert");
                 return;
