@@ -377,11 +377,11 @@ namespace ProspectorOffline
                 newRow["OldValueCol"] = "";
             else if (dr.IsNull("Mailing Address"))
                 newRow["OldValueCol"] = "";
-            else if ((long)dr["Mailing Address"] == (long)dr["Business Address"])
+            else if (!dr.IsNull("Business Address") && (long)dr["Mailing Address"] == (long)dr["Business Address"])
                 newRow["OldValueCol"] = Translation.Translate("Business", dataSetHolder);
-            else if ((long)dr["Mailing Address"] == (long)dr["Home Address"])
+            else if (!dr.IsNull("Home Address") && (long)dr["Mailing Address"] == (long)dr["Home Address"])
                 newRow["OldValueCol"] = Translation.Translate("Home", dataSetHolder);
-            else if ((long)dr["Mailing Address"] == (long)dr["Other Address"])
+            else if (!dr.IsNull("Other Address") && (long)dr["Mailing Address"] == (long)dr["Other Address"])
                 newRow["OldValueCol"] = Translation.Translate("Other", dataSetHolder);
 
             // The update stores the mailing choice as an int: -1 means none, 0 Business, 1 Home, 2
@@ -482,11 +482,11 @@ namespace ProspectorOffline
                     // Reverses the codes used by AddMailingAddressRow: "Business" is 0, "Home" is
                     // 1, "Other" is 2, and any other text, including "", becomes -1.
                     int mailingAddress = -1;
-                    if (newValue == "Business")
+                    if (newValue == Translation.Translate("Business", m_dataSetHolder))
                         mailingAddress = 0;
-                    else if (newValue == "Home")
+                    else if (newValue == Translation.Translate("Home", m_dataSetHolder))
                         mailingAddress = 1;
-                    else if (newValue == "Other")
+                    else if (newValue == Translation.Translate("Other", m_dataSetHolder))
                         mailingAddress = 2;
 
                     if ((int)m_updateRec[fieldName] != mailingAddress)
