@@ -209,6 +209,22 @@ namespace ProspectorOffline
             return t;
 		}
 
+		/// <summary>
+		/// Sets "Invite Email" again on the local entries listed in the upload table, so they are
+		/// sent on the next sync.
+		/// </summary>
+		private void RestoreInviteFlags(DataTable sent)
+		{
+			if (sent == null)
+				return;
+			foreach (DataRow dr in sent.Rows)
+			{
+				DataRow drCal = m_dataSetHolder.dataSetProspector.Tables["Calendar"].Rows.Find(dr["ID"]);
+				if (drCal != null)
+					drCal["Invite Email"] = true;
+			}
+		}
+
 
 
 		/// <summary>
@@ -1516,8 +1532,17 @@ namespace ProspectorOffline
                 long LastUpdateID = m_dataSetHolder.qualaDor.SyncID;
                 byte[] returnPhoto;
                 string returnPhotoFileName;
-                byte[] returnUpdate = svc.SyncQualaDor("YOUR_SERVICE_KEY", sid, PackageInDataSet(dsUpdate),
-                    PhotoData, PhotoFilename, ref LastUpdateID, out returnPhoto, out returnPhotoFileName);
+                byte[] returnUpdate;
+                try
+                {
+                    returnUpdate = svc.SyncQualaDor("YOUR_SERVICE_KEY", sid, PackageInDataSet(dsUpdate),
+                        PhotoData, PhotoFilename, ref LastUpdateID, out returnPhoto, out returnPhotoFileName);
+                }
+                catch
+                {
+                    RestoreInviteFlags(dsUpdate.Tables["Calendar"]);
+                    throw;
+                }
                 m_dataSetHolder.qualaDor.SyncID = LastUpdateID;
                 m_dataSetHolder.qualaDor.AcceptChanges();
 
