@@ -317,7 +317,11 @@ namespace ProspectorOffline
                 zipFile.Write(zipBytes, 0, zipBytes.Length);
                 zipFile.Close();
             }
-            catch { }
+            catch (Exception e)
+            {
+                Debug.WriteLine(e.ToString());
+                return null;
+            }
 
             octopusLib = GetAssemblyFromZipfile(zipPath);
             return octopusLib;
