@@ -380,7 +380,10 @@ namespace ProspectorOffline.Tests
 			}
 		}
 
-		/// <summary>A task is added for each selected user and deleted again by its sender.</summary>
+		/// <summary>
+		/// A task is added for each selected user and deleted again by its sender; the contact
+		/// picked for an interaction is not taken for the task.
+		/// </summary>
 		[Fact]
 		public void ATaskIsAddedAndDeleted()
 		{
@@ -392,10 +395,12 @@ namespace ProspectorOffline.Tests
 				using (CompanyPage page = Open(holder, Acme))
 				using (DialogWatcher dialogs = new DialogWatcher(form => Answer(form, DialogResult.Yes)))
 				{
+					Control<ComboBox>(page, "comboBox_InteractionContact").SelectedValue = 1L;
 					Control<TextBox>(page, "textBox_NewTask").Text = "send quote";
 					TestSupport.Call(page, "buttonAddTask_Click", null, EventArgs.Empty);
 
 					DataRow task = Assert.Single(tasks.Select("Description = 'send quote'"));
+					Assert.True(task.IsNull("Customer Contacts ID"));
 					Assert.Equal(10L, task["Users ID"]);
 					Assert.Equal(Acme, task["Customers ID"]);
 					Assert.Equal(2, Control<DataView>(page, "dataViewTasks").Count);

@@ -438,10 +438,22 @@ namespace ProspectorOffline.Tests
 				}
 
 				Assert.Equal("red", shown);
-				DataRow[] data = w.Data.Tables["Custom Field Data"].Select("[Order Items ID] = " + w.Item["ID"]);
+				string ofItem = "[Order Items ID] = " + w.Item["ID"];
+				DataRow[] data = w.Data.Tables["Custom Field Data"].Select(ofItem);
 				Assert.Single(data);
 				Assert.Equal("red", data[0]["Data"]);
 				Assert.Equal(1L, data[0]["Custom Field Types ID"]);
+
+				// Deleting the item takes the value added with it.
+				using (new DialogWatcher(form =>
+				{
+					form.DialogResult = DialogResult.Yes;
+					return true;
+				}))
+				{
+					Call(od, "button20_Click", null, NoArgs);
+				}
+				Assert.Empty(w.Data.Tables["Custom Field Data"].Select(ofItem));
 				od.Close();
 			}
 		}

@@ -331,6 +331,33 @@ namespace ProspectorOffline.Tests
 			return h.dataSetProspector;
 		}
 
+		/// <summary>The folder tree of the Outlook choices places each folder under its parent and leaves out one whose parent is gone.</summary>
+		[Fact]
+		public void TheFolderTreeLeavesOutAFolderWhoseParentIsGone()
+		{
+			DataTable folders = new DataTable("Folders");
+			folders.Columns.Add("ID", typeof(long));
+			folders.Columns.Add("Parent", typeof(long));
+			folders.Columns.Add("Name", typeof(string));
+			folders.Columns.Add("Sync", typeof(bool));
+			folders.Columns.Add("Type", typeof(int));
+			folders.Rows.Add(1L, DBNull.Value, "Contacts", true, 2);
+			folders.Rows.Add(2L, 1L, "Suppliers", true, 2);
+			folders.Rows.Add(3L, 9L, "Orphan", true, 2);
+			Assert.True(File.Exists(Path.Combine(TestSupport.StartupPath, "images", "folder.jpg")));
+			TreeView tree = new TreeView();
+			Exception thrown = null;
+			System.Threading.Thread build = new System.Threading.Thread(() =>
+			{
+				try { GlobalFunctions.CreateTree(folders, tree, true); }
+				catch (Exception e) { thrown = e; }
+			}) { IsBackground = true };
+			build.Start();
+			Assert.True(build.Join(10000), "the tree is never finished");
+			Assert.Null(thrown);
+			Assert.Equal("Suppliers", Assert.Single(Assert.Single(tree.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>()).Text);
+		}
+
 		private Prospector.dataSetHolderType Holder()
 		{
 			return TestSupport.Holder(m_prospector);
