@@ -566,10 +566,10 @@ namespace ProspectorOffline
 
 		private void dataGridCases_DoubleClick(object sender, System.EventArgs e)
 		{
-			DataGrid.HitTestInfo han = dataGridCases.HitTest(m_x , m_y);
+			DataGrid.HitTestInfo hti = dataGridCases.HitTest(m_x , m_y);
 			// Only a double click on the row header opens the case, so a click in a cell can still
 			// edit that cell.
-			if (han.Type != DataGrid.HitTestType.RowHeader)
+			if (hti.Type != DataGrid.HitTestType.RowHeader)
 				return;
 			EditCase();
 		}

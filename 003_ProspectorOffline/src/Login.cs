@@ -1238,7 +1238,7 @@ namespace ProspectorOffline {
         private void InitFolderSnapshot() {
             if (!m_createFromDataSet) {
                 GlobalFunctions.CreateTree(this.dtFolder, this.treeView1, m_createFromDataSet);
-                this.Tweak();
+                this.RemoveFoldersWithoutContacts();
                 DefaultCheck();
             }
             else {
@@ -1694,7 +1694,7 @@ namespace ProspectorOffline {
             catch {return;}
         }
 
-        private void Tweak() {
+        private void RemoveFoldersWithoutContacts() {
 
             // Nodes are collected first and removed afterwards, because removing from
             // treeView1.Nodes inside this foreach would break the enumeration.

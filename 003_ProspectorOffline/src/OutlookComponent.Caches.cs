@@ -317,13 +317,13 @@ namespace ProspectorOffline
         private long FindRootFolderID()
         {
             // Find a rogue that has Null as Parent
-            foreach (DataRow prspStorFrms in m_dataSetHolder.dataSetProspector.Tables["Folders"].Rows)
+            foreach (DataRow folderRow in m_dataSetHolder.dataSetProspector.Tables["Folders"].Rows)
             {
                 // Rows marked deleted are skipped because reading their fields would throw; the
                 // first row with a null Parent wins.
-                if (prspStorFrms.RowState != DataRowState.Deleted && prspStorFrms.IsNull("Parent"))
+                if (folderRow.RowState != DataRowState.Deleted && folderRow.IsNull("Parent"))
                 {
-                    return (long)prspStorFrms["ID"];
+                    return (long)folderRow["ID"];
                 }
             }
             return 0;

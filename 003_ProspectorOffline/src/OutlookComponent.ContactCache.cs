@@ -25,9 +25,9 @@ namespace ProspectorOffline
                 document = ns.GetMessageFromID(EntryID, StoreID, Type.Missing);
                 // The type is created through its COM ProgID, so that ProgID must be registered on
                 // the machine.
-                Type oZeu = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.SafeContactItem");
+                Type safeContactType = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.SafeContactItem");
                 oSafeContact1 =
-                                (Redemption.SafeContactItem) (System.Activator.CreateInstance(oZeu));
+                                (Redemption.SafeContactItem) (System.Activator.CreateInstance(safeContactType));
                 oSafeContact1.AuthKey = "exKey3";
                 oSafeContact1.Item = document;
                 // An EmailNum other than 1, 2 or 3 leaves oSafeRecipient1 null. Resolve then
@@ -247,8 +247,8 @@ namespace ProspectorOffline
                 return true;
             }
             // The table is created through its COM ProgID as well.
-            Type zeu = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.MAPITable");
-            Redemption.MAPITable table = (Redemption.MAPITable)(Activator.CreateInstance(zeu));
+            Type mapiTableType = Redemption.ProgIDs.GetTypeFromProgID("Octopus2.MAPITable");
+            Redemption.MAPITable table = (Redemption.MAPITable)(Activator.CreateInstance(mapiTableType));
             // GetRow returns one object array per item in cols order and null after the last one,
             // which ends the loop below.
             table.Item = items;

@@ -375,16 +375,16 @@ namespace ProspectorOffline
 				// that level, or whose chain is too short, are dropped. A single survivor wins at
 				// once. If every remaining candidate fails at the same level, the search falls
 				// back to the partial matching from that level on.
-				for (int nsea3 = 0; nsea3 < folderPath.Count; nsea3++) {
+				for (int level = 0; level < folderPath.Count; level++) {
 					ArrayList indexesToRemove = new ArrayList();
 					// Walking backward lets RemoveAt leave the lower indexes valid. It also fills
 					// indexesToRemove in descending order, which keeps the removals from
 					// tiedFoldersStage2 below correct.
 					for (int m = AncestorArrayList.Count - 1; m >= 0; m--) {
 						ArrayList at = (ArrayList) AncestorArrayList[m];
-						if (at.Count > nsea3) {
-							ancestorRec ar = (ancestorRec) at[nsea3];
-							if (((string) folderPath[nsea3]).Trim().ToUpper() != ar.Name.Trim().ToUpper()) {
+						if (at.Count > level) {
+							ancestorRec ar = (ancestorRec) at[level];
+							if (((string) folderPath[level]).Trim().ToUpper() != ar.Name.Trim().ToUpper()) {
 								AncestorArrayList.RemoveAt(m);
 								indexesToRemove.Add(m);
 							}
@@ -396,7 +396,7 @@ namespace ProspectorOffline
 					}
 
 					if (AncestorArrayList.Count == 0) {
-						return Stage3Test(nsea3, tiedFoldersStage2, folderPath, folder);
+						return Stage3Test(level, tiedFoldersStage2, folderPath, folder);
 					} 
 					else if (AncestorArrayList.Count == 1) {
 						ArrayList hd = (ArrayList) AncestorArrayList[0];
@@ -412,9 +412,9 @@ namespace ProspectorOffline
 
 				// Several candidates matched the whole path. One whose chain has exactly the same
 				// depth as the path is preferred.
-				foreach (ArrayList ted in tiedFoldersStage2) {
-					if (folderPath.Count == ted.Count) {
-						ancestorRec e = (ancestorRec) ted[0];
+				foreach (ArrayList tiedFolder in tiedFoldersStage2) {
+					if (folderPath.Count == tiedFolder.Count) {
+						ancestorRec e = (ancestorRec) tiedFolder[0];
 						return e.FolderID;
 					}
 				}
