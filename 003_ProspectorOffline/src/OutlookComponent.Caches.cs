@@ -498,7 +498,7 @@ namespace ProspectorOffline
             long childParentID = this.InitFolderOne(folder, ParentID, EntryIDList, Root, allowModify);
             // The property read here is treated as a boolean saying the folder has subfolders;
             // children are only enumerated when it is true.
-            if ((bool)folder.get_Fields(0x360A000B))
+            if ((bool)folder.get_Fields(GlobalConstants.PR_SUBFOLDERS))
             {
 
                 foreach (RDOFolder childFolder in folder.Folders)
@@ -582,7 +582,7 @@ namespace ProspectorOffline
                     }
                 }
             }
-            if ((bool)folder.get_Fields(0x360A000B))
+            if ((bool)folder.get_Fields(GlobalConstants.PR_SUBFOLDERS))
             {
 
                 foreach (RDOFolder childFolder in folder.Folders)
@@ -892,7 +892,7 @@ namespace ProspectorOffline
                     parentFolderID = folders.FolderID;
                     try
                     {
-                        if ((bool)folder.get_Fields(0x360A000B))
+                        if ((bool)folder.get_Fields(GlobalConstants.PR_SUBFOLDERS))
                         {
                             foreach (RDOFolder childFolder in folder.Folders)
                             {

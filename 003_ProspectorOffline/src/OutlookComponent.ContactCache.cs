@@ -208,7 +208,7 @@ namespace ProspectorOffline
                     cols[58] = contact.GetIDsFromNames("{00062004-0000-0000-C000-000000000046}", 32915) | 30;
                     cols[59] = contact.GetIDsFromNames("{00062004-0000-0000-C000-000000000046}", 32930) | 30;
                     cols[60] = contact.GetIDsFromNames("{00062004-0000-0000-C000-000000000046}", 32931) | 30;
-                    cols[62] = utils.GetIDsFromNames(contact.MAPIOBJECT, "{00020329-0000-0000-C000-000000000046}", "Keywords", false) | 4126;
+                    cols[62] = utils.GetIDsFromNames(contact.MAPIOBJECT, "{00020329-0000-0000-C000-000000000046}", "Keywords", false) | GlobalConstants.PT_MV_STRING8;
                 }
                 else
                 {
@@ -225,7 +225,7 @@ namespace ProspectorOffline
                     cols[58] = contact.GetIDsFromNames("{00062004-0000-0000-C000-000000000046}", 32915) | 31;
                     cols[59] = contact.GetIDsFromNames("{00062004-0000-0000-C000-000000000046}", 32930) | 31;
                     cols[60] = contact.GetIDsFromNames("{00062004-0000-0000-C000-000000000046}", 32931) | 31;
-                    cols[62] = utils.GetIDsFromNames(contact.MAPIOBJECT, "{00020329-0000-0000-C000-000000000046}", "Keywords", false) | 4127;
+                    cols[62] = utils.GetIDsFromNames(contact.MAPIOBJECT, "{00020329-0000-0000-C000-000000000046}", "Keywords", false) | GlobalConstants.PT_MV_UNICODE;
                 }
                 cols[49] = contact.GetIDsFromNames("{00062004-0000-0000-C000-000000000046}", 32802) | 3;
                 // The contact is only needed for the id lookups, so it is released here.

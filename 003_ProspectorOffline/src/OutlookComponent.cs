@@ -214,8 +214,8 @@ namespace ProspectorOffline
 						ansi = false;
 						break;
 					default:
-						Int32 iStoreSupportMask = (Int32)((Redemption.IRDOStore)rdoDefaultStore).get_Fields(0x340D0003);
-						int i = (iStoreSupportMask & 0x00040000);
+						Int32 iStoreSupportMask = (Int32)((Redemption.IRDOStore)rdoDefaultStore).get_Fields(GlobalConstants.PR_STORE_UNICODE_MASK);
+						int i = (iStoreSupportMask & GlobalConstants.STORE_UNICODE_OK);
 						if (i == 0) {
 							ansi = true;
 						} else {
