@@ -282,8 +282,7 @@ namespace ProspectorOffline
 					}
 				}
 			}
-			DataView dv = new DataView(accounts, "", "Name", DataViewRowState.CurrentRows);
-			DataTable sorted = dv.ToTable();
+			DataTable sorted = new DataView(accounts, "", "Name", DataViewRowState.CurrentRows).ToTable();
 			DataRow none = sorted.NewRow();
 			none["ID"] = 0L;
 			none["Name"] = Translation.GetNone(m_dataSetHolder);
@@ -384,8 +383,7 @@ namespace ProspectorOffline
 				}
 			}
 
-			DataView dv = new DataView(contacts, "", "Name", DataViewRowState.CurrentRows);
-			DataTable sorted = dv.ToTable();
+			DataTable sorted = new DataView(contacts, "", "Name", DataViewRowState.CurrentRows).ToTable();
 			DataRow none = sorted.NewRow();
 			none["ID"] = 0L;
 			none["Name"] = Translation.GetNone(m_dataSetHolder);

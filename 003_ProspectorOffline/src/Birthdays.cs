@@ -251,8 +251,7 @@ namespace ProspectorOffline
 			if (s == null || s == "")
 				return null;
 			DataSet ds = new DataSet();
-			StringReader sr = new StringReader(s);
-			ds.ReadXml(sr, XmlReadMode.ReadSchema);
+			ds.ReadXml(new StringReader(s), XmlReadMode.ReadSchema);
 			if (ds.Tables.Count == 0)
 				return null;
 			return ds.Tables[0];

@@ -670,8 +670,8 @@ namespace ProspectorOffline
 			dr["Unit Cost"] = row.IsNull("Unit Cost") ? 0m : row["Unit Cost"];
 			dr["Unit List Price"] = row.IsNull("Unit List Price") ? 0m : row["Unit List Price"];
 			dr["Unit Final Price"] = row.IsNull("Unit Final Price") ? 0m : row["Unit Final Price"];
-			dr["Production Date"] = row.IsNull("Production Date") ? (object)DateTime.Now.Date : row["Production Date"];
-			dr["Ship Date"] = row.IsNull("Ship Date") ? (object)DateTime.Now.Date : row["Ship Date"];
+			dr["Production Date"] = row.IsNull("Production Date") ? DateTime.Now.Date : row["Production Date"];
+			dr["Ship Date"] = row.IsNull("Ship Date") ? DateTime.Now.Date : row["Ship Date"];
 			dr["Warranty"] = row["Warranty"];
 			dr["Description"] = row.IsNull("Description") ? "" : row["Description"];
 		}

@@ -222,7 +222,7 @@ namespace ProspectorOffline
 
 			if (maxBytes > 0)
 			{
-				double percent = 100.0 * (double)bytesUsed / (double)maxBytes;
+				double percent = 100.0 * bytesUsed / maxBytes;
 				label_AttachmentStats.Text = Translation.ServerSpaceMessage(maxBytes, bytesUsed, percent, m_dataSetHolder);
 				label_AttachmentStats.ForeColor = (percent > 90.0) ? Color.Red : Color.Gray;
 			}

@@ -62,7 +62,7 @@ namespace Redemption
 					int tag = Convert.ToInt32(m_columns[i]);
 					if (((tag >> 16) & 0xFFFF) != 0x6670) value = item.TagValue(tag);
 				}
-				row[i] = value ?? (object)MapiProps.MAPI_E_NOT_FOUND;
+				row[i] = value ?? MapiProps.MAPI_E_NOT_FOUND;
 			}
 			return row;
 		}

@@ -351,8 +351,7 @@ namespace Redemption
 
 		internal static string NewEntryID()
 		{
-			byte[] bytes = Guid.NewGuid().ToByteArray();
-			return BitConverter.ToString(bytes).Replace("-", "");
+			return BitConverter.ToString(Guid.NewGuid().ToByteArray()).Replace("-", "");
 		}
 
 		/// <summary>An entry ID given in the file when it is hex (upper-cased), else a new one.</summary>

@@ -27,8 +27,7 @@ namespace ProspectorCommon
 			using (Aes aes = CreateAes(key))
 			using (ICryptoTransform encryptor = aes.CreateEncryptor())
 			{
-				byte[] cipher = encryptor.TransformFinalBlock(data, 0, data.Length);
-				return Convert.ToBase64String(cipher);
+				return Convert.ToBase64String(encryptor.TransformFinalBlock(data, 0, data.Length));
 			}
 		}
 
