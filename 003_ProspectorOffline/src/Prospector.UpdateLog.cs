@@ -635,7 +635,7 @@ namespace ProspectorOffline
 					DataRow deleteRow = this.m_dataSetHolder.dataSetProspector.Tables["Deletes2"].NewRow();
 					deleteRow["Licenses ID"] = row["Licenses ID", DataRowVersion.Original];
 					deleteRow["ID"] = row["ID", DataRowVersion.Original];
-					deleteRow["Table ID"] = 5;
+					deleteRow["Table ID"] = (int)TableID.Prospect_Cycle_Items;
 					deleteRow["User"] = this.GetUserName();
 					deleteRow["Orders ID"] = row["Orders ID", DataRowVersion.Original];
 					deleteRow["Account"] = this.GetAccountNameOrderID((long)deleteRow["Orders ID"]);

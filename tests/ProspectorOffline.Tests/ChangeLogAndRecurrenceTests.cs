@@ -113,11 +113,15 @@ namespace ProspectorOffline.Tests
 				DataRow customer = TestSupport.AddRow(ds, "Customers", "Name", "Acme");
 				DataRow order = Order(ds, true, true, false);
 				order["Customers ID"] = customer["ID"];
+				DataRow step = TestSupport.AddRow(ds, "Prospect Step Days", "Licenses ID", 1L, "Orders ID", order["ID"]);
 				ds.AcceptChanges();
 				object id = order["ID"];
+				object stepID = step["ID"];
 				order.Delete();
+				step.Delete();
 
 				TestSupport.Call(prospector, "UpdateLogOrders", ds.Tables["Orders"].GetChanges());
+				TestSupport.Call(prospector, "UpdateLogProspectStepDays", ds.Tables["Prospect Step Days"].GetChanges());
 
 				Assert.Equal(0, ds.Tables["Changes"].Rows.Count);
 				DataRow delete = ds.Tables["Deletes2"].Rows[0];
@@ -126,6 +130,11 @@ namespace ProspectorOffline.Tests
 				Assert.Equal(16, delete["Table ID"]);
 				Assert.Equal("Acme", delete["Account"]);
 				Assert.Equal("bob", delete["User"]);
+				// A step day's delete carries the step days' own table number, not the calendar's (5).
+				DataRow stepDelete = ds.Tables["Deletes2"].Rows[1];
+				Assert.Equal(stepID, stepDelete["ID"]);
+				Assert.Equal(26, stepDelete["Table ID"]);
+				Assert.Equal("Acme", stepDelete["Account"]);
 			}
 		}
 
