@@ -1543,9 +1543,6 @@ namespace ProspectorOffline
                     RestoreInviteFlags(dsUpdate.Tables["Calendar"]);
                     throw;
                 }
-                m_dataSetHolder.qualaDor.SyncID = LastUpdateID;
-                m_dataSetHolder.qualaDor.AcceptChanges();
-
                 string s = Zip.DecompressBufferToString(returnUpdate);
                 DataSet ds = new DataSet();
                 // An empty reply leaves ds with no tables; each Process step below checks for its
@@ -1572,6 +1569,10 @@ namespace ProspectorOffline
 
                 ProcessPhotoUpdates(ds);
 
+                // The sync ID moves on only once the whole reply is applied, so a reply that
+                // fails part way is asked for again by the next sync.
+                m_dataSetHolder.qualaDor.SyncID = LastUpdateID;
+                m_dataSetHolder.qualaDor.AcceptChanges();
 
 			}
 
